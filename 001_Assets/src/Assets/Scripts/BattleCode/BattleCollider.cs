@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class BattleCollider : MonoBehaviour
+{
+    void OnMouseDown()
+    {
+        Managers.tipManager().closeTip();
+        Managers.battlePanel().skills.skipSelectedSkill();
+    }
+}

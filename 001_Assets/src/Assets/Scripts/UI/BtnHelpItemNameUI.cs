@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class BtnHelpItemNameUI : MonoBehaviour
+{
+    tk2dTextMesh tm_title = null;
+    GameObject go_highlight = null;
+    byte this_index = 0;
+
+    public static event System.Action<byte> onDown;
+    public static BtnHelpItemNameUI last_selected = null;
+
+    void Awake() {
+        tm_title = GetComponentInChildren<tk2dTextMesh>();
+        go_highlight = transform.Find("Border").gameObject;
+        highLight(false);
+    }
+
+    public void setId(byte cur_index)  {
+        this_index = cur_index;
+    }
+
+    public void init(string str_title) {
+        tk2dTextMeshExpands.scaledOneLineText(tm_title, str_title);
+    }
+
+    public void select() {
+        if(last_selected != null) {
+            last_selected.highLight(false);
+        }
+        last_selected = this;
+        last_selected.highLight(true);
+    }
+
+    public void highLight(bool high_light) {
+        go_highlight.SetActive(high_light);
+    }
+
+    void OnMouseDown() {
+        select();
+        onDown((byte)this_index);
+    }
+}

@@ -1,0 +1,4 @@
+public enum BATTLE_SCREEN_MODE {
+        MODE_SELECT_HIT,
+        MODE_SELECT_MAGIC
+}

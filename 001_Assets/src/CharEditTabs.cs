@@ -1,0 +1,6 @@
+public enum CharEditTabs {
+        RUNES,
+        SKILLS,
+        INVENTORY,
+        SOULS
+}

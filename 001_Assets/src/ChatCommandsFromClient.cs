@@ -1,0 +1,9 @@
+public enum ChatCommandsFromClient : ushort {
+        CHAT_CLIENT_HANDSHAKE = 1,
+        CHAT_CLIENT_MESSAGE_TO_CHANNEL = 2,
+        CHAT_CLIENT_MESSAGE_TO_PERSON = 3,
+        CHAT_CLIENT_JOIN_CHANNEL = 4,
+        CHAT_CLIENT_LEAVE_CHANNEL = 5,
+        CHAT_CLIENT_NICK_CHANGED = 6,
+        CHAT_CLIENT_VISIT_CHANNEL = 7
+}

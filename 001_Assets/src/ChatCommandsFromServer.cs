@@ -1,0 +1,7 @@
+public enum ChatCommandsFromServer : ushort {
+        CHAT_SERVER_ALL_LAST_MESSAGES = 1,
+        CHAT_SERVER_MESSAGE_FROM_CHANNEL = 2,
+        CHAT_SERVER_MESSAGE_FROM_PERSON = 3,
+        CHAT_SERVER_CHANNEL_JOINED = 4,
+        CHAT_SERVER_CHANNEL_LEFT = 5
+}

@@ -1,0 +1,5 @@
+public enum ChestGeneralType {
+        CP_GOLD,
+        CP_CRYSTAL,
+        CP_GEM
+}

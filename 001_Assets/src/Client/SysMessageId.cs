@@ -1,0 +1,5 @@
+public static class SysMessageIdExpander {
+	public static bool hasMessage( this SysMessageId current ) {
+		return current != SysMessageId.NO_MESSAGE;
+	}
+}

@@ -1,0 +1,7 @@
+public enum DirectionForMissionBorder {
+        none,
+        up,
+        down,
+        right,
+        left
+}

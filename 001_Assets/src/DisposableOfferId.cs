@@ -1,0 +1,6 @@
+public enum DisposableOfferId : ushort {
+        DOI_DEFAULT = 0,
+        DOI_1 = 3001,
+        DOI_2 = 3002,
+        DOI_3 = 3003
+}

@@ -1,0 +1,10 @@
+public enum FastMenuBtn : int {
+		BTN_PERSON,
+		BTN_BANK_CRYSTAL,
+		BTN_BANK_GOLD,
+		BTN_BRIGADE,
+		BTN_RUNES,
+		BTN_TASKS,
+		BTN_QUESTS,
+		BTN_SETTING,
+}

@@ -1,0 +1,12 @@
+public enum GUILDS_LOCATION {
+        LOC_GUILDS_FIRST = 1,
+        LOC_GUILDS_BACKGROUND = 1,
+        LOC_GUILDS_CLAN_TRACK = 2,
+        LOC_GUILDS_BANK = 3,
+        LOC_GUILDS_SHOP = 4,
+        LOC_GUILDS_ALTAR = 5,
+        LOC_GUILDS_CLAN_INFO = 6,
+        LOC_GUILDS_GUILDS_FLAG = 7,
+        LOC_GUILDS_LAST = 7,
+        COUNT = 7
+}

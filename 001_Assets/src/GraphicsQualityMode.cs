@@ -1,0 +1,6 @@
+public enum GraphicsQualityMode : byte {
+    LOW,
+    MEDIUM,
+    HIGH,
+    ULTRA
+}

@@ -1,0 +1,11 @@
+public enum HeroesSoundStates
+{
+  	prepare,
+    attack_start,
+    attack_start_fly,
+    attack_hit,
+    attack_crit,
+    celebrate,
+    damage,
+    death
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+
+public class BattleUnitInfo
+{
+    public byte       unit_idx;
+    public byte       battle_person_idx;
+    public TeamIdx    team_idx;
+
+
+    public void   fromBytes(MyBinaryReader bytes)
+    {
+        unit_idx = bytes.ReadByte();
+        battle_person_idx = bytes.ReadByte();
+        team_idx = (TeamIdx)bytes.ReadByte();
+
+        if ((byte)team_idx > 2)
+            Dbg.logErr("BattleUnitInfo.fromBytes()  incorrect team_idx {0}", team_idx);
+    }
+}

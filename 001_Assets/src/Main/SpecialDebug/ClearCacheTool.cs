@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class ClearCacheTool : MonoBehaviour
+{
+    public static void clearCache()
+    {
+        Dbg.log("ClearCacheTool.clearCache()", isServer:true);
+        Caching.ClearCache();
+    }
+
+    public static void unloadUnusedAssets()
+    {
+        Dbg.log("ClearCacheTool.unloadUnusedAssets()", isServer:true);
+    }
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+using System.Collections;
+
+public class MainMenuShop : Clicked3DItemBase
+{
+	protected override void Awake()
+	{
+		base.Awake();
+
+	}
+
+	public override void onColliderDown()
+	{
+		base.onColliderDown();
+	}
+
+	public override void onColliderUp()
+	{
+		base.onColliderUp();
+	}
+
+	public override void onColliderClick()
+	{
+		if (wasPressed)
+		{
+			base.onColliderClick();
+
+			StartCoroutine(delayBeforeClick());
+		}
+	}
+
+	private IEnumerator delayBeforeClick()
+	{
+		yield return new WaitForSeconds(0.1f);
+
+		if (!GlobalCache.p_viewer.hasNeededLevel(10))
+		{
+			Managers.tipManager().AddTooltipMessage(string.Format(BaseS.AVAILABLE_FROM_LVL_SQUAD, 10));
+		}
+		else
+		{
+			Managers.scnManager().setViewScene(SceneLocationId.LOC_WORKSHOP, SceneLocationId.LOC_MAINMENU);
+		}
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MissionsMapSettingUI : MonoBehaviour
+{
+    public float Y = 0.19f;
+}

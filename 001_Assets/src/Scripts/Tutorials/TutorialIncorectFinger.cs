@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class TutorialIncorectFinger : MonoBehaviour
+{
+    private void OnMouseDown() {
+        Managers.tutorialPanel().initLastFinger();
+    }
+}

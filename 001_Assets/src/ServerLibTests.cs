@@ -1,0 +1,12 @@
+namespace ServerLib {
+    class ServerLibTest
+    {
+        public ServerLibTest()
+        {
+        }
+
+		public static void runTests()
+		{
+		}
+    }
+}

@@ -1,0 +1,7 @@
+public enum SkillSoundStates
+{
+    spawn, 
+    collision,
+    spawn2,
+    collision2
+}

@@ -1,0 +1,10 @@
+public enum SoundBackgroundId : int
+{
+    NO_SOUND_ID = 0,
+    MAIN,
+    MISSIONS,
+    ARENA,
+    BATTLE,
+    TRIUMPH,
+    DEFEAT
+}

@@ -1,0 +1,34 @@
+using System.Collections;
+using UnityEngine;
+
+public class MainMenuBossMission : Clicked3DItemBase {
+  protected override void Awake() {
+    base.Awake();
+    // скрываем вывеску
+    SkyViewEventManager.onMainMenuCaptionsEnable += onCaptionsEnable;
+  }
+
+  public override void onColliderDown() {
+    base.onColliderDown();
+  }
+
+  public override void onColliderUp() {
+    base.onColliderUp();
+  }
+
+  public override void onColliderClick() {
+    if (wasPressed) {
+      base.onColliderClick();
+      StartCoroutine(delayBeforeClick());
+    }
+  }
+
+  IEnumerator delayBeforeClick() {
+    yield return new WaitForSeconds(0.1f);
+    if(!GlobalCache.p_viewer.hasNeededLevel(23)){
+      Managers.tipManager().AddTooltipMessage(string.Format(BaseS.AVAILABLE_FROM_LVL_SQUAD, 23));
+      yield break;
+    }
+    Managers.scnManager().setViewScene(SceneLocationId.LOC_BOSS, SceneLocationId.LOC_MAINMENU);
+  }
+}

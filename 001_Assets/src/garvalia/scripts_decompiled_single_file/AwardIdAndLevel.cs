@@ -1,0 +1,12 @@
+public struct AwardIdAndLevel
+{
+	public AwardId award_id;
+
+	public byte level;
+
+	public AwardIdAndLevel(AwardId award_id, byte level)
+	{
+		this.award_id = award_id;
+		this.level = level;
+	}
+}
