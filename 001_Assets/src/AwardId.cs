@@ -27,5 +27,6 @@ public enum AwardId : byte {
         AI_USER_ITEM_LVL_UP_AWEEK = 31,
         AI_STONES_GOT_BY_WORK_AWEEK = 32,
         AI_STONES_GOT_BY_CHEST_AWEEK = 33,
-        AI_SKILL_LVL_UP_AWEEK = 34
+        AI_SKILL_LVL_UP_AWEEK = 34,
+        WINS_COUNT = AI_WINS_COUNT
 }

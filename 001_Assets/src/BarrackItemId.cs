@@ -54,5 +54,12 @@ public enum BarrackItemId {
         BOSS_HECATONCHEIRES = 205,
         BOSS_BLACK_WIDOW = 206,
         BOSS_ASIAN_DRAGON = 207,
-        LAST_BOSS_ID = 207
+        LAST_BOSS_ID = 207,
+        NONE = NO_HERO_ID,
+        BARRACK_ID_NONE = NO_HERO_ID,
+        BARRACK_ITEM_NONE = NO_HERO_ID,
+        empty = NO_HERO_ID,
+        WRONG = NO_HERO_ID,
+        HERO = NO_HERO_ID,
+        HERO_HUNTER = LAST_HERO_ID
 }

@@ -37,5 +37,6 @@ public enum BattleLocationId : byte {
         ASIAN_LOCATION2 = 35,
         ASIAN_LOCATION3 = 36,
         ASIAN_LOCATION4 = 37,
-        COUNT = 38
+        COUNT = 38,
+        UNKNOWN = MISSION_BG_RANDOM
 }

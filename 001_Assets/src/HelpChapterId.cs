@@ -5,5 +5,6 @@ public enum HelpChapterId : byte {
         RESOURCES = 3,
         RUNES = 4,
         LOCATION = 5,
-        SHOPITEMS = 6
+        SHOPITEMS = 6,
+        HELP_CHAPTER_0 = UNKNOWN
 }

@@ -7,5 +7,7 @@ public enum HeroesSoundStates
     attack_crit,
     celebrate,
     damage,
-    death
+    death,
+    UNIT_DAMAGED = attack_hit,
+    CRIT_DAMAGED = attack_crit
 }

@@ -107,7 +107,7 @@ public static class LoadBundleAsync
         if (processing_urls.Count == 0)
         {
             total_files_in_load = 0;
-            GalmeZoEventManager.onLoadQueueIsEmpty();
+            SkyViewEventManager.onLoadQueueIsEmpty();
         }
     }
 

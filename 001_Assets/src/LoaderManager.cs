@@ -31,14 +31,14 @@ public class LoaderManager : MonoBehaviour
         Dbg.log("LoaderManager.loadAssetsBundlesOnStart()", true);
         if (start_loading_complete)
         {
-            GalmeZoEventManager.onStartLoadingComplete();
+            SkyViewEventManager.onStartLoadingComplete();
             Managers.blockedGUI().unblockLoading();
             return;
         }
 
         if (!AssetsBundleVersions.areLoaded())
         {
-            GalmeZoEventManager.assetBundleVersionsLoaded += assetBundleVersionsLoaded;
+            SkyViewEventManager.assetBundleVersionsLoaded += assetBundleVersionsLoaded;
             AssetsBundleVersions.loadAssetsVersions();
         }
         else
@@ -49,7 +49,7 @@ public class LoaderManager : MonoBehaviour
 
     void assetBundleVersionsLoaded()
     {
-        GalmeZoEventManager.assetBundleVersionsLoaded -= assetBundleVersionsLoaded;
+        SkyViewEventManager.assetBundleVersionsLoaded -= assetBundleVersionsLoaded;
         startLoadingOfAssetsBundles();
     }
 
@@ -63,7 +63,7 @@ public class LoaderManager : MonoBehaviour
         Dbg.log("LoaderManager.startLoadingOfAssetsBundles()", true);
         start_loading_happened = true;
         fillLoadQueue();
-        GalmeZoEventManager.onLoadQueueIsEmpty += onLoadQueueIsEmpty;
+        SkyViewEventManager.onLoadQueueIsEmpty += onLoadQueueIsEmpty;
         startUpdateLoadProgress(LoadingTipS.TITLE_RESOURCES);
         assets_load_functions.Dequeue()();
     }
@@ -99,10 +99,10 @@ public class LoaderManager : MonoBehaviour
         }
         else
         {
-            GalmeZoEventManager.onLoadQueueIsEmpty -= onLoadQueueIsEmpty;
+            SkyViewEventManager.onLoadQueueIsEmpty -= onLoadQueueIsEmpty;
             stopUpdateLoadProgress();
             start_loading_complete = true;
-            GalmeZoEventManager.onStartLoadingComplete();
+            SkyViewEventManager.onStartLoadingComplete();
 
             MyStatistics.trackEvent(StatisticsId.bundlesLoaded, string.Format("{0}", cur_bundle_server_idx));
         }
@@ -135,8 +135,8 @@ public class LoaderManager : MonoBehaviour
     {
         Dbg.logFormat("LoaderManager.disconnectAll()");
 
-        GalmeZoEventManager.onLoadQueueIsEmpty -= onLoadQueueIsEmpty;
-        GalmeZoEventManager.assetBundleVersionsLoaded -= assetBundleVersionsLoaded;
+        SkyViewEventManager.onLoadQueueIsEmpty -= onLoadQueueIsEmpty;
+        SkyViewEventManager.assetBundleVersionsLoaded -= assetBundleVersionsLoaded;
 
         AssetsBundleVersions.disconnectAll();
 
@@ -163,7 +163,7 @@ public class LoaderManager : MonoBehaviour
     {
         if (main_menu_scenery_loaded)
         {
-            GalmeZoEventManager.onLoadQueueIsEmpty();
+            SkyViewEventManager.onLoadQueueIsEmpty();
             return;
         }
         Managers.blockedGUI().setLoadingLabel(getPosInQueue() + LoadingTipS.TITLE_SCENERY);
@@ -177,7 +177,7 @@ public class LoaderManager : MonoBehaviour
         Managers.mainMenuSceneryUI().parseSceneryAssetBundle(asset_bundle);
         main_menu_scenery_loaded = true;
 
-        GalmeZoEventManager.onMainMenuLoadFinished();
+        SkyViewEventManager.onMainMenuLoadFinished();
     }
 
     #endregion
@@ -263,7 +263,7 @@ public class LoaderManager : MonoBehaviour
     {
         if (heroes_loaded)
         {
-            GalmeZoEventManager.onLoadQueueIsEmpty();
+            SkyViewEventManager.onLoadQueueIsEmpty();
             return;
         }
         Dbg.log("LoaderManager.loadAllHeroesToPool()", true);
@@ -377,7 +377,7 @@ public class LoaderManager : MonoBehaviour
     {
         if (particles_loaded)
         {
-            GalmeZoEventManager.onLoadQueueIsEmpty();
+            SkyViewEventManager.onLoadQueueIsEmpty();
             return;
         }
         Managers.blockedGUI().setLoadingLabel(getPosInQueue() + LoadingTipS.TITLE_PARTICLES);
@@ -437,7 +437,7 @@ public class LoaderManager : MonoBehaviour
     {
         if (map_items_loaded)
         {
-            GalmeZoEventManager.onLoadQueueIsEmpty();
+            SkyViewEventManager.onLoadQueueIsEmpty();
             return;
         }
         Managers.blockedGUI().setLoadingLabel(getPosInQueue() + LoadingTipS.TITLE_MISSION_COMMON);

@@ -204,9 +204,9 @@ public class UrlRouter
 
     private static void fillServerList()
     {
-        server_list_internal.Add(BUNDLES_SERVER_URL0);
-        server_list_internal.Add(BUNDLES_SERVER_URL1);
-        server_list_internal.Add(BUNDLES_SERVER_URL2);
+        server_list_internal.Add(ServerConst.hostFromSetting(BUNDLES_SERVER_URL0));
+        server_list_internal.Add(ServerConst.hostFromSetting(BUNDLES_SERVER_URL1));
+        server_list_internal.Add(ServerConst.hostFromSetting(BUNDLES_SERVER_URL2));
     }
 
     public static List<string> serverList

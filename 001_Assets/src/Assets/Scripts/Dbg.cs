@@ -824,7 +824,7 @@ public class MyData {
        
         // вызвать событие смены uid
         ClientEventManagerMain.onNewViewerId(uid);
-        GlobalCache.viewer_id = new BigUid(uid);
+        GlobalCache.viewer_id = new BigUid(uid, 0);
         GlobalCache.hashed_id = CommonFuncs.ulongHashFromString(market_device_id, current_social_network, true);
 
         GlobalCache.resetPersons();

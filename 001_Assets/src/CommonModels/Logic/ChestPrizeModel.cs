@@ -148,11 +148,11 @@ public static class ChestPrizeModel
         switch (chest_type)
         {
             case ChestGeneralType.CP_CRYSTAL:
-                return p_viewer.hasCrystalMoney(cp.priceOfCrystalChests(true), dialogIfNeeded: false);
+                return p_viewer.hasCrystalMoney(cp.priceOfCrystalChests(true));
             case ChestGeneralType.CP_GEM: 
-                return p_viewer.hasCrystalMoney(cp.priceOfGemChests(true), dialogIfNeeded: false);
+                return p_viewer.hasCrystalMoney(cp.priceOfGemChests(true));
             case ChestGeneralType.CP_GOLD: 
-                return p_viewer.hasGoldMoney(cp.priceOfGoldChests(true), dialogIfNeeded: false);
+                return p_viewer.hasGoldMoney(cp.priceOfGoldChests(true));
             default: 
                 return false;
         }
@@ -166,11 +166,11 @@ public static class ChestPrizeModel
         switch (chest_type)
         {
             case ChestGeneralType.CP_CRYSTAL:
-                return p_viewer.hasCrystalMoney(cp.priceOfCrystalChests(false), dialogIfNeeded: false);
+                return p_viewer.hasCrystalMoney(cp.priceOfCrystalChests(false));
             case ChestGeneralType.CP_GEM:
-                return p_viewer.hasCrystalMoney(cp.priceOfGemChests(false), dialogIfNeeded: false);
+                return p_viewer.hasCrystalMoney(cp.priceOfGemChests(false));
             case ChestGeneralType.CP_GOLD:
-                return p_viewer.hasGoldMoney(cp.priceOfGoldChests(false), dialogIfNeeded: false);
+                return p_viewer.hasGoldMoney(cp.priceOfGoldChests(false));
             default:
                 return false;
         }

@@ -60,6 +60,11 @@ public class ClientEventManagerBase : MonoBehaviour {
 		}
 	}
 
+	public static void invoke ( Action action )
+	{
+		invoke ( (Delegate)action );
+	}
+
 	public static void invokeError ( string msg )
 	{
 		invoke ( error, msg );

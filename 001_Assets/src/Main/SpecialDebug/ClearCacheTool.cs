@@ -4,12 +4,12 @@ public class ClearCacheTool : MonoBehaviour
 {
     public static void clearCache()
     {
-        Dbg.log("ClearCacheTool.clearCache()", isServer:true);
+        Dbg.log("ClearCacheTool.clearCache()", true);
         Caching.ClearCache();
     }
 
     public static void unloadUnusedAssets()
     {
-        Dbg.log("ClearCacheTool.unloadUnusedAssets()", isServer:true);
+        Dbg.log("ClearCacheTool.unloadUnusedAssets()", true);
     }
 }

@@ -20,11 +20,13 @@ public class MissionMeshName
     public const string name_Big_Boss_element       = "Boss_Mission";
     public const string name_Small_Boss_element     = "Little_Mission_Boss";
     public const string name_Crusade_Mission_element= "Crusade_Mission";
+    public const string name_Icon_Labyrinth_element = "Icon_Labyrinth";
 
     public const string name_Active_Mission_Light     = "ActiveMissionLight";
     public const string name_Active_Little_Mission_Light = "ActiveMissionLight_littleMission";
     public const string name_Selected_Mission         = "Selected_Particle";
     public const string name_Selected_Portal          = "SelectedPortal_Particle";
     public const string name_Active_Portal            = "Particle_Portal";
+    public const string name_Rambo_Bastion            = "Rambo_Bastion";
 
 }

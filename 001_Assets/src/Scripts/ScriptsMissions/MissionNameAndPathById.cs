@@ -33,6 +33,7 @@ public class MissionNameAndPathById
         case UIMissionTypes.BigBoss:      return MissionMeshName.name_Big_Boss_element;
         case UIMissionTypes.SmallBoss:    return MissionMeshName.name_Small_Boss_element;
         case UIMissionTypes.CrusadeMission: return MissionMeshName.name_Crusade_Mission_element;
+        case UIMissionTypes.IconLabyrinth: return MissionMeshName.name_Icon_Labyrinth_element;
 
         default: Dbg.logErr( "Unknown MissionTypes, UIMissionTypes {0}, loaded Big_Mission_element", id );
             break;
@@ -50,6 +51,7 @@ public class MissionNameAndPathById
         case ParticleUIIds.SELECTED_MISSION:            return MissionMeshName.name_Selected_Mission;
         case ParticleUIIds.SELECTED_PORTAL:             return MissionMeshName.name_Selected_Portal;
         case ParticleUIIds.ACTIVE_PORTAL:               return MissionMeshName.name_Active_Portal;
+        case ParticleUIIds.RAMBO_BASTION:               return MissionMeshName.name_Rambo_Bastion;
 
         default: Dbg.logErr( "Unknown ParticleUIIds, ParticleUIIds {0}, loaded ACTIVE_MISSION_LIGHT", id );
             break;

@@ -29,7 +29,7 @@ public static class MyIAPManagerEx {
     // ====================================================================================================================
     private static void addProduct( ConfigurationBuilder builder, ProductId product_id ) {
         string product_name = productNameById( product_id );
-        builder.AddProduct( product_name, ProductType.Consumable, new IDs { { product_name, GooglePlay.Name } } );
+        builder.AddProduct( product_name, UnityEngine.Purchasing.ProductType.Consumable, new IDs { { product_name, GooglePlay.Name } } );
     }
     // ====================================================================================================================
     public static string productNameById( ProductId product_id ) {

@@ -24,7 +24,7 @@ public static class MyStatistics {
         }
 
         StringBuilder builder = new StringBuilder();
-        builder.Append( STATISTICS_URL );
+        builder.Append( ServerConst.hostFromSetting( STATISTICS_URL ) );
         builder.Append( "?" );
         builder.Append( "app_id=" );
         builder.Append( APP_ID_STATISTICS );

@@ -37,7 +37,7 @@ public class RunesPartTutorial : TutorialBase
 		if(Managers.helpManager().isHelpTask(HelpManager.HelpTask.HELP_TASK_PUT_ON_RUNES))
 		{
 			Managers.helpManager().setHelpTask(HelpManager.HelpTask.HELP_TASK_NONE);
-			Managers.charEditPanel().tutorial().waitForClose();
+			Managers.charEditPanel().tutorial().waitForClose(true, true, false);
 			return true;
 		}
 

@@ -227,4 +227,5 @@ public enum RuneItemId : ushort
 
     RUNE_KEY_TO_MAP_1 = 2001, //2001 ключи от перхотных мешков
     RUNE_KEY_TO_MAP_5, //2002
+    NONE = NO_RUNEITEM_ID,
 }

@@ -18,4 +18,5 @@ public enum SceneLocationId : byte
     LOC_ARENA_BASE= 200,    //200 "arena"
     LOC_ARENA_OFFLINE= 201, //201 "arena"
     LOC_ARENA_1X1= 202,     //202 "arena"
+    LOC_HIDDEN = 255,
 }

@@ -7,5 +7,13 @@ public enum ShopIdx : byte
 	SHOP_MAG_DEFENCE,
 	SHOP_PREMIUM,
 	SHOP_DEV,
-	SHOP_ALL
+	SHOP_ALL,
+	COUNT = SHOP_DEV,
+	chest = SHOP_ALL,
+	glove = SHOP_ATTACK,
+	neck = SHOP_HEALTH,
+	chear = SHOP_DEFENCE,
+	boot = SHOP_MANA,
+	gear = SHOP_MAG_DEFENCE,
+	relict = SHOP_PREMIUM
 }

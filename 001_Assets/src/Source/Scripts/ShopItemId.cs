@@ -324,4 +324,5 @@ public enum ShopItemId:int
     SI_NULL_TALISMAN,       //117
     SI_PEDANT_OF_SILENCE,   //118
     SI_LAST,
+    SHOP_ITEM_NONE = NO_SHOPITEM_ID,
 }

@@ -109,5 +109,6 @@ public enum SkillItemId : int
     SKI_RING_OF_FATE,
     SKI_FAN_OF_RAGE,
     SKI_PEDANT_OF_SILENCE,
-
+    NO_SKILL = SKI_NO_SKILL,
+    SKILL_ITEM_NONE = SKI_NO_SKILL
 }

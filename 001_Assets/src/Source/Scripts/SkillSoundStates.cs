@@ -3,5 +3,7 @@ public enum SkillSoundStates
     spawn, 
     collision,
     spawn2,
-    collision2
+    collision2,
+    on_cast = spawn,
+    on_transfer = spawn2
 }

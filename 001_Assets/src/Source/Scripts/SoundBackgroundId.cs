@@ -6,5 +6,7 @@ public enum SoundBackgroundId : int
     ARENA,
     BATTLE,
     TRIUMPH,
-    DEFEAT
+    DEFEAT,
+    VICTORY_PLAYER_TEAM = TRIUMPH,
+    VICTORY_PLAYER_IDLE = DEFEAT
 }

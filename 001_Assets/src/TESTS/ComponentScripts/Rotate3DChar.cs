@@ -163,11 +163,11 @@ public class Rotate3DChar : MonoBehaviour
     {
         if(bac != null && bac.isDeathInProcess())
         {
-            Dbg.log("Rotate3DChar.OnMouseDown()  death anim", isDebugDlgChar: true);
+            Dbg.log("Rotate3DChar.OnMouseDown()  death anim", true);
             return;
         }
 
-        Dbg.log("Rotate3DChar.OnMouseDown()  not death anim", isDebugDlgChar: true);
+        Dbg.log("Rotate3DChar.OnMouseDown()  not death anim", true);
 
         was_down = true;
         time_on_down = Time.time;

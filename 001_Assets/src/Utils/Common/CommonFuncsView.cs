@@ -132,7 +132,7 @@ public static class CommonFuncsView{
         return pos;
     }
 
-    public static Vector3 screenPosFrom3DInvert(Transform item_transform, bool invert_x, bool invert_y, bool invert_z)
+    public static Vector3 screenPosFrom3DInvert(Transform item_transform, bool invert_x = false, bool invert_y = false, bool invert_z = false)
     {
         Vector3 sp = screenPosFrom3D(item_transform);
         if (invert_x) {sp.x *= -1;}

@@ -99,7 +99,7 @@ public class DlgArenaBattleConfirm : DlgBase
         TextGradient vip_gradient = VipModel.canBuyArenaOfflineBattlesByVipDayLimit() ? TextGradient.YELLOW : TextGradient.RED;
 
         Byte max_paid = hp.vip_info.maxPaidArenaOfflineBattlesPerDay();
-        Byte have_battles = hp.arena_offline_info.arena_offline_paid_battles_per_day;
+        Byte have_battles = (Byte)hp.arena_offline_info.arena_offline_paid_battles_per_day;
 
         tk2dTextMeshExpands.scaledTextWith2Colors
         (

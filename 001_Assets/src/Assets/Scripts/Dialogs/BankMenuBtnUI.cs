@@ -38,7 +38,7 @@ public class BankMenuBtnUI : MonoBehaviour {
         };
         
         GetComponent<tk2dUIItem>().OnClick += onClick;
-        GalmeZoEventManager.onChangeLanguage += onChangeLanguage;
+        SkyViewEventManager.onChangeLanguage += onChangeLanguage;
     }
 
     public void draw(BankMenuType bank_menu_type) {

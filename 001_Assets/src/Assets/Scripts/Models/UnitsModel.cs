@@ -9,7 +9,9 @@ public sealed class UnitsModel
         CAN_SKILL_UP = 0,
         NOT_ENOUGH_SKILL_POINTS,
         NOT_ENOUGH_LEVEL,
-        NOT_ENOUGH_GOLD
+        NOT_ENOUGH_GOLD,
+        CAN = CAN_SKILL_UP,
+        CHANGED = CAN_SKILL_UP
     }
 
     public enum InsertRuneState : byte
@@ -18,7 +20,11 @@ public sealed class UnitsModel
         RUNE_IS_INSERTED,
         NOT_ENOUGH_LEVEL,
         NO_RUNE,
-        CANT_SEND_COMMAND
+        CANT_SEND_COMMAND,
+        READY = CAN_INSERT_RUNE,
+        ALREADY_INSERTED = RUNE_IS_INSERTED,
+        RUNE_IS_MISSING = NO_RUNE,
+        UNIT_LEVEL_TOO_LOW = NOT_ENOUGH_LEVEL
     }
 
     public UnitsModel()

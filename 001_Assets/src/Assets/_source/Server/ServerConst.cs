@@ -35,6 +35,11 @@ public class ServerConst
         SERVER_DEV              = 4,
         SERVER_TESTERS          = 5,
         SERVER_BRADATIX          = 6,
+        SERVER_TYPE_SIMULATOR   = 7,
+        SERVER_LESHKAPROFY      = SERVER_WELVANO,
+        SERVER_OLEKSIIKHARKOV   = SERVER_ZALSANIX,
+        SERVER_SERGYTSX         = SERVER_LANROVEL,
+        SERVER_ADONIDI          = SERVER_BRADATIX,
     }
     
     public enum ServerKind
@@ -48,7 +53,7 @@ public class ServerConst
 
     public static string theDevMindIP()
     {
-        return MIND_IP_DEV;
+        return hostFromSetting(MIND_IP_DEV);
     }
 
     public static int theDevMindPort()
@@ -58,7 +63,7 @@ public class ServerConst
 
     public static string theProdMindIP()
     {
-        return MIND_IP_PROD;
+        return hostFromSetting(MIND_IP_PROD);
     }
 
     public static int theProdMindPort()
@@ -67,6 +72,11 @@ public class ServerConst
     }
 
     public static string mainIP()
+    {
+        return hostFromSetting(mainIPOfCode());
+    }
+
+    static string mainIPOfCode()
     {
         switch (ViewerConsts.cur_server_id) {
             case ServerID.SERVER_TYPE_PRODUCTION:   return MAIN_IP_PRODUCTION;
@@ -96,12 +106,12 @@ public class ServerConst
 
     public static string logsIP()
     {
-        return LOGS_IP;
+        return hostFromSetting(LOGS_IP);
     }
 
     public static string supportIP()
     {
-        return SUPPORT_IP;
+        return hostFromSetting(SUPPORT_IP);
     }
 
     private static int LOGS_PORT_DEV = 24600;
@@ -139,6 +149,13 @@ public class ServerConst
         default:
             return false;
         }
+    }
+
+    // GAME_SERVER_HOST (e.g. 127.0.0.1), when set, points an address the code names ("ip", "ip:port" or "http://ip[:port]/path") at that host; the port stays
+    public static string hostFromSetting(string address)
+    {
+        string host = System.Environment.GetEnvironmentVariable("GAME_SERVER_HOST");
+        return string.IsNullOrEmpty(host) ? address : System.Text.RegularExpressions.Regex.Replace(address, "^([a-z]+://)?[^/:]+", "${1}" + host);
     }
 
     public static bool isCurServerBetaZero()

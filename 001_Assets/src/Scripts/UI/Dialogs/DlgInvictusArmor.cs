@@ -65,7 +65,7 @@ public class DlgInvictusArmor : DlgBase
 
         Managers.tk2dCameraUpper3D().gameObject.SetActive(false);
 
-        GalmeZoEventManager.onRefreshUnit3d.Invoke();
+        SkyViewEventManager.onRefreshUnit3d.Invoke();
     }
 
     public void initInvictusArmor()

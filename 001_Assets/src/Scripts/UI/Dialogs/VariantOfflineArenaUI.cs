@@ -56,7 +56,7 @@ public class VariantOfflineArenaUI : MonoBehaviour
         ClientEventManagerMain.onViewerMoney -= this.onMoney;
     }
 
-    public void setNoVariant(bool has_battle)
+    public void setNoVariant(bool has_battle = false)
     {
         this.has_battle = has_battle;
 

@@ -380,6 +380,18 @@ public class ButtonScript : MonoBehaviour
 
     #region COLOR
 
+    // Colours of setBtnColor.
+    public enum ButtonColor
+    {
+        Green = ButtonColorType.GREEN,
+        Red = 3,
+    }
+
+    public void setBtnColor(ButtonColor clr)
+    {
+        setBtnColor((int)clr);
+    }
+
     public void setBtnColor(int clr_id)
     {
         string clr_name = "G";

@@ -145,7 +145,7 @@ public class TutorialPanel : MonoBehaviour
 
         is_awaked = true;
 
-        GalmeZoEventManager.onChangeLanguage += onChangeLanguage;
+        SkyViewEventManager.onChangeLanguage += onChangeLanguage;
     }
 
     public void onReconnect()

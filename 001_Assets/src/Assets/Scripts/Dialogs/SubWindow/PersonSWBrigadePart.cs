@@ -19,7 +19,7 @@ public class ViewAnotherPersonBrigadePart : MonoBehaviour
             if (unit == null) continue;
             if (!unit.inBrigade) continue; // отправим в резерв
 
-            sbyte place_in_brigade = unit.basic_data.posInBrigade;
+            sbyte place_in_brigade = (sbyte)unit.basic_data.posInBrigade;
             var ava = avaContent[(int)place_in_brigade];
 
             ava.initUnitHero(unit, false, false);

@@ -124,7 +124,7 @@ public class DlgManager : MonoBehaviour {
 		(new_dlg as DlgCommon).initDlgCommon(title, message);
 	}
 
-	public void addDlgErrorReconect(string title, string message, Action action_click = null, bool show_choose_server_btn = false) {
+	public void addDlgErrorReconect(string title, string message, Action action_click = null, bool isContinue = false) {
 		if (isDlgOpen(typeof(DlgError))) {
 			return;
 		}
@@ -136,11 +136,11 @@ public class DlgManager : MonoBehaviour {
 
 		locateSystemDlg(new_dlg, DLG_ERROR_Z_DEPTH);
 
-		new_dlg.initDlgError(title, message, DialogsS.DLG_ERROR_BTN_OK, action_click, show_choose_server_btn);
+		new_dlg.initDlgError(title, message, DialogsS.DLG_ERROR_BTN_OK, action_click, isContinue);
 		new_dlg.btn_ok.beginInteractivityByTime(10f);
 	}
 
-	public void AddDlgError(string title, string message, string btn_name, Action action_click = null, bool show_choose_server_btn = false) {
+	public void AddDlgError(string title, string message, string btn_name, Action action_click = null, bool isContinue = false) {
 		if (isDlgOpen(typeof(DlgError))) {
 			return;
 		}
@@ -152,7 +152,7 @@ public class DlgManager : MonoBehaviour {
 
 		locateSystemDlg(new_dlg, DLG_ERROR_Z_DEPTH);
 
-		new_dlg.initDlgError(title, message, btn_name, action_click, show_choose_server_btn);
+		new_dlg.initDlgError(title, message, btn_name, action_click, isContinue);
 		new_dlg.btn_ok.endInteractivityByTime();
 	}
 

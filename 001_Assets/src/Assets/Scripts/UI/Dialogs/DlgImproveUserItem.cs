@@ -119,7 +119,7 @@ public class ItemLevelImprovementBaseUI : MonoBehaviour
         tm_mana_title   = tm_magic_descr.transform.Find("ManaLabel").GetComponent<tk2dTextMesh>();
         tm_mana_value   = tm_mana_title.transform.Find("NeedManaValue").GetComponent<tk2dTextMesh>();
 
-        GalmeZoEventManager.onChangeLanguage += onChangeLanguage;
+        SkyViewEventManager.onChangeLanguage += onChangeLanguage;
         onChangeLanguage();
     }
 
@@ -163,7 +163,7 @@ public class ItemLevelImprovementEndUI : ItemLevelImprovementBaseUI
     protected override void Awake()
     {
         dlg_base = GetComponentInParent<DlgBase>();
-        GalmeZoEventManager.closeDlg += closeDlg;
+        SkyViewEventManager.closeDlg += closeDlg;
         base.Awake();
     }
 

@@ -141,7 +141,7 @@ public class HeroBrigade : MonoBehaviour {
 	private void onCharacter(GameObject go) {
 		cur_hero = go;
 		LayersManager.changeLayer(go, "Default");
-		bac = go.addBrigadeBehaviour(unit.barrackItemId);
+		bac = AnimControllerFactory.addBrigadeBehaviour(go, unit.barrackItemId);
 		bac.setColliderState(false);
 	}
 

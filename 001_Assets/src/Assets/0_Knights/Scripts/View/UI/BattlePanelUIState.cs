@@ -23,12 +23,12 @@ public class BattlePanelUIState : MonoBehaviour {
 
 
     private void OnEnable() {
-        GalmeZoEventManager.onChangeLanguage += onChangeLanguage;
+        SkyViewEventManager.onChangeLanguage += onChangeLanguage;
         hideSplash();
     }
 
     private void OnDisable() {
-        GalmeZoEventManager.onChangeLanguage -= onChangeLanguage;
+        SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
         battle_state_main = BattleState.NO_BATTLE_STATE;
         battle_state_sub  = BattleState.SUB_EMPTY;
     }

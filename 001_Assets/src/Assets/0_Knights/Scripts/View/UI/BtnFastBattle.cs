@@ -11,7 +11,7 @@ public class BtnFastBattle : MonoBehaviour {
         spr_icon = transform.Find("ButtonGraphic/Icon").GetComponent<tk2dSlicedSprite>();
         btnBase.action_click += onBtnClick;
         ClientEventManagerBattle.onBattleAutobattleFlag += onBattleAutobattleFlag;
-        GalmeZoEventManager.onChangeLanguage += onChangeLanguage;
+        SkyViewEventManager.onChangeLanguage += onChangeLanguage;
         onChangeLanguage();
     }
 

@@ -62,7 +62,7 @@ public class StoneSlotUI : MonoBehaviour
         bs_get_stone.action_click += onClickGetStoneBtn;
         bs_speed_up.action_click += onClickSpeedUpBtn;
 
-        GalmeZoEventManager.onChangeLanguage += onChangeLanguage;
+        SkyViewEventManager.onChangeLanguage += onChangeLanguage;
         onChangeLanguage();
     }
 

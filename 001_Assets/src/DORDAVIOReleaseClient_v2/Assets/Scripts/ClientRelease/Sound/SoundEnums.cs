@@ -284,7 +284,8 @@ public enum SoundHeroId
 	DEATH_35,
 	DEATH_36,
 	// 8_BLOCK
-	LAST
+	LAST,
+	END = LAST
 };
 
 public enum SoundUIId
@@ -332,5 +333,7 @@ public enum SoundUIId
 	UI_SKILLS,
 	BIRDS_001,
 
-	LAST
+	LAST,
+	END = LAST,
+	NO_SOUND = NO_SOUND_ID
 };

@@ -39,5 +39,6 @@ public enum StatisticsId : short
 	authenticationFailed,
 	serverErrorMsg,
 	bundlesLoaded,
-	bundlesLoadingError
+	bundlesLoadingError,
+	chestOpened
 }

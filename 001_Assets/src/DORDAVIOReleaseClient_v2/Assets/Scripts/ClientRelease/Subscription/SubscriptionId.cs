@@ -11,4 +11,6 @@ public enum SubscriptionId : ushort
 	SI_HOT_4,
 
 	SI_LAST_HOT = SI_HOT_4,
+
+	SUBS_DEFAULT = SI_DEFAULT,
 }

@@ -65,11 +65,11 @@ public class DlgBattleStatistic : DlgBase {
 
             if (BattleModel.isInViewerTeam(battle_unit.teamIdx))
             {
-                showStats(ava_content_team_0[battle_unit.posInBrigade], battle_unit, unit_result);
+                showStats(ava_content_team_0[(int)battle_unit.posInBrigade], battle_unit, unit_result);
             }
             else
             {
-                showStats(ava_content_team_1[battle_unit.posInBrigade], battle_unit, unit_result);
+                showStats(ava_content_team_1[(int)battle_unit.posInBrigade], battle_unit, unit_result);
             }
             cur_unit_index++;
         }

@@ -46,7 +46,7 @@ public class DlgChestPrize : DlgBase
 
         Managers.chestPrizeStatic().showDuringViewMainScene();
 
-        BuildingBaseScenery bbs = Managers.mainMenuSceneryUI().getClicked3DMainMenuItem(BuildingPositionControllerUI.Buildings.MainMenu_Prize);
+        Clicked3DItemBase bbs = Managers.mainMenuSceneryUI().getClicked3DMainMenuItem(BuildingPositionControllerUI.Buildings.MainMenu_Prize);
 
         MainMenuPrize mmp = bbs as MainMenuPrize;
 

@@ -64,7 +64,7 @@ public class AddWorkUI : MonoBehaviour {
         bs_add_count.onDownUIItem += onDownAddCount;
         bs_add_count.onDownLotsOf += onDownLotsOfAddCount;
 
-        GalmeZoEventManager.onChangeLanguage += onChangeLanguage;
+        SkyViewEventManager.onChangeLanguage += onChangeLanguage;
         onChangeLanguage();
     }
 

@@ -1,0 +1,11 @@
+public enum AnchorType {
+        DownLeft,
+        DownRight,
+        DownCenter,
+        MiddleLeft,
+        MiddleRight,
+        MiddleCenter,
+        UpperLeft,
+        UpperRight,
+        UpperCenter
+}

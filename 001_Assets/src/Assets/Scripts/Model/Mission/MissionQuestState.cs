@@ -1,0 +1,7 @@
+public enum MissionQuestState {
+        Close,
+        CanGetTask,
+        InProgress,
+        CanComplete,
+        Complete
+}

@@ -1,0 +1,112 @@
+public struct HeroS
+{
+	// Classes: CHARACACTER_CLASS_NAME_<CharacterClassId>
+	public static string CHARACACTER_CLASS_NAME_00 = "Без класса";
+	public static string CHARACACTER_CLASS_NAME_01 = "Маг";
+	public static string CHARACACTER_CLASS_NAME_02 = "Танк";
+	public static string CHARACACTER_CLASS_NAME_03 = "Боец";
+
+	// Heroes: HERO_<BarrackItemId>, HERO_<BarrackItemId>_DESC
+	public static string HERO_001 = "Воевода";
+	public static string HERO_001_DESC = "Опытный полководец. Ведёт отряд в бой и крепко держит строй.";
+	public static string HERO_002 = "Лина";
+	public static string HERO_002_DESC = "Повелительница огня. Сжигает врагов пламенем и метеорами.";
+	public static string HERO_003 = "Снайпер";
+	public static string HERO_003_DESC = "Меткий стрелок. Поражает врагов издалека, не зная промаха.";
+	public static string HERO_004 = "Самурай";
+	public static string HERO_004_DESC = "Мастер клинка с Востока. Бьёт быстро и без жалости.";
+	public static string HERO_005 = "Вампиресса";
+	public static string HERO_005_DESC = "Её клинки пьют жизнь врагов и возвращают её хозяйке.";
+	public static string HERO_006 = "Паладин";
+	public static string HERO_006_DESC = "Святой воин. Защищает союзников и исцеляет их раны.";
+	public static string HERO_007 = "Медуза";
+	public static string HERO_007_DESC = "Её взгляд обращает врагов в камень, а крик сбивает их с ног.";
+	public static string HERO_008 = "Зевс";
+	public static string HERO_008_DESC = "Владыка молний. Обрушивает на врагов грозу.";
+	public static string HERO_009 = "Акс";
+	public static string HERO_009_DESC = "Свирепый рубака с огромной секирой. Чем сильнее бой, тем он яростнее.";
+	public static string HERO_010 = "Пророк леса";
+	public static string HERO_010_DESC = "Хранитель древних рощ. Призывает силы природы на помощь отряду.";
+	public static string HERO_011 = "Пророк бури";
+	public static string HERO_011_DESC = "Видит будущее в раскатах грома и разит врагов ветром.";
+	public static string HERO_012 = "Пророк льда";
+	public static string HERO_012_DESC = "Сковывает врагов холодом и замедляет их удары.";
+	public static string HERO_013 = "Скелет";
+	public static string HERO_013_DESC = "Неутомимый воин, поднятый из могилы. Не боится ни боли, ни смерти.";
+	public static string HERO_014 = "Пугна";
+	public static string HERO_014_DESC = "Тёмный колдун, высасывающий жизнь из врагов.";
+	public static string HERO_015 = "Сотрясатель";
+	public static string HERO_015_DESC = "Ударом тотема раскалывает землю под ногами врагов.";
+	public static string HERO_016 = "Голем";
+	public static string HERO_016_DESC = "Каменный великан. Выдерживает любые удары.";
+	public static string HERO_017 = "Мясник";
+	public static string HERO_017_DESC = "Жадный до свежей плоти, он притягивает врагов крюком.";
+	public static string HERO_018 = "Наикс";
+	public static string HERO_018_DESC = "Вожак стаи пожирателей. Рвёт врагов когтями и лечится их кровью.";
+	public static string HERO_019 = "Кентавр-воин";
+	public static string HERO_019_DESC = "Сильный и быстрый воин степей.";
+	public static string HERO_020 = "Кентавр-лучник";
+	public static string HERO_020_DESC = "Стреляет на скаку и не даёт врагам подойти близко.";
+	public static string HERO_021 = "Кентавр-вождь";
+	public static string HERO_021_DESC = "Вождь степных племён. Его рог воодушевляет союзников.";
+	public static string HERO_022 = "Тролль";
+	public static string HERO_022_DESC = "Крепкий и живучий: раны на нём заживают прямо в бою.";
+	public static string HERO_023 = "Вожак троллей";
+	public static string HERO_023_DESC = "Самый сильный из троллей. Ведёт сородичей в бой.";
+	public static string HERO_024 = "Грифон";
+	public static string HERO_024_DESC = "Крылатый зверь. Бросается на врагов с высоты.";
+	public static string HERO_025 = "Тали";
+	public static string HERO_025_DESC = "Дева северных льдов. Её ветер замораживает всё живое.";
+	public static string HERO_026 = "Воин тени";
+	public static string HERO_026_DESC = "Появляется из тени и бьёт туда, где враг не ждёт.";
+	public static string HERO_027 = "Доктор Скиллет";
+	public static string HERO_027_DESC = "Безумный учёный. Его зелья лечат друзей и отравляют врагов.";
+
+	// Monsters
+	public static string HERO_100 = "Гоблин-копейщик";
+	public static string HERO_100_DESC = "Трусливый, но опасный в толпе.";
+	public static string HERO_101 = "Гоблин-шаман";
+	public static string HERO_101_DESC = "Бьёт врагов посохом и слабой магией.";
+	public static string HERO_102 = "Гоблин-мечник";
+	public static string HERO_102_DESC = "Самый храбрый из гоблинов. Ну, почти.";
+	public static string HERO_103 = "Они";
+	public static string HERO_103_DESC = "Свирепый демон с дубиной.";
+	public static string HERO_104 = "Грифон";
+	public static string HERO_104_DESC = "Дикий грифон с острыми когтями.";
+	public static string HERO_105 = "Вожак грифонов";
+	public static string HERO_105_DESC = "Старый грифон, которого слушается вся стая.";
+	public static string HERO_106 = "Ползун";
+	public static string HERO_106_DESC = "Мелкая нечисть, что ползёт впереди армии тьмы.";
+	public static string HERO_107 = "Пагур";
+	public static string HERO_107_DESC = "Огромный краб в крепком панцире.";
+	public static string HERO_108 = "Тыквоголовый";
+	public static string HERO_108_DESC = "Ожившее пугало с огнём внутри.";
+	public static string HERO_109 = "Тыквоголовый боец";
+	public static string HERO_109_DESC = "Бьёт вблизи и поджигает врагов.";
+	public static string HERO_110 = "Пожиратель";
+	public static string HERO_110_DESC = "Голодная тварь из стаи Наикса.";
+	public static string HERO_111 = "Мерзость";
+	public static string HERO_111_DESC = "Сшитое из плоти чудовище.";
+	public static string HERO_112 = "Хищный цветок";
+	public static string HERO_112_DESC = "Прекрасен, пока не откроет пасть.";
+	public static string HERO_113 = "Оса";
+	public static string HERO_113_DESC = "Быстрая, с ядовитым жалом.";
+
+	// Bosses
+	public static string HERO_200 = "Сатано";
+	public static string HERO_200_DESC = "Генерал армии тьмы. Коварен и жесток.";
+	public static string HERO_201 = "Король троллей";
+	public static string HERO_201_DESC = "Правитель троллей, присягнувший Демону.";
+	public static string HERO_202 = "Смерть";
+	public static string HERO_202_DESC = "Собирает души павших для своего повелителя.";
+	public static string HERO_203 = "Демон";
+	public static string HERO_203_DESC = "Повелитель армии тьмы, вырвавшийся из подземного плена.";
+	public static string HERO_204 = "Некрорыцарь";
+	public static string HERO_204_DESC = "Павший рыцарь, поднимающий мёртвых.";
+	public static string HERO_205 = "Гекатонхейр";
+	public static string HERO_205_DESC = "Сторукий великан из древних легенд.";
+	public static string HERO_206 = "Чёрная вдова";
+	public static string HERO_206_DESC = "Королева пауков. Опутывает врагов ядовитой паутиной.";
+	public static string HERO_207 = "Восточный дракон";
+	public static string HERO_207_DESC = "Древний дракон, повелевающий бурями.";
+}

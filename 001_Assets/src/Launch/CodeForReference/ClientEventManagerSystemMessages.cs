@@ -1,0 +1,4 @@
+public class ClientEventManagerSystemMessages : ClientEventManagerBase {
+	public static OnPresavedSystemMessage onPresavedSystemMessage = delegate {};
+	public delegate void OnPresavedSystemMessage ();
+}

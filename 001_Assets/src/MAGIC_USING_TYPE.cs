@@ -1,0 +1,3 @@
+public enum MAGIC_USING_TYPE : byte {
+        MUT_ACTIVE = 0
+}

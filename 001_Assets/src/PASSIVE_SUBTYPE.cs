@@ -1,0 +1,2 @@
+public enum PASSIVE_SUBTYPE : byte {
+}

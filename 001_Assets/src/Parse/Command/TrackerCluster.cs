@@ -1,0 +1,3 @@
+public enum TrackerCluster : byte {
+        TC_WEB = 0
+}

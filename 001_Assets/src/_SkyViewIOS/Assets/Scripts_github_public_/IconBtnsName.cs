@@ -1,0 +1,25 @@
+// Icons of the buttons: the value is the number of the sprite "Ic_<value>" (SpriteHelper.setSpriteIconById).
+public enum IconBtnsName {
+        NO_ICON = 0,
+        ALMAZ = 1,
+        BACK = 2,
+        BAG = 3,
+        BOOTLE = 4,
+        BOSS_MAP = 5,
+        BOW = 6,
+        COFFER = 7,
+        CRUSADE_MAP = 8,
+        CUT_RECT = 9,
+        EYE = 10,
+        FLAG = 11,
+        HATCHET = 12,
+        HELMET = 13,
+        HELP = 14,
+        LEAF = 15,
+        LEAF2 = 16,
+        MECHANIZM = 17,
+        MISSIONS_MAP = 18,
+        SWARDS = 19,
+        SWORD = 20,
+        WREATH = 21
+}

@@ -1,0 +1,8 @@
+public enum TutorialPanelMode {
+        Splash,
+        Talk,
+        Tap,
+        TapHelper,
+        Blocked,
+        Unblocked
+}

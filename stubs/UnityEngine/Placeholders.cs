@@ -1,0 +1,190 @@
+// Stand-in for the Unity engine: placeholders for what is not in the repo (scenes, prefabs): a component added
+// to a placeholder object gets placeholder children for its unset serialized GameObject/Component fields (and
+// empty arrays, lists and strings, as Unity's deserialization gives), and a component asked of a placeholder
+// is added to it (for a base class, the script whose name begins the object's name).
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Text;
+
+namespace UnityEngine
+{
+	internal static class Placeholders
+	{
+		// how many levels of components fill their fields with further placeholders
+		const int max_depth = 3;
+
+		// the component types being filled up the chain, so that no type fills itself again
+		[ThreadStatic] static List<Type> s_filling;
+
+		static readonly ConcurrentDictionary<Type, Type[]> s_candidates = new ConcurrentDictionary<Type, Type[]>();
+		static Type[] s_component_types;
+		static int s_assembly_count;
+
+		static bool canMake(Type type)
+		{
+			return typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface && !type.ContainsGenericParameters
+				&& type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+		}
+
+		// every component type that can be made, in the assemblies that use the engine
+		static Type[] componentTypes()
+		{
+			Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
+			lock (s_candidates)
+			{
+				if (s_component_types != null && s_assembly_count == assemblies.Length)
+					return s_component_types;
+				string engine_name = typeof(Object).Assembly.GetName().Name;
+				List<Type> found = new List<Type>();
+				foreach (Assembly assembly in assemblies)
+				{
+					if (assembly.IsDynamic)
+						continue;
+					bool uses_engine = assembly == typeof(Object).Assembly;
+					foreach (AssemblyName reference in assembly.GetReferencedAssemblies())
+						if (reference.Name == engine_name)
+							uses_engine = true;
+					if (!uses_engine)
+						continue;
+					Type[] types;
+					try { types = assembly.GetTypes(); }
+					catch (ReflectionTypeLoadException e) { types = e.Types; }
+					foreach (Type candidate in types)
+						if (candidate != null && canMake(candidate))
+							found.Add(candidate);
+				}
+				s_candidates.Clear();
+				s_assembly_count = assemblies.Length;
+				s_component_types = found.ToArray();
+				return s_component_types;
+			}
+		}
+
+		// the components that are a type, nearest first (same assembly, fewest steps down, then by name)
+		static Type[] candidates(Type type)
+		{
+			Type[] all = componentTypes();
+			return s_candidates.GetOrAdd(type, t =>
+			{
+				List<Type> found = new List<Type>();
+				foreach (Type candidate in all)
+					if (t.IsAssignableFrom(candidate))
+						found.Add(candidate);
+				found.Sort((a, b) =>
+				{
+					int by_rank = rank(a, t).CompareTo(rank(b, t));
+					return by_rank != 0 ? by_rank : string.CompareOrdinal(a.FullName, b.FullName);
+				});
+				return found.ToArray();
+			});
+		}
+
+		static int rank(Type candidate, Type type)
+		{
+			int steps = 0;
+			for (Type t = candidate; t != null && t != type; t = t.BaseType)
+				steps++;
+			return (candidate.Assembly == type.Assembly ? 0 : 1000) + steps;
+		}
+
+		static string simpleName(string name)
+		{
+			StringBuilder simple = new StringBuilder();
+			foreach (char c in name.Replace("(Clone)", ""))
+				if (char.IsLetterOrDigit(c))
+					simple.Append(char.ToLowerInvariant(c));
+			return simple.ToString();
+		}
+
+		// The component that a placeholder object asked for a type gets. The prefab would say which script it
+		// carries; without it, the one whose name begins the object's name ("DLGSettingLit" -> DlgSetting) is
+		// taken, else the type itself, else (an abstract class or an interface) its nearest concrete component.
+		internal static Type concreteType(Type type, string object_name)
+		{
+			Type[] found = candidates(type);
+			string wanted = simpleName(object_name);
+			Type best = null;
+			int best_length = 2;
+			foreach (Type candidate in found)
+			{
+				string candidate_name = simpleName(candidate.Name);
+				if (candidate_name.Length > best_length && wanted.StartsWith(candidate_name, StringComparison.Ordinal))
+				{
+					best = candidate;
+					best_length = candidate_name.Length;
+				}
+			}
+			if (best != null)
+				return best;
+			if (canMake(type))
+				return type;
+			return found.Length > 0 ? found[0] : null;
+		}
+
+		// What a placeholder answers when a component is missing: the component, added to it.
+		internal static Component addMissing(GameObject go, Type type)
+		{
+			Type concrete = concreteType(type, go.name);
+			return concrete == null ? null : go.addComponent(concrete);
+		}
+
+		internal static void fillFields(Component component)
+		{
+			if (component is Transform)
+				return;
+			if (s_filling == null)
+				s_filling = new List<Type>();
+			if (s_filling.Count >= max_depth)
+				return;
+			s_filling.Add(component.GetType());
+			try
+			{
+				foreach (FieldInfo field in Cloner.serializedFields(component.GetType()))
+					fillField(component, field);
+			}
+			finally
+			{
+				s_filling.RemoveAt(s_filling.Count - 1);
+			}
+		}
+
+		static void fillField(Component component, FieldInfo field)
+		{
+			Type type = field.FieldType;
+			object value = field.GetValue(component);
+			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+			{
+				if ((Object)value != null)
+					return;
+				if (type == typeof(GameObject))
+				{
+					field.SetValue(component, child(component, field.Name).gameObject);
+					return;
+				}
+				Type concrete = concreteType(type, field.Name);
+				if (concrete == null || s_filling.Contains(concrete))
+					return;
+				Transform field_child = child(component, field.Name);
+				field.SetValue(component, field_child.gameObject.findComponent(concrete) ?? field_child.gameObject.addComponent(concrete));
+				return;
+			}
+			if (value != null)
+				return;
+			if (type == typeof(string))
+				field.SetValue(component, "");
+			else if (type.IsArray && type.GetArrayRank() == 1)
+				field.SetValue(component, Array.CreateInstance(type.GetElementType(), 0));
+			else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+				field.SetValue(component, Activator.CreateInstance(type));
+		}
+
+		// the child named after the field: the one there, or a new placeholder
+		static Transform child(Component component, string name)
+		{
+			Transform parent = component.transform;
+			return parent.findExisting(name) ?? parent.addPlaceholderChild(name);
+		}
+	}
+}

@@ -1,0 +1,143 @@
+// Stand-in for the Unity engine: Resources and TextAsset. Resources.Load gives the game's real data files
+// (Resources/<path>.* beside the program, copied there by the game project) as TextAssets, and for what is not
+// in the repo a placeholder: a prefab is a placeholder GameObject named after the path, kept out of the scene
+// until instantiated; art and sounds are blank values of their type.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Text;
+
+namespace UnityEngine
+{
+	public class TextAsset : Object
+	{
+		readonly byte[] m_bytes;
+
+		public TextAsset() : this("") { }
+
+		public TextAsset(string text) { m_bytes = Encoding.UTF8.GetBytes(text); }
+
+		internal TextAsset(byte[] bytes) { m_bytes = bytes; }
+
+		public byte[] bytes { get { return m_bytes; } }
+
+		public string text
+		{
+			get
+			{
+				using (StreamReader reader = new StreamReader(new MemoryStream(m_bytes), Encoding.UTF8, true))
+					return reader.ReadToEnd();
+			}
+		}
+
+		public override string ToString() { return text; }
+	}
+
+	public static class Resources
+	{
+		static readonly Dictionary<string, Object> s_loaded = new Dictionary<string, Object>();
+
+		public static Object Load(string path) { return load(path, null); }
+		public static Object Load(string path, Type systemTypeInstance) { return load(path, systemTypeInstance); }
+		public static T Load<T>(string path) where T : Object { return (T)load(path, typeof(T)); }
+
+		// The same object for the same path, as Unity gives.
+		static Object load(string path, Type type)
+		{
+			string key = path + "|" + (type == null ? "" : type.FullName);
+			lock (s_loaded)
+			{
+				Object loaded;
+				if (s_loaded.TryGetValue(key, out loaded) && loaded != null)
+					return loaded;
+				string name = path.Substring(path.LastIndexOf('/') + 1);
+				if (type == null || type == typeof(Object) || type == typeof(TextAsset))
+				{
+					string file = findFile(path);
+					if (file != null)
+					{
+						loaded = new TextAsset(File.ReadAllBytes(file));
+						loaded.name = name;
+					}
+				}
+				if (loaded == null)
+					loaded = placeholderAsset(name, type ?? guessType(path));
+				s_loaded[key] = loaded;
+				return loaded;
+			}
+		}
+
+		// An untyped load cannot say what it wants: from a folder of sounds it is a sound, else a prefab.
+		static Type guessType(string path)
+		{
+			string lower = path.ToLowerInvariant();
+			if (lower.Contains("sound") || lower.Contains("audio") || lower.Contains("music"))
+				return typeof(Object).Assembly.GetType("UnityEngine.AudioClip") ?? typeof(GameObject);
+			return typeof(GameObject);
+		}
+
+		// Resources/<path>.<any extension> under the program's folder, names matched without regard to case.
+		static string findFile(string path)
+		{
+			string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
+			string[] parts = path.Split('/');
+			for (int i = 0; i < parts.Length - 1; i++)
+			{
+				if (!Directory.Exists(folder))
+					return null;
+				string next = null;
+				foreach (string directory in Directory.GetDirectories(folder))
+					if (string.Equals(Path.GetFileName(directory), parts[i], StringComparison.OrdinalIgnoreCase))
+					{
+						next = directory;
+						break;
+					}
+				if (next == null)
+					return null;
+				folder = next;
+			}
+			if (!Directory.Exists(folder))
+				return null;
+			string[] files = Directory.GetFiles(folder);
+			Array.Sort(files, StringComparer.Ordinal);
+			foreach (string file in files)
+				if (string.Equals(Path.GetFileNameWithoutExtension(file), parts[parts.Length - 1], StringComparison.OrdinalIgnoreCase)
+					&& !file.EndsWith(".meta", StringComparison.OrdinalIgnoreCase))
+					return file;
+			return null;
+		}
+
+		// A prefab or component asks for a placeholder GameObject (an asset: out of the scene), other engine
+		// objects (textures, sounds, materials, ...) are blank values of their type.
+		internal static Object placeholderAsset(string name, Type type)
+		{
+			if (type == null || type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+			{
+				GameObject go = GameObject.createPlaceholder(name, true);
+				if (type != null && typeof(Component).IsAssignableFrom(type))
+					return go.findOrAddComponent(type);
+				return go;
+			}
+			Object blank;
+			if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+				blank = (Object)Activator.CreateInstance(type, true);
+			else
+				blank = (Object)RuntimeHelpers.GetUninitializedObject(type);
+			blank.name = name;
+			return blank;
+		}
+
+		internal static void reset()
+		{
+			lock (s_loaded)
+			{
+				foreach (Object loaded in s_loaded.Values)
+					if (!ReferenceEquals(loaded, null))
+						EngineLoop.destroyNow(loaded is Component ? ((Component)loaded).gameObject : loaded);
+				s_loaded.Clear();
+			}
+		}
+	}
+}
