@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using HOGNotifications;
+using static HOGNotifications;
 
 public class LocalSave : MonoBehaviour
 {

@@ -29,3 +29,24 @@ namespace UnityEngine
 		}
 	}
 }
+
+namespace UnityEngine
+{
+	public enum FogMode
+	{
+		Linear = 1,
+		Exponential = 2,
+		ExponentialSquared = 3,
+	}
+
+	// The scene's fog, held only (nothing is rendered here).
+	public static class RenderSettings
+	{
+		public static bool fog;
+		public static Color fogColor = Color.gray;
+		public static FogMode fogMode = FogMode.ExponentialSquared;
+		public static float fogDensity = 0.01f;
+		public static float fogStartDistance = 0f;
+		public static float fogEndDistance = 300f;
+	}
+}

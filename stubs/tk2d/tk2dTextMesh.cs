@@ -15,7 +15,7 @@ public class tk2dTextMesh : MonoBehaviour
 	[SerializeField] TextAnchor _anchor = TextAnchor.LowerLeft;
 	[SerializeField] int _textureGradient = 0;
 	[SerializeField] bool _inlineStyling = false;
-	[SerializeField] float _wordWrapWidth = 0;
+	[SerializeField] int _wordWrapWidth = 0;
 
 	float original_scale;
 	bool has_original_scale;
@@ -70,7 +70,7 @@ public class tk2dTextMesh : MonoBehaviour
 		set { _inlineStyling = value; }
 	}
 
-	public float wordWrapWidth
+	public int wordWrapWidth
 	{
 		get { return _wordWrapWidth; }
 		set { _wordWrapWidth = value; }

@@ -6,7 +6,7 @@ public static class BaseStrings {
 	private static readonly Type base_type = typeof( BaseS );
 	
 	public static string getPresavedSystemMessageById( SysMessageId id ) {
-		FieldInfo fi_property = base_type.GetField( String.Format("PRESAVED_SYSTEM_MESSAGE_{0}", (byte)id ));
+		FieldInfo fi_property = base_type.GetField( String.Format("PRESAVED_SYSTENM_MESSAGE_{0}", (byte)id ));
 		return fi_property == null ? String.Empty : fi_property.GetValue( base_obj ).ToString();
 	}
 }

@@ -1,4 +1,4 @@
-// Ids of the system messages saved on the client: the text of id N is BaseS.PRESAVED_SYSTEM_MESSAGE_N.
+// Ids of the system messages saved on the client: the text of id N is BaseS.PRESAVED_SYSTENM_MESSAGE_N.
 public enum SysMessageId : byte {
 	NO_MESSAGE = 0
 }

@@ -513,7 +513,7 @@ public class HelpManager : MonoBehaviour
                 break;
 
             case SceneLocationId.LOC_BATTLE:
-                Managers.battlePanel().tutorial().waitForExitBattle();
+                Managers.battlePanel().tutorial().waitForExitBattle(true, false, false);
                 break;
 
             case SceneLocationId.LOC_ARENA_BASE:

@@ -52,6 +52,10 @@ public class InsideAnchor : MonoBehaviour
 
     private void performCurAnchor()
     {
+        // A sprite inside this object cannot be the one it is placed against.
+        if (parent_spr != null && isInside(parent_spr.transform))
+            parent_spr = null;
+
         if (parent_spr == null && transform.parent != null)
             parent_spr = transform.parent.GetComponent<tk2dSlicedSprite>();
 
@@ -84,6 +88,17 @@ public class InsideAnchor : MonoBehaviour
             transform.localPosition.x,
             transform.localPosition.y,
             xyz_offset.z);
+    }
+
+    private bool isInside(Transform other)
+    {
+        for (; other != null; other = other.parent)
+        {
+            if (other == transform)
+                return true;
+        }
+
+        return false;
     }
 
     private void changeSize(Rect bounds)

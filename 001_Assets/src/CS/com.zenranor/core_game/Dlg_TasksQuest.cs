@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Game.Net;
 
 public class DlgTasksQuest : DlgBase
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game.Net;
 using DORDAVIO.TechSupport;
 
 public class DlgTechSupport : DlgBase

@@ -526,7 +526,7 @@ public class TutorialPanel : MonoBehaviour
         LayersManager.changeSortingLayer(go_finger, sorting_layer);
 
         TutorialFingerUI fui = go_finger.GetComponent<TutorialFingerUI>();
-        fui.initHelperFinger(following_2d, following_3d, size, is_square, isBlackouts: false);
+        fui.initHelperFinger(following_2d, following_3d, size, is_square, is_blackouts: false);
         addHelperFingerToDictionary(finger_id, go_finger);
         return fui;
     }

@@ -34,7 +34,7 @@ public class HeroesBattleFatality : MonoBehaviour
 
     public void initFatality(AnimationControllerBase attacker_acb, 
                              AnimationControllerBase target_acb, 
-                             List<AnimationControllerBase> damaged_acb)
+                             List<AnimationControllerBase> damaged_acb = null)
     {
     }
 

@@ -26,7 +26,7 @@ public static class RuneModel
 		if ( rune_item == null ) { return false; }
 		if ( !rune_item.isRuneAssembly() ) { return false; }
 		
-		if ( !GlobalCache.p_viewer.hasGoldMoney( (uint)rune_item.gold_cost, false ) ) { return false; }
+		if ( !GlobalCache.p_viewer.hasGoldMoney( rune_item.gold_cost, false ) ) { return false; }
 		if ( !hasReqItems( rune_item ) ) { return false; }
 		
 		return true;

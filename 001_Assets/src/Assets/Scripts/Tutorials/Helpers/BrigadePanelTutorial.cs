@@ -85,7 +85,7 @@ protected override void OnDisable() {
         }
 
         var unit_transform = hero_brigade.getUnitTransform();
-        addHelperFinger("TUTORIAL_SHOW_HERO_INFO", null, unit_transform, TutorialPanel.SIZE_BATTLE_UNIT);
+        addHelperFinger("TUTORIAL_SHOW_HERO_INFO", null, unit_transform, TutorialPanel.SIZE_BATTLE_UNIT, false);
     }
 
     void helperClickUnitInReserve(BarrackItemId barrack_item_id) {
@@ -127,7 +127,7 @@ protected override void OnDisable() {
         Managers.tutorialPanel().stopTutorialAnimation();
 
         var unit_brigade_transform = Managers.brigadeController().getInstanceHeroFromBrigade(unit_pos).transform;
-        addHelperFinger("TUTORIAL_DROP_HERO", null, unit_brigade_transform, TutorialPanel.SIZE_BTN_MISSION);
+        addHelperFinger("TUTORIAL_DROP_HERO", null, unit_brigade_transform, TutorialPanel.SIZE_BTN_MISSION, false);
     }
 
     public void helperNewHero() {

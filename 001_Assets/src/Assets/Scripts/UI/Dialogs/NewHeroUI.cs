@@ -52,7 +52,7 @@ public class NewHeroUI : MonoBehaviour {
 			Dbg.logErr("NewHeroUI.Awake() directional_light is null!!!");
 		}
 		left_content.SetActive (false);
-		acb.init (false);
+		acb.init (false, false);
 		hero_name_go = hero_name_tm.gameObject;
 		btn_ok = GetComponentInChildren<ButtonScript>(true);
 		btn_ok.action_click += onBtnOK;

@@ -2,6 +2,7 @@ using UnityEngine;
 
 // Taking a thing out of the shop with the finger: moved across the scroll, the thing follows the finger;
 // let go far enough from its place, it goes to the hero (bought for him, or moved from the chest), else back.
+[RequireComponent(typeof(tk2dUIItem))]
 public class DragShopChestItemUI : MonoBehaviour {
   // How far (in the UI's units) the thing must be taken to go to the hero.
   const float DROP_DISTANCE = 100f;

@@ -2,6 +2,7 @@ using UnityEngine;
 
 // A slot of the hero's inventory: the item the hero wears there, or nothing. In the full mode (beside the shop)
 // it shows the item's level and a tap opens the dialog of improving it; otherwise only the picture.
+[RequireComponent(typeof(tk2dUIItem))]
 public class InventoryUI : MonoBehaviour, ITweenableUserItemUI {
   const float TWEEN_BACK_TIME = 0.2f;
   const float LOCK_ANIMATION_SCALE = 1.1f;

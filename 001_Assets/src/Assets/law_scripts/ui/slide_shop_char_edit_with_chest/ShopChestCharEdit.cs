@@ -397,7 +397,7 @@ public class ShopChestCharEdit : MonoBehaviour {
 
 	    float val = (float)(move_y) / (float)(total); 
 
-	    StartCoroutine(TweenUI.tweenGameObjInLocalPos(go, go.transform.localPosition, new_pos, time - 0.1f, delay : 0, call_back : () => { 
+	    StartCoroutine(TweenUI.tweenGameObjInLocalPos(go, go.transform.localPosition, new_pos, time - 0.1f, 0, () => { 
 	      scroll.Value = val; 
 	    })); 
 	    is_moved = true; 

@@ -2,6 +2,7 @@ using UnityEngine;
 
 // The scroll area of a shop tab. A finger that moves along the scroll scrolls it; one that moves across it
 // takes the thing under the finger out of the shop (DragShopChestItemUI), and the scroll stops meanwhile.
+[RequireComponent(typeof(tk2dUIScrollableArea))]
 public class ShopChestScrollRectUI : MonoBehaviour {
   // How far the finger goes before the move counts.
   static public float SHIFT_D = 8f;

@@ -2,6 +2,7 @@ using UnityEngine;
 
 // A thing in the shop of the hero screen: a shop item for sale (with its price) or a user item in the chest.
 // A tap opens the dialog of buying (crafting) it or of improving it; the dialog puts it back when it closes.
+[RequireComponent(typeof(tk2dUIItem))]
 public class ShopChestUI : MonoBehaviour, ITweenableUserItemUI {
   const float TWEEN_BACK_TIME = 0.2f;
 

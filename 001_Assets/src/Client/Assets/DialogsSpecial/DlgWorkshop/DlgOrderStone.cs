@@ -65,7 +65,7 @@ public class DlgOrderStone : DlgBase
         updateText();
         if (GlobalCache.p_viewer.stones_info.hasStones(stone_type, need_count)) {
             float close_delay = stone_slot.animateGettingStoneOutsideWorkShop();
-            StartCoroutine(TweenUI.waitAndDo(close_delay, () => closeDlg(), false));
+            StartCoroutine(TweenUI.waitAndDo(close_delay, () => closeDlg(), 0));
         } else {
             showAddWork_HideStoneSlot(true);
             add_work_ui.reDrawAfterGot();

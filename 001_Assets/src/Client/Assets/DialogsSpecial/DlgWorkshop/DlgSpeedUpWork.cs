@@ -53,7 +53,7 @@ public class DlgSpeedUpWork : DlgBase
             is_working = !cur_work.isDone();
         }
         Managers.tipManager().AddTooltipMessage(WorkshopS.WORK_DONE);
-        StartCoroutine(TweenUI.waitAndDo(1f, () => { closeDlg(); }, false));   
+        StartCoroutine(TweenUI.waitAndDo(1f, () => { closeDlg(); }, 0));   
     }
 
     private void btnInteractiveCanSpeedUpWork()
@@ -66,7 +66,7 @@ public class DlgSpeedUpWork : DlgBase
         int last_price = crystal_cost;
         crystal_cost = cur_work.crystalsToSpeedUpWork();
         StartCoroutine(TweenUI.tweenNumber(tm_crystal_value, last_price, crystal_cost, 0.2f, 0f));
-        tm_crystal_value.textureGradient = GlobalCache.p_viewer.hasCrystalMoney(crystal_cost, false) ? TextGradient.GREEN_LIGHT : TextGradient.RED_LIGHT;
+        tm_crystal_value.textureGradient = GlobalCache.p_viewer.hasCrystalMoney(crystal_cost, false) ? (int)TextGradient.GREEN_LIGHT : (int)TextGradient.RED_LIGHT;
     }
 
     private void onSpeedUpWork()

@@ -1,6 +1,7 @@
 using UnityEngine;
 
 // An item that can be crafted from the shown one: its picture; a tap opens the dialog of crafting it.
+[RequireComponent(typeof(tk2dUIItem))]
 public class CraftUserItemUI : MonoBehaviour
 {
     UserItemUI user_item_ui;

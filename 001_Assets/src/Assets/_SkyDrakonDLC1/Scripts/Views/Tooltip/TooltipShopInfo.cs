@@ -57,12 +57,12 @@ public class TooltipShopInfo : TooltipBase
         magic_stats.gameObject.SetActive(si.isMagicItem);
 
         if(si.isMagicItem) {
-            magic_stats.init(si.skill_item_id);
+            magic_stats.init(si.skill_item_id, 1);
         } else {
             stats_cont.initStats(StatsController.getStatsExpanded(si.all_stats));
         }
 
-        InfoStrings is_skill = SkillStrings.getBattleSkillInfo(si.shop_item_id, si.magicValue(), si.magicDuration);
+        InfoStrings is_skill = SkillStrings.getBattleSkillInfo(si.shop_item_id, si.magicValue(1), si.magicDuration);
         tk2dTextMeshExpands.scaledOneLineText(tm_name, is_skill.name);
         tk2dTextMeshExpands.scaledManyLineText(tm_descr_value, is_skill.descr, DESCR_HEIGHT);
 

@@ -92,11 +92,11 @@ public class SkillsPartTutorial : TutorialBase
 
                 if (!Managers.charEditPanel().animator.skills_animator.isActiveSkillUp)
                 {
-                    addHelperFinger(string.Empty, Managers.charEditPanel().skills_part.getSkillInfoTransform);
+                    addHelperFinger(string.Empty, Managers.charEditPanel().skills_part.getSkillInfoTransform, null, TutorialPanel.SIZE_SQUARE_100, false);
                     break;
                 }
                 else
-                    addHelperFinger(string.Empty, skill.getBtnPlusTransform);
+                    addHelperFinger(string.Empty, skill.getBtnPlusTransform, null, TutorialPanel.SIZE_SQUARE_60, false);
             }
         }
 

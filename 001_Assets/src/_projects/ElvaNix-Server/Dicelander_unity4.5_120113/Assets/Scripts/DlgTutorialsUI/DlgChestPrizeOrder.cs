@@ -167,7 +167,7 @@ public class DlgChestPrizeOrder : DlgBase
         {
             btn_ok.setInteractive(true);            
             btn_ok.setName(string.Format( DialogsS.DLG_CHEST_PRIZE_GET_ONE, 3 ));            
-            price_small.initFree(DialogsS.DLG_CHEST_PRIZE_FREE);
+            price_small.initFree(DialogsS.DLG_CHEST_PRIZE_FREE, chest_type == ChestGeneralType.CP_GOLD);
         }
         else
         {                     

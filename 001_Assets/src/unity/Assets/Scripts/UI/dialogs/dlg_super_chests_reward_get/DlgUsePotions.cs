@@ -89,7 +89,7 @@ public class DlgUsePotions : DlgBase {
   void setPotionsCount() {
     int potion_count = GlobalCache.p_viewer.potionsCount(potion_type);
     potions_count.text = potion_count.ToString();
-    potions_count.textureGradient = potion_count > 0 ? TextGradient.GREEN : TextGradient.RED;
+    potions_count.textureGradient = potion_count > 0 ? (int)TextGradient.GREEN : (int)TextGradient.RED;
   }
 
   HeroExpUpperUI createHeroExpUperUI() {

@@ -1,0 +1,7 @@
+using System;
+
+// Marks a field that the inspector shows read-only.
+[AttributeUsage( AttributeTargets.Field )]
+public class DisableAttribute : Attribute
+{
+}
