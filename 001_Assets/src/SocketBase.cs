@@ -50,6 +50,8 @@ namespace ServerLib
 				
 				var res = sock.ConnectAsync(connectArgs);
 				Dbg.logFormat("    ConnectAsync returned {0}    (sock {1})", res, sock.Handle);
+				if (!res)
+					onConnect(sock, connectArgs);
 			}
 			catch (Exception ex) {
 				Dbg.log(ex.Message, true);
@@ -102,6 +104,7 @@ namespace ServerLib
 				{
 					Dbg.logFormat("SocketBase.startReceiving()   qsock_id {0}  ReceiveAsync returned false", 
 						token.qsock_id);
+					processReceive(readEventArgs);
 				}
 			}
 			catch(SocketException ex)
@@ -172,8 +175,7 @@ namespace ServerLib
 				}
 				if( !sock.ReceiveAsync(e) )
 				{
-					throw new Exception(string.Format("SocketBase.processReceive()   qsock_id {0}  ReceiveAsync returned false", 
-						token.qsock_id));
+					processReceive(e);
 				}
 			}
 			catch (Exception ex)

@@ -193,7 +193,7 @@ namespace UnityEngine
 			collectInChildren(type, includeInactive, true, results);
 			if (results.Count > 0)
 				return results[0];
-			return isPlaceholder ? Placeholders.addMissing(this, type) : null;
+			return isPlaceholder ? Placeholders.addMissingInChild(this, type) : null;
 		}
 
 		public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T), false); }

@@ -1,7 +1,9 @@
 // Stand-in for the Unity engine: placeholders for what is not in the repo (scenes, prefabs): a component added
-// to a placeholder object gets placeholder children for its unset serialized GameObject/Component fields (and
-// empty arrays, lists and strings, as Unity's deserialization gives), and a component asked of a placeholder
-// is added to it (for a base class, the script whose name begins the object's name).
+// to a placeholder object gets placeholder children for its unset serialized GameObject/Component fields, and
+// for the elements of its unset lists and arrays of them (a few, as a prefab's filled-in lists), other lists,
+// arrays and strings empty (as Unity's deserialization gives), and a component asked of a placeholder
+// is added to it (for a base class, the script whose name begins the object's name); asked in its children, to a
+// child named after the component.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -13,7 +15,9 @@ namespace UnityEngine
 	internal static class Placeholders
 	{
 		// how many levels of components fill their fields with further placeholders
-		const int max_depth = 3;
+		const int max_depth = 4;
+		// how many placeholder elements a list or array of objects gets
+		const int list_count = 8;
 
 		// the component types being filled up the chain, so that no type fills itself again
 		[ThreadStatic] static List<Type> s_filling;
@@ -130,6 +134,17 @@ namespace UnityEngine
 			return concrete == null ? null : go.addComponent(concrete);
 		}
 
+		// What a placeholder answers when no child has the component: the component, on a child named after it
+		// (a prefab keeps it on a part of its own, which the code may hide without hiding the whole).
+		internal static Component addMissingInChild(GameObject go, Type type)
+		{
+			Type concrete = concreteType(type, go.name);
+			if (concrete == null)
+				return null;
+			GameObject part = (go.m_transform.findExisting(concrete.Name) ?? go.m_transform.addPlaceholderChild(concrete.Name)).m_game_object;
+			return part.findComponent(concrete) ?? part.addComponent(concrete);
+		}
+
 		internal static void fillFields(Component component)
 		{
 			if (component is Transform)
@@ -158,26 +173,40 @@ namespace UnityEngine
 			{
 				if ((Object)value != null)
 					return;
-				if (type == typeof(GameObject))
-				{
-					field.SetValue(component, child(component, field.Name).gameObject);
-					return;
-				}
-				Type concrete = concreteType(type, field.Name);
-				if (concrete == null || s_filling.Contains(concrete))
-					return;
-				Transform field_child = child(component, field.Name);
-				field.SetValue(component, field_child.gameObject.findComponent(concrete) ?? field_child.gameObject.addComponent(concrete));
+				object made = placeholder(component, type, field.Name);
+				if (made != null)
+					field.SetValue(component, made);
 				return;
 			}
 			if (value != null)
 				return;
+			Type element = type.IsArray && type.GetArrayRank() == 1 ? type.GetElementType()
+				: type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+			if (element != null && (element == typeof(GameObject) || typeof(Component).IsAssignableFrom(element)))
+			{
+				// a list of objects that the code leaves unset is filled in the prefab: list_count placeholders
+				Array items = Array.CreateInstance(element, list_count);
+				for (int i = 0; i < list_count; i++)
+					items.SetValue(placeholder(component, element, field.Name + "[" + i + "]"), i);
+				field.SetValue(component, type.IsArray ? items : Activator.CreateInstance(type, items));
+				return;
+			}
 			if (type == typeof(string))
 				field.SetValue(component, "");
-			else if (type.IsArray && type.GetArrayRank() == 1)
-				field.SetValue(component, Array.CreateInstance(type.GetElementType(), 0));
-			else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-				field.SetValue(component, Activator.CreateInstance(type));
+			else if (element != null)
+				field.SetValue(component, type.IsArray ? (object)Array.CreateInstance(element, 0) : Activator.CreateInstance(type));
+		}
+
+		// The child object of that name, or its component of that type (null when none can be made).
+		static object placeholder(Component component, Type type, string name)
+		{
+			if (type == typeof(GameObject))
+				return child(component, name).gameObject;
+			Type concrete = concreteType(type, name);
+			if (concrete == null || s_filling.Contains(concrete))
+				return null;
+			GameObject go = child(component, name).gameObject;
+			return go.findComponent(concrete) ?? go.addComponent(concrete);
 		}
 
 		// the child named after the field: the one there, or a new placeholder

@@ -86,6 +86,11 @@ public class QSock
             return false;
         }
 
+        if (shouldWaitForAnswer(command))
+        {
+            timers.commandSent(command);
+        }
+
         if (bytes != null)
         {
             socbase.sendCommand(command, bytes.memoryStream());
@@ -93,11 +98,6 @@ public class QSock
         else
         {
             socbase.sendCommandNoData(command);
-        }
-
-        if (shouldWaitForAnswer(command))
-        {
-            timers.commandSent(command);
         }
 
         return true;
