@@ -82,6 +82,7 @@ public class ClientEventManagerBattle : ClientEventManagerBase {
 	// relays the server events to the main thread
 	public static void initListeners ()
 	{
+		ServerEventManagerBattle.onBattleBaseInfo += relayBattleBaseInfo;
 		ServerEventManagerBattle.onBattleProcessorInfo += relayBattleProcessorInfo;
 		ServerEventManagerBattle.onAllPlayersReady += relayAllPlayersReady;
 		ServerEventManagerBattle.onBattleTimeLeft += relayBattleTimeLeft;
@@ -95,6 +96,11 @@ public class ClientEventManagerBattle : ClientEventManagerBase {
 		ServerEventManagerBattle.onBattlePlayerSurrendered += relayBattlePlayerSurrendered;
 		ServerEventManagerBattle.onBattleStageChanged += relayBattleStageChanged;
 		ServerEventManagerBattle.onBattleAlreadyFinished += relayBattleAlreadyFinished;
+	}
+
+	static void relayBattleBaseInfo ()
+	{
+		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleBaseInfo );
 	}
 
 	static void relayBattleProcessorInfo ()

@@ -1,0 +1,227 @@
+// The rules of the viewer's heroes and items (InventoryModel, InvictusArmorModel, DailyQuestModel, BarracksModel)
+// on a viewer filled as the main server fills it; the commands the models send are read back from the main socket.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+public class InventoryTests : IDisposable{
+	static readonly ShopItemId SWORD = (ShopItemId)801, RING = (ShopItemId)802, STAFF = (ShopItemId)803;
+	static readonly SkillItemId RING_SKILL = (SkillItemId)1802;
+
+	readonly HumanPerson viewer = Game.reset( level: 20, gold: 10000, crystals: 1000 );
+	readonly BarrackItem tank = Game.barrackItem( BarrackItemId.HERO_SKELETON, CharacterClassId.CCI_TANK );
+	readonly BarrackItem wizard = Game.barrackItem( BarrackItemId.HERO_PUGNA, CharacterClassId.CCI_WIZARD );
+	ServerPeer peer;
+
+	public void Dispose(){
+		if( peer != null ){ peer.Dispose(); }
+	}
+
+	void connect(){
+		QSockHandlers handlers = new QSockHandlers( ServerPeer.MAX_COMMAND );
+		AddingHandlers.addHandlers( handlers );
+		peer = new ServerPeer( ServerConst.ServerKind.MAIN, handlers );
+	}
+
+	static byte[] ints( params int[] values ){
+		return values.SelectMany( BitConverter.GetBytes ).ToArray();
+	}
+
+	[ Theory ]
+	[ InlineData( 8, 9, 800, 0, StoneType.STONE_TYPE_0, 8, InventoryModel.IncUserItemState.CAN_IMPROVE ) ]
+	[ InlineData( 9, 10, 900, 0, StoneType.STONE_TYPE_1, 1, InventoryModel.IncUserItemState.CAN_IMPROVE ) ]
+	[ InlineData( 10, 11, 1000, 5, StoneType.STONE_TYPE_1, 2, InventoryModel.IncUserItemState.CAN_IMPROVE ) ]
+	[ InlineData( 60, 61, 6000, 30, StoneType.STONE_TYPE_7, 4, InventoryModel.IncUserItemState.CAN_IMPROVE ) ]
+	[ InlineData( 61, 62, 6100, 30, StoneType.STONE_TYPE_7, 5, InventoryModel.IncUserItemState.LIMITED_LEVEL ) ]
+	[ InlineData( 10, 10, 1000, 5, StoneType.STONE_TYPE_1, 2, InventoryModel.IncUserItemState.NOT_ENOUGH_LEVEL ) ]
+	[ InlineData( 10, 11, 999, 5, StoneType.STONE_TYPE_1, 2, InventoryModel.IncUserItemState.NOT_ENOUGH_GOLD ) ]
+	[ InlineData( 10, 11, 1000, 4, StoneType.STONE_TYPE_1, 2, InventoryModel.IncUserItemState.NOT_ENOUGH_CRYSTAL ) ]
+	[ InlineData( 10, 11, 1000, 5, StoneType.STONE_TYPE_1, 1, InventoryModel.IncUserItemState.NOT_ENOUGH_STONE_TYPES ) ]
+	[ InlineData( 10, 11, 1000, 5, StoneType.STONE_TYPE_2, 2, InventoryModel.IncUserItemState.NOT_ENOUGH_STONE_TYPES ) ]
+	public void itemLevelUpNeedsHeroLevelGoldCrystalsAndGems( byte item_level, int hero_level, int gold, int crystals, StoneType stone_type, int stones, InventoryModel.IncUserItemState state ){
+		viewer.money.gold_money = gold;
+		viewer.money.crystal_money = crystals;
+		typeof( StonesInfo ).GetField( "stone" + (int)stone_type ).SetValue( viewer.stones_info, stones );
+		Assert.Equal( state, InventoryModel.userItemIncLevelState( item_level, hero_level, 61 ) );
+	}
+
+	[ Fact ]
+	public void itemLevelUpIsAskedOfTheServerAndPaid(){
+		connect();
+		UnitHero hero = Game.hero( 1, tank );
+		UserItem sword = Game.item( hero, 55, Game.shopItem( SWORD ), level: 10 );
+		viewer.stones_info.stone1 = 2;
+		Assert.True( InventoryModel.incUserItemLevel( 55 ) );
+		Assert.Equal( ints( 55 ), peer.expect( (ushort)CommandFromClient.USER_ITEM_INC_LEVEL ) );
+		Assert.Equal( 10000 - 1000, viewer.money.gold_money );
+		Assert.Equal( 1000 - 5, viewer.money.crystal_money );
+
+		sword.level = 20;
+		Assert.False( InventoryModel.incUserItemLevel( 55 ) );
+		Assert.Null( peer.receive( 300 ) );
+	}
+
+	[ Theory ]
+	[ InlineData( 1, 100 ) ]
+	[ InlineData( 3, 110 ) ]
+	[ InlineData( 21, 200 ) ]
+	public void itemStatsGrowFivePercentsALevel( short level, int damage ){
+		ItemAllStats stats = new ItemAllStats();
+		stats.main_stats.damage = 100;
+		Assert.Equal( damage, InventoryModel.statsForUserItemLevel( stats, level ).main_stats.damage );
+	}
+
+	[ Theory ]
+	[ InlineData( 2, 15, 50, 15, 50, true ) ]
+	[ InlineData( 3, 25, 100, 25, 100, true ) ]
+	[ InlineData( 5, 45, 200, 45, 200, true ) ]
+	[ InlineData( 3, 24, 100, 25, 100, false ) ]
+	[ InlineData( 3, 25, 99, 25, 100, false ) ]
+	public void nextSlotOpensAtItsHeroLevelForItsCrystals( byte unlocked, short hero_level, int crystals, short needed_level, int cost, bool bought ){
+		connect();
+		viewer.money.crystal_money = crystals;
+		UnitHero hero = Game.hero( 3, tank, hero_level );
+		hero.items_holder.unlockedSlots = unlocked;
+		InventoryModel.SlotInfo info = InventoryModel.getSlotInfo( unlocked );
+		Assert.Equal( needed_level, info.needed_level );
+		Assert.Equal( cost, info.crystals_cost );
+		List<InventoryModel.InventorySlotState> states = InventoryModel.canBuyInventorySlot( hero );
+		Assert.Equal( hero_level < needed_level, states.Contains( InventoryModel.InventorySlotState.NotEnoughUnitLevel ) );
+		Assert.Equal( crystals < cost, states.Contains( InventoryModel.InventorySlotState.NotEnoughCrystals ) );
+
+		Assert.Equal( bought, InventoryModel.buyInventorySlot( hero ) );
+		Assert.Equal( bought ? unlocked + 1 : unlocked, hero.items_holder.unlockedSlots );
+		Assert.Equal( bought ? 0 : crystals, viewer.money.crystal_money );
+		if( bought ){
+			Assert.Equal( ints( 3 ), peer.expect( (ushort)CommandFromClient.BUY_SLOT ) );
+		}else{
+			Assert.Null( peer.receive( 300 ) );
+		}
+	}
+
+	[ Theory ]
+	[ InlineData( 7, 1, true ) ]
+	[ InlineData( 6, 1, false ) ]
+	[ InlineData( 7, 2, false ) ]
+	public void itemIsPutOnAHeroWithAFreeSlotAndTakenOff( short player_level, int weared, bool can_wear ){
+		connect();
+		viewer.level.level = player_level;
+		UnitHero hero = Game.hero( 1, tank );
+		for( int i = 0; i < weared; i++ ){ Game.item( hero, 10 + i, Game.shopItem( STAFF ), weared: true ); }
+		UserItem sword = Game.item( hero, 55, Game.shopItem( SWORD ) );
+		Assert.Equal( can_wear, InventoryModel.canUnitWearItem( hero ) );
+
+		Assert.True( InventoryModel.moveItem( sword, true ) );
+		Assert.Equal( ints( 55 ).Concat( new byte[]{ 1 } ), peer.expect( (ushort)CommandFromClient.MOVE_ITEM ) );
+		Assert.True( sword.isWeared );
+		Assert.True( InventoryModel.moveItem( sword, false ) );
+		Assert.Equal( ints( 55 ).Concat( new byte[]{ 0 } ), peer.expect( (ushort)CommandFromClient.MOVE_ITEM ) );
+		Assert.False( sword.isWeared );
+	}
+
+	[ Fact ]
+	public void craftTakesChestItemsFirstThenLowerLevels(){
+		UnitHero hero = Game.hero( 1, tank );
+		ShopItem staff = Game.shopItem( STAFF );
+		UserItem weared = Game.item( hero, 1, staff, level: 2, weared: true );
+		UserItem high = Game.item( hero, 2, staff, level: 7 );
+		Game.item( hero, 3, staff, level: 3 );
+		Game.item( hero, 4, staff, level: 5 );
+		UserItem too_low = Game.item( hero, 5, staff, level: 1 );
+		ComplexShopItemReq req = new ComplexShopItemReq{ req_shopitem_id = STAFF, req_shopitem_level = 2, req_shopitem_count = 2 };
+		Assert.True( InventoryModel.hasReqItems( req, hero ) );
+		InventoryModel.removeReqItems( req, hero );
+		Assert.Equal( new[]{ weared, high, too_low }, hero.items_holder.getAllItems() );
+		InventoryModel.removeReqItems( req, hero );
+		Assert.Equal( new[]{ too_low }, hero.items_holder.getAllItems() );
+		Assert.False( InventoryModel.hasReqItems( req, hero ) );
+	}
+
+	[ Fact ]
+	public void itemGoesToAnotherHeroOfItsClassForATicketUnlessNotImproved(){
+		connect();
+		UnitHero owner = Game.hero( 1, tank );
+		UnitHero other_tank = Game.hero( 2, tank, level: 5 );
+		Game.hero( 3, wizard );
+		viewer.units.Add( new UnitHero( tank ) );	// a hero not bought yet
+		Game.skillItem( RING_SKILL, ACTIVE_SUBTYPE.AST_ON_ALLY );
+		ShopItem ring = Game.shopItem( RING, req_level: 10, skill: RING_SKILL, for_class: CharacterClassId.CCI_TANK );
+		UserItem item = Game.item( owner, 55, ring, level: 2 );
+		Assert.Equal( new[]{ other_tank }, InventoryModel.getChangeItemOwnerCandidates( item ) );
+
+		Assert.False( InventoryModel.canChangeItemOwner( item, other_tank ) );	// hero level below the item's
+		other_tank.level.level = 10;
+		Assert.True( InventoryModel.canChangeItemOwner( item, other_tank ) );
+		Game.item( other_tank, 56, ring );
+		Assert.False( InventoryModel.canChangeItemOwner( item, other_tank ) );	// already has this magic item
+		other_tank.items_holder.clearItems();
+
+		Assert.False( InventoryModel.changeItemOwner( 55, 2 ) );	// no ticket
+		viewer.person_tickets_info.change_owner_tickets = 1;
+		Assert.True( InventoryModel.changeItemOwner( 55, 2 ) );
+		Assert.Equal( ints( 55, 2 ), peer.expect( (ushort)CommandFromClient.CHANGE_ITEM_OWNER ) );
+		Assert.Equal( 0, viewer.person_tickets_info.change_owner_tickets );
+
+		item.level = 1;
+		Assert.True( InventoryModel.changeItemOwner( 55, 2 ) );
+		Assert.Equal( ints( 55, 2 ), peer.expect( (ushort)CommandFromClient.CHANGE_ITEM_OWNER ) );
+	}
+
+	[ Theory ]
+	[ InlineData( 0 ) ]
+	[ InlineData( 1 ) ]
+	[ InlineData( 7 ) ]
+	[ InlineData( 15 ) ]
+	public void invictusArmorHasThePartsUpToItsItemLevel( byte armor_level ){
+		UnitHero hero = Game.hero( 1, tank );
+		if( armor_level > 0 ){ Game.item( hero, 1, Game.shopItem( ShopItemId.SI_INVICTUS_ARMOR ), armor_level ); }
+		List<InvictusArmorParts> visited = new List<InvictusArmorParts>();
+		InvictusArmorModel.cycleInvictusArmorParts( visited.Add );
+		Assert.Equal( Enumerable.Range( 1, 15 ).Select( x => (InvictusArmorParts)x ), visited );
+		Assert.Equal( (InvictusArmorParts)armor_level, InvictusArmorModel.lastPart() );
+		Assert.Equal( visited.Select( x => (byte)x <= armor_level ), visited.Select( InvictusArmorModel.hasPart ) );
+		Assert.False( InvictusArmorModel.hasPart( InvictusArmorParts.INVICTUS_ARMOR_PART_NONE ) );
+		Assert.Equal( InvictusArmorId.BIB, InvictusArmorModel.invictusArmorId( (InvictusArmorParts)2 ) );
+	}
+
+	[ Theory ]
+	[ InlineData( 12, false, 50, 50, true ) ]
+	[ InlineData( 11, false, 50, 50, false ) ]
+	[ InlineData( 12, true, 50, 50, false ) ]
+	[ InlineData( 12, false, 49, 50, false ) ]
+	public void dailyQuestPrizeIsTakenOnceWithEnoughPoints( short level, bool taken, short points, short needed, bool can_get ){
+		connect();
+		viewer.level.level = level;
+		viewer.daily_quest.is_prize_got = taken;
+		viewer.daily_quest.all_progress_points = points;
+		viewer.daily_quest.need_progress_points_for_prize = needed;
+		Assert.Equal( can_get, DailyQuestModel.canGetDailyQuestPrize() );
+		Assert.Equal( can_get, DailyQuestModel.getDailyQuestPrize() );
+		Assert.Equal( can_get || taken, viewer.daily_quest.is_prize_got );
+		if( can_get ){
+			Assert.NotNull( peer.expect( (ushort)CommandFromClient.DAILY_QUEST_GET_PRIZE ) );
+		}else{
+			Assert.Null( peer.receive( 300 ) );
+		}
+	}
+
+	[ Theory ]
+	[ InlineData( 500, 70, BarracksModel.BuyUnitState.CAN_BUY ) ]
+	[ InlineData( 499, 70, BarracksModel.BuyUnitState.NOT_ENOUGH_GOLD ) ]
+	[ InlineData( 500, 69, BarracksModel.BuyUnitState.NOT_ENOUGH_SOULS ) ]
+	public void heroIsBoughtForGoldAndSouls( int gold, short souls, BarracksModel.BuyUnitState state ){
+		connect();
+		viewer.money.gold_money = gold;
+		viewer.souls.counts[ BarrackItemId.HERO_PUGNA ] = souls;
+		Assert.Equal( new[]{ state }, BarracksModel.canBuyUnit( BarrackItemId.HERO_PUGNA, 500 ) );
+		bool bought = state == BarracksModel.BuyUnitState.CAN_BUY;
+		Assert.Equal( bought, BarracksModel.buyUnit( BarrackItemId.HERO_PUGNA, 500 ) );
+		Assert.Equal( bought ? 0 : gold, viewer.money.gold_money );
+		if( bought ){
+			Assert.Equal( BitConverter.GetBytes( (short)BarrackItemId.HERO_PUGNA ), peer.expect( (ushort)CommandFromClient.BUY_UNIT_GOLD ) );
+		}else{
+			Assert.Null( peer.receive( 300 ) );
+		}
+	}
+}
