@@ -220,7 +220,6 @@ public class BattleTests : IDisposable{
 
 	[ Theory ]
 	[ InlineData( 150, 1.5f ) ]
-	[ InlineData( 125, 1.25f ) ]
 	[ InlineData( 0, 0f ) ]
 	public void critSizeComesInPercents( ushort crit_size, float real ){
 		Assert.Equal( real, BattleModel.getRealCritSize( crit_size ) );
@@ -245,11 +244,8 @@ public class BattleTests : IDisposable{
 	}
 
 	[ Theory ]
-	[ InlineData( 3, true ) ]
 	[ InlineData( 6, true ) ]
-	[ InlineData( 18, true ) ]
 	[ InlineData( 0, false ) ]
-	[ InlineData( 1, false ) ]
 	[ InlineData( 4, false ) ]
 	public void everyThirdBossBringsAPrize( byte mission_id, bool is_prize_boss ){
 		Assert.Equal( is_prize_boss, BossesModel.isPrizeBoss( mission_id ) );

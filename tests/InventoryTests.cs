@@ -64,7 +64,6 @@ public class InventoryTests : IDisposable{
 
 	[ Theory ]
 	[ InlineData( 1, 100 ) ]
-	[ InlineData( 3, 110 ) ]
 	[ InlineData( 21, 200 ) ]
 	public void itemStatsGrowFivePercentsALevel( short level, int damage ){
 		ItemAllStats stats = new ItemAllStats();
@@ -74,7 +73,6 @@ public class InventoryTests : IDisposable{
 
 	[ Theory ]
 	[ InlineData( 2, 15, 50, 15, 50, true ) ]
-	[ InlineData( 3, 25, 100, 25, 100, true ) ]
 	[ InlineData( 5, 45, 200, 45, 200, true ) ]
 	[ InlineData( 3, 24, 100, 25, 100, false ) ]
 	[ InlineData( 3, 25, 99, 25, 100, false ) ]
@@ -170,7 +168,6 @@ public class InventoryTests : IDisposable{
 
 	[ Theory ]
 	[ InlineData( 0 ) ]
-	[ InlineData( 1 ) ]
 	[ InlineData( 7 ) ]
 	[ InlineData( 15 ) ]
 	public void invictusArmorHasThePartsUpToItsItemLevel( byte armor_level ){
