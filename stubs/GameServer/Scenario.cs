@@ -128,7 +128,10 @@ namespace GameServer{
 						http = null;
 						cur = null;
 						steps = null;
-						if( word == "server" ){
+						if( word == "server" && t.Count == 2 ){
+							// a server named before, continued in a section of its own
+							server = scenario.servers.Find( s => s.name == t[ 1 ] ) ?? throw new FormatException( "no server " + t[ 1 ] + " before" );
+						}else if( word == "server" ){
 							server = new ServerSection{ name = t[ 1 ] };
 							addPorts( server.ports, t );
 							scenario.servers.Add( server );
