@@ -1,7 +1,12 @@
 // The example player: plays the Unity player's part for the game. BuildScene makes the first scene (the root
 // objects the game looks up by name, as blank placeholders, the scene-wide components and Starter); Run takes
 // one plain command:
-//   click PATH        taps the tk2dUIItem at PATH
+//   click PATH [METHOD]  taps the tk2dUIItem at PATH (first wiring it to METHOD, as with wire)
+//   wire PATH METHOD  gives the tk2d control at PATH (button: on click, toggle group: on change, scrollbar: on
+//                     scroll) the method its prefab names: its message goes to the nearest object from PATH up
+//                     that has METHOD
+//   tap PATH          touches the 3D object at PATH: OnMouseDown, OnMouseUpAsButton, OnMouseUp, as Unity sends them
+//   scroll PATH VALUE drags the tk2dUIScrollbar at PATH to VALUE (0..1)
 //   type PATH TEXT    types TEXT into the tk2dUITextInput at PATH (then the keyboard's "done")
 //   step SECONDS      runs the frame loop that long, in step with the clock (the servers answer in real time)
 //   tree [PATH]       prints the active objects under PATH (all roots when none) with their texts
@@ -9,8 +14,10 @@
 // A PATH is the names of the GameObjects from a root down, e.g. DialogsCont/DLGPrepareSettingLit/btn_ok.
 // Blank lines and lines starting with '#' are skipped.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -22,6 +29,44 @@ namespace Player
 		public const float FRAME_TIME = 0.02f;
 
 		readonly TextWriter output;
+
+		// The components that the scene holds on its containers (SceneManager's fields) and that listen or
+		// wire their buttons from the start, each on a child named after it under its container.
+		static readonly KeyValuePair<string, Type>[] scene_components = {
+			new KeyValuePair<string, Type>( "upCont/upContButtonFastMenu/fast_menu_content", typeof( FastMenu ) ),
+			new KeyValuePair<string, Type>( "mainMenuCont", typeof( DownPanelBtnPost ) ),
+			new KeyValuePair<string, Type>( "mainMenuCont", typeof( DownPanelBtnChat ) ),
+			new KeyValuePair<string, Type>( "mainMenuCont", typeof( DownPanelBtnCalendar ) ),
+			new KeyValuePair<string, Type>( "mainMenuCont", typeof( DownPanelBtnDailyQuest ) ),
+			new KeyValuePair<string, Type>( "mainMenuCont", typeof( BankMenuUI ) ),
+			new KeyValuePair<string, Type>( "missionCont", typeof( MissionContUI ) ),
+			new KeyValuePair<string, Type>( "mainMapCont", typeof( MapOfMapsController ) ),
+			new KeyValuePair<string, Type>( "workShopCont", typeof( WorkshopPanelUI ) ),
+			new KeyValuePair<string, Type>( "battleCont", typeof( BattlePanelUI ) ),
+			new KeyValuePair<string, Type>( "battleCont3d", typeof( BattleController ) ),
+			new KeyValuePair<string, Type>( "battleCont3d", typeof( HeroesBattleController ) ),
+			new KeyValuePair<string, Type>( "battleCont3d", typeof( LocationRootUI ) ),
+			new KeyValuePair<string, Type>( "bossCont3d", typeof( BossRootUI ) ),
+			new KeyValuePair<string, Type>( "bossCont", typeof( BossContUI ) ),
+			new KeyValuePair<string, Type>( "crusadeCont3d", typeof( CrusadeRootUI ) ),
+			new KeyValuePair<string, Type>( "crusadeCont", typeof( CrusadeContUI ) ),
+			new KeyValuePair<string, Type>( "arenaCont", typeof( ArenaPanelUI ) ),
+			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( ArenaOfflinePartUI ) ),
+			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( Arena1x1PartUI ) ),
+		};
+
+		// The prefabs whose script their name does not tell.
+		static readonly KeyValuePair<string, Type>[] prefab_scripts = {
+			new KeyValuePair<string, Type>( "DLGCallUnitLit", typeof( DlgCallHero ) ),
+			new KeyValuePair<string, Type>( "DLGNewUnitLit", typeof( DlgNewHero ) ),
+			new KeyValuePair<string, Type>( "DLGPortalEnterLit", typeof( DlgPortalMission ) ),
+			new KeyValuePair<string, Type>( "DLGTaskEnterLit", typeof( DlgTaskMission ) ),
+			new KeyValuePair<string, Type>( "TooltipHeroBufParams", typeof( TooltipHeroBufParamsUI ) ),
+			new KeyValuePair<string, Type>( "TooltipHeroInfoLit", typeof( TooltipHeroInfoUI ) ),
+			new KeyValuePair<string, Type>( "TooltipInfo", typeof( TooltipDynamicInfoUI ) ),
+			new KeyValuePair<string, Type>( "TooltipMessage", typeof( TooltipMessageUI ) ),
+			new KeyValuePair<string, Type>( "TooltipStaticInfo", typeof( TooltipStaticInfoUI ) ),
+		};
 
 		public ScenePlayer(TextWriter output)
 		{
@@ -59,8 +104,23 @@ namespace Player
 			managers.AddComponent<ClientEventManagerBase>();
 			managers.AddComponent<NetworkErrorProcessor>();
 			managers.AddComponent<Starter>();
-			// the up panel is on its container from the start: it listens for the player's data
-			Managers.scnManager().upCont.AddComponent<UpPanelUI>();
+			// the up panel is on its container from the start: it listens for the player's data; the fast menu's
+			// button is in it
+			SceneManager scene = Managers.scnManager();
+			scene.upCont.AddComponent<UpPanelUI>();
+			scene.upContButtonFastMenu.transform.SetParent(scene.upCont.transform, false);
+			scene.upContButtonFastMenu.AddComponent<FastMenuBtnScr>().fast_menu_content.SetActive(false);
+			// the containers that the scene keeps hidden until their location is shown (the others SceneManager hides)
+			foreach (GameObject hidden in new[] { scene.bossCont, scene.bossCont3d, scene.crusadeCont, scene.crusadeCont3d, scene.tutorialCont })
+				hidden.SetActive(false);
+			foreach (KeyValuePair<string, Type> component in scene_components)
+				scene.transform.Find(component.Key + "/" + component.Value.Name).gameObject.AddComponent(component.Value);
+			// a caption over each building of the main menu
+			for (BuildingPositionControllerUI.Buildings building = BuildingPositionControllerUI.Buildings.MainMenu_Missions;
+				building <= BuildingPositionControllerUI.Buildings.MainMenu_Arena; building++)
+				scene.transform.Find("mainMenuCont/Caption_" + building).gameObject.AddComponent<MainMenuBuildingCaptionUI>().building_id = building;
+			foreach (KeyValuePair<string, Type> script in prefab_scripts)
+				Resources.placeholderScripts[script.Key] = script.Value;
 		}
 
 		// Runs one command; false after quit.
@@ -76,8 +136,26 @@ namespace Player
 			{
 				case "click":
 					tk2dUIItem item = component<tk2dUIItem>(argument);
-					if (item != null)
+					if (item != null && (parts.Length < 3 || wire(item, parts[2])))
 						item.SimulateClick();
+					break;
+				case "wire":
+					GameObject control = Find(argument);
+					if (control == null || parts.Length < 3 || !wire(tk2dControl(control), parts[2]))
+						output.WriteLine("no tk2d control to wire at " + argument);
+					break;
+				case "tap":
+					GameObject touched = Find(argument);
+					if (touched == null)
+						output.WriteLine("no active object at " + argument);
+					else
+						foreach (string message in new[] { "OnMouseDown", "OnMouseUpAsButton", "OnMouseUp" })
+							touched.SendMessage(message, SendMessageOptions.DontRequireReceiver);
+					break;
+				case "scroll":
+					tk2dUIScrollbar scrollbar = component<tk2dUIScrollbar>(argument);
+					if (scrollbar != null && parts.Length > 2)
+						scrollbar.Value = float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture);
 					break;
 				case "type":
 					tk2dUITextInput input = component<tk2dUITextInput>(argument);
@@ -134,6 +212,47 @@ namespace Player
 			if (found == null)
 				output.WriteLine("no active " + typeof(T).Name + " at " + path);
 			return found;
+		}
+
+		// The tk2d control that sends its prefab-wired message: a button, a toggle group or a scrollbar.
+		static MonoBehaviour tk2dControl(GameObject go)
+		{
+			return (MonoBehaviour)existing<tk2dUIToggleButtonGroup>(go) ?? (MonoBehaviour)existing<tk2dUIScrollbar>(go) ?? existing<tk2dUIItem>(go);
+		}
+
+		// Wires the control's message to METHOD on the nearest object from it up that has the method.
+		bool wire(MonoBehaviour control, string method)
+		{
+			if (control == null)
+				return false;
+			GameObject target = null;
+			for (Transform t = control.transform; t != null && target == null; t = t.parent)
+				foreach (MonoBehaviour behaviour in t.GetComponents<MonoBehaviour>())
+					foreach (MethodInfo m in behaviour.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+						if (m.Name == method)
+							target = t.gameObject;
+			if (target == null)
+			{
+				output.WriteLine("no object with " + method + " above " + control.name);
+				return false;
+			}
+			if (control is tk2dUIToggleButtonGroup group)
+			{
+				group.sendMessageTarget = target;
+				group.SendMessageOnChangeMethodName = method;
+			}
+			else if (control is tk2dUIScrollbar scrollbar)
+			{
+				scrollbar.sendMessageTarget = target;
+				scrollbar.SendMessageOnScrollMethodName = method;
+			}
+			else
+			{
+				tk2dUIItem item = (tk2dUIItem)control;
+				item.sendMessageTarget = target;
+				item.SendMessageOnClickMethodName = method;
+			}
+			return true;
 		}
 
 		// The component the object has (GetComponent would add it to a placeholder).

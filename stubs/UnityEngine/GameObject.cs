@@ -102,6 +102,11 @@ namespace UnityEngine
 			return (T)addComponent(typeof(T));
 		}
 
+		public Component AddComponent(Type componentType)
+		{
+			return addComponent(componentType);
+		}
+
 		internal Component addComponent(Type componentType)
 		{
 			if (m_destroyed)
@@ -203,6 +208,11 @@ namespace UnityEngine
 		{
 			List<Component> results = new List<Component>();
 			collectInChildren(type, includeInactive, false, results);
+			if (results.Count == 0 && isPlaceholder && (includeInactive || activeInHierarchy))
+			{
+				Placeholders.addMissingListInChildren(this, type);
+				collectInChildren(type, includeInactive, false, results);
+			}
 			return results.ToArray();
 		}
 

@@ -2,8 +2,9 @@
 // to a placeholder object gets placeholder children for its unset serialized GameObject/Component fields, and
 // for the elements of its unset lists and arrays of them (a few, as a prefab's filled-in lists), other lists,
 // arrays and strings empty (as Unity's deserialization gives), and a component asked of a placeholder
-// is added to it (for a base class, the script whose name begins the object's name); asked in its children, to a
-// child named after the component.
+// is added to it (for a base class, the script whose name begins the object's name, or the one Resources.placeholderScripts
+// names); asked in its children, to a child named after the component, and all of them, to list_count such children
+// for the game's own scripts (a list of items).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -107,6 +108,9 @@ namespace UnityEngine
 		// taken, else the type itself, else (an abstract class or an interface) its nearest concrete component.
 		internal static Type concreteType(Type type, string object_name)
 		{
+			Type script;
+			if (Resources.placeholderScripts.TryGetValue(object_name.Replace("(Clone)", ""), out script) && type.IsAssignableFrom(script))
+				return script;
 			Type[] found = candidates(type);
 			string wanted = simpleName(object_name);
 			Type best = null;
@@ -143,6 +147,23 @@ namespace UnityEngine
 				return null;
 			GameObject part = (go.m_transform.findExisting(concrete.Name) ?? go.m_transform.addPlaceholderChild(concrete.Name)).m_game_object;
 			return part.findComponent(concrete) ?? part.addComponent(concrete);
+		}
+
+		// What a placeholder answers when no child has the components: the game's own scripts are a prefab's list
+		// of items, list_count of them on children named after the component; an engine or UI plug-in component
+		// (a renderer, a collider, a sprite) is a part, one on a child named after it.
+		internal static void addMissingListInChildren(GameObject go, Type type)
+		{
+			Type concrete = concreteType(type, go.name);
+			if (concrete == null)
+				return;
+			if (concrete.Assembly == typeof(Object).Assembly || concrete.Assembly.GetName().Name == "tk2d")
+			{
+				addMissingInChild(go, type);
+				return;
+			}
+			for (int i = 0; i < list_count; i++)
+				go.m_transform.addPlaceholderChild(concrete.Name + "[" + i + "]").m_game_object.addComponent(concrete);
 		}
 
 		internal static void fillFields(Component component)

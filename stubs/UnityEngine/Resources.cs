@@ -39,6 +39,12 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Object> s_loaded = new Dictionary<string, Object>();
 
+		// Stand-in only: what a prefab that is not in the repo holds where its name does not tell (the example
+		// player, which plays the prefabs' part, fills these in): the script a placeholder of that name carries,
+		// and the children (paths) it is made with.
+		public static readonly Dictionary<string, Type> placeholderScripts = new Dictionary<string, Type>();
+		public static readonly Dictionary<string, string[]> placeholderChildren = new Dictionary<string, string[]>();
+
 		public static Object Load(string path) { return load(path, null); }
 		public static Object Load(string path, Type systemTypeInstance) { return load(path, systemTypeInstance); }
 		public static T Load<T>(string path) where T : Object { return (T)load(path, typeof(T)); }
@@ -116,6 +122,10 @@ namespace UnityEngine
 			if (type == null || type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
 			{
 				GameObject go = GameObject.createPlaceholder(name, true);
+				string[] children;
+				if (placeholderChildren.TryGetValue(name, out children))
+					foreach (string child in children)
+						go.m_transform.Find(child);
 				if (type != null && typeof(Component).IsAssignableFrom(type))
 					return go.findOrAddComponent(type);
 				return go;

@@ -21,6 +21,10 @@ public class tk2dUIScrollbar : MonoBehaviour
 
 	public event Action<tk2dUIScrollbar> OnScroll;
 
+	// the prefab's wiring of the scroll message (none when the method name is empty)
+	[NonSerialized] public GameObject sendMessageTarget;
+	public string SendMessageOnScrollMethodName = "";
+
 	public float Value
 	{
 		get { return percent; }
@@ -30,6 +34,10 @@ public class tk2dUIScrollbar : MonoBehaviour
 			if (OnScroll != null)
 			{
 				OnScroll(this);
+			}
+			if (sendMessageTarget != null && !string.IsNullOrEmpty(SendMessageOnScrollMethodName))
+			{
+				sendMessageTarget.SendMessage(SendMessageOnScrollMethodName, this, SendMessageOptions.RequireReceiver);
 			}
 			SetScrollThumbPosition();
 		}

@@ -1,12 +1,15 @@
 // Stand-in for 2D Toolkit (tk2d): a group of toggle buttons of which one at most is on. Turning one on turns
-// the others off, keeps its index in SelectedIndex and raises OnChange.
+// the others off, keeps its index in SelectedIndex, raises OnChange and sends the change message its prefab wires.
 using System;
 using UnityEngine;
 
 public class tk2dUIToggleButtonGroup : MonoBehaviour
 {
-	[SerializeField] tk2dUIToggleButton[] toggleBtns = new tk2dUIToggleButton[0];
+	[SerializeField] tk2dUIToggleButton[] toggleBtns;
 	[SerializeField] int selectedIndex;
+	// the prefab's wiring of the change message (none when the method name is empty)
+	[NonSerialized] public GameObject sendMessageTarget;
+	public string SendMessageOnChangeMethodName = "";
 	tk2dUIToggleButton selected_toggle_button;
 
 	public event Action<tk2dUIToggleButtonGroup> OnChange;
@@ -111,6 +114,10 @@ public class tk2dUIToggleButtonGroup : MonoBehaviour
 				if (OnChange != null)
 				{
 					OnChange(this);
+				}
+				if (sendMessageTarget != null && !string.IsNullOrEmpty(SendMessageOnChangeMethodName))
+				{
+					sendMessageTarget.SendMessage(SendMessageOnChangeMethodName, this, SendMessageOptions.RequireReceiver);
 				}
 			}
 		}
