@@ -55,6 +55,15 @@ namespace Player
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( Arena1x1PartUI ) ),
 		};
 
+		// The tabs of the prefabs' tab bars (SubTitle.tab_present), as many as the dialog names.
+		static readonly KeyValuePair<string, int>[] prefab_tabs = {
+			new KeyValuePair<string, int>( "DLGSettingLit", 5 ),
+			new KeyValuePair<string, int>( "DLGTasksQuestLit", 2 ),
+			new KeyValuePair<string, int>( "DLGHallOfGloryLit", 3 ),
+			new KeyValuePair<string, int>( "DLGViewAnotherPerson", 4 ),
+			new KeyValuePair<string, int>( "DLGTrophies", 4 ),
+		};
+
 		// The prefabs whose script their name does not tell.
 		static readonly KeyValuePair<string, Type>[] prefab_scripts = {
 			new KeyValuePair<string, Type>( "DLGCallUnitLit", typeof( DlgCallHero ) ),
@@ -119,6 +128,8 @@ namespace Player
 			for (BuildingPositionControllerUI.Buildings building = BuildingPositionControllerUI.Buildings.MainMenu_Missions;
 				building <= BuildingPositionControllerUI.Buildings.MainMenu_Arena; building++)
 				scene.transform.Find("mainMenuCont/Caption_" + building).gameObject.AddComponent<MainMenuBuildingCaptionUI>().building_id = building;
+			foreach (KeyValuePair<string, int> tabs in prefab_tabs)
+				Resources.placeholderListCounts[tabs.Key + "/SubTitle.tab_present"] = tabs.Value;
 			foreach (KeyValuePair<string, Type> script in prefab_scripts)
 				Resources.placeholderScripts[script.Key] = script.Value;
 		}
@@ -135,7 +146,9 @@ namespace Player
 			switch (parts[0])
 			{
 				case "click":
-					tk2dUIItem item = component<tk2dUIItem>(argument);
+					// a button the prefab wires is there (a placeholder gets it)
+					GameObject clicked = parts.Length > 2 ? Find(argument) : null;
+					tk2dUIItem item = clicked != null && clicked.isPlaceholder ? clicked.GetComponent<tk2dUIItem>() : component<tk2dUIItem>(argument);
 					if (item != null && (parts.Length < 3 || wire(item, parts[2])))
 						item.SimulateClick();
 					break;

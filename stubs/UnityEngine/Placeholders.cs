@@ -206,8 +206,9 @@ namespace UnityEngine
 			if (element != null && (element == typeof(GameObject) || typeof(Component).IsAssignableFrom(element)))
 			{
 				// a list of objects that the code leaves unset is filled in the prefab: list_count placeholders
-				Array items = Array.CreateInstance(element, list_count);
-				for (int i = 0; i < list_count; i++)
+				int count = listCount(component, field);
+				Array items = Array.CreateInstance(element, count);
+				for (int i = 0; i < count; i++)
 					items.SetValue(placeholder(component, element, field.Name + "[" + i + "]"), i);
 				field.SetValue(component, type.IsArray ? items : Activator.CreateInstance(type, items));
 				return;
@@ -216,6 +217,19 @@ namespace UnityEngine
 				field.SetValue(component, "");
 			else if (element != null)
 				field.SetValue(component, type.IsArray ? (object)Array.CreateInstance(element, 0) : Activator.CreateInstance(type));
+		}
+
+		// list_count, or the count that Resources.placeholderListCounts gives for the prefab the component is in
+		static int listCount(Component component, FieldInfo field)
+		{
+			string key = "/" + component.GetType().Name + "." + field.Name;
+			for (Transform t = component.transform; t != null; t = t.m_parent)
+			{
+				int count;
+				if (Resources.placeholderListCounts.TryGetValue(t.m_game_object.name.Replace("(Clone)", "") + key, out count))
+					return count;
+			}
+			return list_count;
 		}
 
 		// The child object of that name, or its component of that type (null when none can be made).

@@ -41,9 +41,12 @@ namespace UnityEngine
 
 		// Stand-in only: what a prefab that is not in the repo holds where its name does not tell (the example
 		// player, which plays the prefabs' part, fills these in): the script a placeholder of that name carries,
-		// and the children (paths) it is made with.
+		// the children (paths) it is made with,
 		public static readonly Dictionary<string, Type> placeholderScripts = new Dictionary<string, Type>();
 		public static readonly Dictionary<string, string[]> placeholderChildren = new Dictionary<string, string[]>();
+		// and how many items a list of its components holds where that is not the placeholders' few:
+		// "PREFAB/Component.field" -> count
+		public static readonly Dictionary<string, int> placeholderListCounts = new Dictionary<string, int>();
 
 		public static Object Load(string path) { return load(path, null); }
 		public static Object Load(string path, Type systemTypeInstance) { return load(path, systemTypeInstance); }
