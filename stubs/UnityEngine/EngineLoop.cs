@@ -209,6 +209,15 @@ namespace UnityEngine
 				refreshTree(child.m_game_object);
 		}
 
+		// Awake now, once, whether the object is active or not.
+		internal static void awaken(MonoBehaviour behaviour)
+		{
+			if (behaviour.m_awakened || behaviour.m_destroyed)
+				return;
+			behaviour.m_awakened = true;
+			callMessage(behaviour, "Awake");
+		}
+
 		// Awake the first time the object is active, then OnEnable/OnDisable as "active and enabled" changes.
 		internal static void refreshComponent(Component component)
 		{

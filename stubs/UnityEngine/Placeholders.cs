@@ -131,11 +131,23 @@ namespace UnityEngine
 			return found.Length > 0 ? found[0] : null;
 		}
 
+		// A component that a placeholder makes stands for one that the scene or the prefab held all along: in the
+		// scene, it was woken when the scene loaded, before its location's container was hidden, so it has had its
+		// Awake even where it is hidden now.
+		static Component made(GameObject go, Type type)
+		{
+			Component component = go.addComponent(type);
+			GameObject root = go.rootObject;
+			if (component is MonoBehaviour behaviour && !go.activeInHierarchy && !root.m_asset && !root.m_building)
+				EngineLoop.awaken(behaviour);
+			return component;
+		}
+
 		// What a placeholder answers when a component is missing: the component, added to it.
 		internal static Component addMissing(GameObject go, Type type)
 		{
 			Type concrete = concreteType(type, go.name);
-			return concrete == null ? null : go.addComponent(concrete);
+			return concrete == null ? null : made(go, concrete);
 		}
 
 		// What a placeholder answers when no child has the component: the component, on a child named after it
@@ -146,7 +158,7 @@ namespace UnityEngine
 			if (concrete == null)
 				return null;
 			GameObject part = (go.m_transform.findExisting(concrete.Name) ?? go.m_transform.addPlaceholderChild(concrete.Name)).m_game_object;
-			return part.findComponent(concrete) ?? part.addComponent(concrete);
+			return part.findComponent(concrete) ?? made(part, concrete);
 		}
 
 		// What a placeholder answers when no child has the components: the game's own scripts are a prefab's list
@@ -163,7 +175,7 @@ namespace UnityEngine
 				return;
 			}
 			for (int i = 0; i < list_count; i++)
-				go.m_transform.addPlaceholderChild(concrete.Name + "[" + i + "]").m_game_object.addComponent(concrete);
+				made(go.m_transform.addPlaceholderChild(concrete.Name + "[" + i + "]").m_game_object, concrete);
 		}
 
 		internal static void fillFields(Component component)
@@ -241,7 +253,7 @@ namespace UnityEngine
 			if (concrete == null || s_filling.Contains(concrete))
 				return null;
 			GameObject go = child(component, name).gameObject;
-			return go.findComponent(concrete) ?? go.addComponent(concrete);
+			return go.findComponent(concrete) ?? made(go, concrete);
 		}
 
 		// the child named after the field: the one there, or a new placeholder
