@@ -16,6 +16,8 @@ namespace UnityEngine
 		internal bool m_asset;
 		// set while Instantiate builds a copy: no life cycle until the copy is whole
 		internal bool m_building;
+		// the root of a copy that Instantiate made
+		internal bool m_copy;
 
 		// Stand-in only: this object stands for one that is not in the repo (a prefab or scene object).
 		public bool isPlaceholder;

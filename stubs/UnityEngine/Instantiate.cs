@@ -33,6 +33,7 @@ namespace UnityEngine
 			List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
 			GameObject clone = cloneNode(source, map, pairs);
 			clone.name = source.name + "(Clone)";
+			clone.m_copy = true;
 			foreach (KeyValuePair<Component, Component> pair in pairs)
 				copyFields(pair.Key, pair.Value, map);
 

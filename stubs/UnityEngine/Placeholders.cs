@@ -131,15 +131,18 @@ namespace UnityEngine
 			return found.Length > 0 ? found[0] : null;
 		}
 
-		// A component that a placeholder makes stands for one that the scene or the prefab held all along: in the
-		// scene, it was woken when the scene loaded, before its location's container was hidden, so it has had its
-		// Awake even where it is hidden now.
+		// A component that a placeholder makes stands for one that the prefab held all along: in a copy of a
+		// prefab, it was woken when the copy was made, so it has had its Awake even where it is hidden now.
 		static Component made(GameObject go, Type type)
 		{
 			Component component = go.addComponent(type);
-			GameObject root = go.rootObject;
-			if (component is MonoBehaviour behaviour && !go.activeInHierarchy && !root.m_asset && !root.m_building)
-				EngineLoop.awaken(behaviour);
+			if (component is MonoBehaviour behaviour && !go.activeInHierarchy && !go.rootObject.m_building)
+				for (Transform t = go.m_transform; t != null; t = t.m_parent)
+					if (t.m_game_object.m_copy)
+					{
+						EngineLoop.awaken(behaviour);
+						break;
+					}
 			return component;
 		}
 
