@@ -40,7 +40,7 @@ namespace GameServer{
 					case "i16":	w.Write( ( short )integer() ); break;
 					case "u32":	w.Write( ( uint )integer() ); break;
 					case "i32":	w.Write( ( int )integer() ); break;
-					case "u64":	w.Write( this.text == "now" ? nowTime() : this.text.StartsWith( "0x" ) ? ulong.Parse( this.text.Substring( 2 ), NumberStyles.HexNumber, CultureInfo.InvariantCulture ) : ulong.Parse( this.text, CultureInfo.InvariantCulture ) ); break;
+					case "u64":	w.Write( this.text.StartsWith( "now" ) ? nowTime() + seconds() * 10 : this.text.StartsWith( "0x" ) ? ulong.Parse( this.text.Substring( 2 ), NumberStyles.HexNumber, CultureInfo.InvariantCulture ) : ulong.Parse( this.text, CultureInfo.InvariantCulture ) ); break;
 					case "i64":	w.Write( integer() ); break;
 					case "f32":	w.Write( float.Parse( this.text, CultureInfo.InvariantCulture ) ); break;
 					case "bool":
@@ -77,6 +77,11 @@ namespace GameServer{
 				return long.Parse( this.text.Substring( 2 ), NumberStyles.HexNumber, CultureInfo.InvariantCulture );
 			}
 			return long.Parse( this.text, CultureInfo.InvariantCulture );
+		}
+
+		// now+SECONDS: that many seconds after the server's time
+		private ulong seconds(){
+			return this.text == "now" ? 0 : ulong.Parse( this.text.Substring( "now+".Length ), CultureInfo.InvariantCulture );
 		}
 
 		// The server's time as the client's MyTime counts it: tenths of a second since 1970-01-01 UTC.
