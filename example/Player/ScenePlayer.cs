@@ -77,6 +77,11 @@ namespace Player
 			new KeyValuePair<string, Type>( "TooltipStaticInfo", typeof( TooltipStaticInfoUI ) ),
 		};
 
+		// The children that a prefab holds and that the code finds by name anywhere in it (CommonFuncsView.getChildrenByName).
+		static readonly KeyValuePair<string, string[]>[] prefab_children = {
+			new KeyValuePair<string, string[]>( "DLGConfirmPayments", new[] { "ContentDlg/Glow_0", "ContentDlg/Glow_1" } ),
+		};
+
 		public ScenePlayer(TextWriter output)
 		{
 			this.output = output;
@@ -86,6 +91,9 @@ namespace Player
 		// scene-wide components, and Starter (on Managers, where the language dialog looks for it).
 		public void BuildScene()
 		{
+			// (before the managers wake: DlgManager loads the dialog prefabs in its Awake)
+			foreach (KeyValuePair<string, string[]> children in prefab_children)
+				Resources.placeholderChildren[children.Key] = children.Value;
 			foreach (string name in new[] { "Root2D", "3D", "DialogsCont", "BlackoutCont", "FlyObjRoot" })
 				new GameObject(name) { isPlaceholder = true };
 			// the UI camera, and under it the one that the dialogs showing 3D over the UI turn on
