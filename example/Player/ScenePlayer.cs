@@ -136,6 +136,8 @@ namespace Player
 			for (BuildingPositionControllerUI.Buildings building = BuildingPositionControllerUI.Buildings.MainMenu_Missions;
 				building <= BuildingPositionControllerUI.Buildings.MainMenu_Arena; building++)
 				scene.transform.Find("mainMenuCont/Caption_" + building).gameObject.AddComponent<MainMenuBuildingCaptionUI>().building_id = building;
+			// the resources that fly to the up panel (gold, crystals, stones) start from the root of flying objects
+			GameObject.Find("/FlyObjRoot").transform.Find("TweenUIResourcesManagerUI").gameObject.AddComponent<TweenUIResourcesManagerUI>();
 			foreach (KeyValuePair<string, int> tabs in prefab_tabs)
 				Resources.placeholderListCounts[tabs.Key + "/SubTitle.tab_present"] = tabs.Value;
 			foreach (KeyValuePair<string, Type> script in prefab_scripts)
