@@ -31,28 +31,32 @@ namespace Player
 		readonly TextWriter output;
 
 		// The components that the scene holds on its containers (SceneManager's fields) and that listen or
-		// wire their buttons from the start, each on a child named after it under its container.
+		// wire their buttons from the start: the object (a child named after its script under its container)
+		// and the component. A location's panel carries SceneBase, whose close button returns from it.
 		static readonly KeyValuePair<string, Type>[] scene_components = {
-			new KeyValuePair<string, Type>( "upCont/upContButtonFastMenu/fast_menu_content", typeof( FastMenu ) ),
-			new KeyValuePair<string, Type>( "mainMenuCont", typeof( DownPanelBtnPost ) ),
-			new KeyValuePair<string, Type>( "mainMenuCont", typeof( DownPanelBtnChat ) ),
-			new KeyValuePair<string, Type>( "mainMenuCont", typeof( DownPanelBtnCalendar ) ),
-			new KeyValuePair<string, Type>( "mainMenuCont", typeof( DownPanelBtnDailyQuest ) ),
-			new KeyValuePair<string, Type>( "mainMenuCont", typeof( BankMenuUI ) ),
-			new KeyValuePair<string, Type>( "missionCont", typeof( MissionContUI ) ),
-			new KeyValuePair<string, Type>( "mainMapCont", typeof( MapOfMapsController ) ),
-			new KeyValuePair<string, Type>( "workShopCont", typeof( WorkshopPanelUI ) ),
-			new KeyValuePair<string, Type>( "battleCont", typeof( BattlePanelUI ) ),
-			new KeyValuePair<string, Type>( "battleCont3d", typeof( BattleController ) ),
-			new KeyValuePair<string, Type>( "battleCont3d", typeof( HeroesBattleController ) ),
-			new KeyValuePair<string, Type>( "battleCont3d", typeof( LocationRootUI ) ),
-			new KeyValuePair<string, Type>( "bossCont3d", typeof( BossRootUI ) ),
-			new KeyValuePair<string, Type>( "bossCont", typeof( BossContUI ) ),
-			new KeyValuePair<string, Type>( "crusadeCont3d", typeof( CrusadeRootUI ) ),
-			new KeyValuePair<string, Type>( "crusadeCont", typeof( CrusadeContUI ) ),
-			new KeyValuePair<string, Type>( "arenaCont", typeof( ArenaPanelUI ) ),
-			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( ArenaOfflinePartUI ) ),
-			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( Arena1x1PartUI ) ),
+			new KeyValuePair<string, Type>( "upCont/upContButtonFastMenu/fast_menu_content/FastMenu", typeof( FastMenu ) ),
+			new KeyValuePair<string, Type>( "mainMenuCont/DownPanelBtnPost", typeof( DownPanelBtnPost ) ),
+			new KeyValuePair<string, Type>( "mainMenuCont/DownPanelBtnChat", typeof( DownPanelBtnChat ) ),
+			new KeyValuePair<string, Type>( "mainMenuCont/DownPanelBtnCalendar", typeof( DownPanelBtnCalendar ) ),
+			new KeyValuePair<string, Type>( "mainMenuCont/DownPanelBtnDailyQuest", typeof( DownPanelBtnDailyQuest ) ),
+			new KeyValuePair<string, Type>( "mainMenuCont/BankMenuUI", typeof( BankMenuUI ) ),
+			new KeyValuePair<string, Type>( "missionCont/MissionContUI", typeof( MissionContUI ) ),
+			new KeyValuePair<string, Type>( "mainMapCont/MapOfMapsController", typeof( MapOfMapsController ) ),
+			new KeyValuePair<string, Type>( "workShopCont/WorkshopPanelUI", typeof( WorkshopPanelUI ) ),
+			new KeyValuePair<string, Type>( "workShopCont/WorkshopPanelUI", typeof( SceneBase ) ),
+			new KeyValuePair<string, Type>( "brigadeCont/BrigadePanelUI", typeof( SceneBase ) ),
+			new KeyValuePair<string, Type>( "battleCont/BattlePanelUI", typeof( BattlePanelUI ) ),
+			new KeyValuePair<string, Type>( "battleCont3d/BattleController", typeof( BattleController ) ),
+			new KeyValuePair<string, Type>( "battleCont3d/HeroesBattleController", typeof( HeroesBattleController ) ),
+			new KeyValuePair<string, Type>( "battleCont3d/LocationRootUI", typeof( LocationRootUI ) ),
+			new KeyValuePair<string, Type>( "bossCont3d/BossRootUI", typeof( BossRootUI ) ),
+			new KeyValuePair<string, Type>( "bossCont/BossContUI", typeof( BossContUI ) ),
+			new KeyValuePair<string, Type>( "crusadeCont3d/CrusadeRootUI", typeof( CrusadeRootUI ) ),
+			new KeyValuePair<string, Type>( "crusadeCont/CrusadeContUI", typeof( CrusadeContUI ) ),
+			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( ArenaPanelUI ) ),
+			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( SceneBase ) ),
+			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/ArenaOffline/ArenaOfflinePartUI", typeof( ArenaOfflinePartUI ) ),
+			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/Arena1x1/Arena1x1PartUI", typeof( Arena1x1PartUI ) ),
 		};
 
 		// The tabs of the prefabs' tab bars (SubTitle.tab_present), as many as the dialog names.
@@ -123,7 +127,7 @@ namespace Player
 			foreach (GameObject hidden in new[] { scene.bossCont, scene.bossCont3d, scene.crusadeCont, scene.crusadeCont3d, scene.tutorialCont })
 				hidden.SetActive(false);
 			foreach (KeyValuePair<string, Type> component in scene_components)
-				scene.transform.Find(component.Key + "/" + component.Value.Name).gameObject.AddComponent(component.Value);
+				scene.transform.Find(component.Key).gameObject.AddComponent(component.Value);
 			// a caption over each building of the main menu
 			for (BuildingPositionControllerUI.Buildings building = BuildingPositionControllerUI.Buildings.MainMenu_Missions;
 				building <= BuildingPositionControllerUI.Buildings.MainMenu_Arena; building++)
