@@ -27,10 +27,10 @@ public static class InitModules
 		PrizeForTopModel.initListeners();
 		SystemMessagesModel.initListeners();
 
-		ClientEventManagerBattle.initListeners();
-		ClientEventManagerBosses.initListeners();
-		ClientEventManagerInventory.initListeners();
-		ClientEventManagerDailyQuest.initListeners();
+		BattleModel.initListeners();
+		BossesModel.initListeners();
+		InventoryModel.initListeners();
+		DailyQuestModel.initListeners();
 	} // end initAllModules()
 
 } // end class InitModules

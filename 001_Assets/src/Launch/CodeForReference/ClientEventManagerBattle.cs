@@ -48,7 +48,7 @@ public class ClientEventManagerBattle : ClientEventManagerBase {
 	public delegate void OnBattleFinished ();
 
 	public static OnBattleIsTerminated onBattleIsTerminated = delegate {};
-	public delegate void OnBattleIsTerminated ();
+	public delegate void OnBattleIsTerminated ( int reason );
 
 	public static OnNoConnectedBattleServers onNoConnectedBattleServers = delegate {};
 	public delegate void OnNoConnectedBattleServers ();
@@ -78,93 +78,4 @@ public class ClientEventManagerBattle : ClientEventManagerBase {
 	public delegate void OnBattleAlreadyFinished ();
 
 	public static ServerEventManagerBattle.OnRaidBattleAwards onRaidBattleAwards = delegate {};
-
-	// relays the server events to the main thread
-	public static void initListeners ()
-	{
-		ServerEventManagerBattle.onBattleBaseInfo += relayBattleBaseInfo;
-		ServerEventManagerBattle.onBattleProcessorInfo += relayBattleProcessorInfo;
-		ServerEventManagerBattle.onAllPlayersReady += relayAllPlayersReady;
-		ServerEventManagerBattle.onBattleTimeLeft += relayBattleTimeLeft;
-		ServerEventManagerBattle.onBattleState += relayBattleState;
-		ServerEventManagerBattle.onBattleFinished += relayBattleFinished;
-		ServerEventManagerBattle.onBattleIsTerminated += relayBattleIsTerminated;
-		ServerEventManagerBattle.onNoConnectedBattleServers += relayNoConnectedBattleServers;
-		ServerEventManagerBattle.onBattleMainResult += relayBattleMainResult;
-		ServerEventManagerBattle.onBattleAutobattleMode += relayBattleAutobattleMode;
-		ServerEventManagerBattle.onBattleMagicUsed += relayBattleMagicUsed;
-		ServerEventManagerBattle.onBattlePlayerSurrendered += relayBattlePlayerSurrendered;
-		ServerEventManagerBattle.onBattleStageChanged += relayBattleStageChanged;
-		ServerEventManagerBattle.onBattleAlreadyFinished += relayBattleAlreadyFinished;
-	}
-
-	static void relayBattleBaseInfo ()
-	{
-		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleBaseInfo );
-	}
-
-	static void relayBattleProcessorInfo ()
-	{
-		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleProcessorInfo );
-	}
-
-	static void relayAllPlayersReady ( byte cur_unit_idx )
-	{
-		ClientEventManagerBase.invoke( ClientEventManagerBattle.onAllPlayersReady, cur_unit_idx );
-	}
-
-	static void relayBattleTimeLeft ()
-	{
-		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleTimeLeft );
-	}
-
-	static void relayBattleState ()
-	{
-		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleState );
-	}
-
-	static void relayBattleFinished ()
-	{
-		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleFinished );
-	}
-
-	static void relayBattleIsTerminated ( int reason )
-	{
-		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleIsTerminated );
-	}
-
-	static void relayNoConnectedBattleServers ()
-	{
-		ClientEventManagerBase.invoke( ClientEventManagerBattle.onNoConnectedBattleServers );
-	}
-
-	static void relayBattleMainResult ()
-	{
-		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleMainResult );
-	}
-
-	static void relayBattleAutobattleMode ()
-	{
-		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleAutobattleFlag );
-	}
-
-	static void relayBattleMagicUsed ()
-	{
-		ClientEventManagerBase.invoke( ClientEventManagerBattle.onMagicUsed );
-	}
-
-	static void relayBattlePlayerSurrendered ( BigUid uid )
-	{
-		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattlePlayerSurrendered, uid );
-	}
-
-	static void relayBattleStageChanged ( BattleStageId stage_id )
-	{
-		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleStageChanged, stage_id );
-	}
-
-	static void relayBattleAlreadyFinished ()
-	{
-		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleAlreadyFinished );
-	}
 }

@@ -12,21 +12,4 @@ public class ClientEventManagerDailyQuest {
 	public static OnDailyQuestAwardsGot onDailyQuestAwardsGot = delegate {};
 	public delegate void OnDailyQuestAwardsGot ();
 
-	// relays the server events to the main thread
-	public static void initListeners ()
-	{
-		ServerEventManagerDailyQuest.onDailyQuestAllInfo += relayDailyQuestAllInfo;
-		ServerEventManagerDailyQuest.onDailyQuestOneInfo += relayDailyQuestOneInfo;
-	}
-
-	static void relayDailyQuestAllInfo ()
-	{
-		ClientEventManagerBase.invoke( ClientEventManagerDailyQuest.onDailyQuestAllInfo );
-	}
-
-	static void relayDailyQuestOneInfo ( DailyQuestInfo.DailyQuestId daily_quest_id, short cnt )
-	{
-		GlobalCache.p_viewer.daily_quest.setProgress( daily_quest_id, cnt );
-		ClientEventManagerBase.invoke( ClientEventManagerDailyQuest.onDailyQuestOneInfo, daily_quest_id, cnt );
-	}
 }

@@ -5,6 +5,95 @@ using System.Collections.Generic;
 
 public static class BattleModel
 {
+
+	public static void initListeners()
+	{
+		ServerEventManagerBattle.onBattleBaseInfo += relayBattleBaseInfo;
+		ServerEventManagerBattle.onBattleProcessorInfo += relayBattleProcessorInfo;
+		ServerEventManagerBattle.onAllPlayersReady += relayAllPlayersReady;
+		ServerEventManagerBattle.onBattleTimeLeft += relayBattleTimeLeft;
+		ServerEventManagerBattle.onBattleState += relayBattleState;
+		ServerEventManagerBattle.onBattleFinished += relayBattleFinished;
+		ServerEventManagerBattle.onBattleIsTerminated += relayBattleIsTerminated;
+		ServerEventManagerBattle.onNoConnectedBattleServers += relayNoConnectedBattleServers;
+		ServerEventManagerBattle.onBattleMainResult += relayBattleMainResult;
+		ServerEventManagerBattle.onBattleAutobattleMode += relayBattleAutobattleMode;
+		ServerEventManagerBattle.onBattleMagicUsed += relayBattleMagicUsed;
+		ServerEventManagerBattle.onBattlePlayerSurrendered += relayBattlePlayerSurrendered;
+		ServerEventManagerBattle.onBattleStageChanged += relayBattleStageChanged;
+		ServerEventManagerBattle.onBattleAlreadyFinished += relayBattleAlreadyFinished;
+	}
+
+	static void relayBattleBaseInfo ()
+	{
+		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleBaseInfo );
+	}
+
+	static void relayBattleProcessorInfo ()
+	{
+		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleProcessorInfo );
+	}
+
+	static void relayAllPlayersReady ( byte cur_unit_idx )
+	{
+		ClientEventManagerBase.invoke( ClientEventManagerBattle.onAllPlayersReady, cur_unit_idx );
+	}
+
+	static void relayBattleTimeLeft ()
+	{
+		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleTimeLeft );
+	}
+
+	static void relayBattleState ()
+	{
+		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleState );
+	}
+
+	static void relayBattleFinished ()
+	{
+		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleFinished );
+	}
+
+	static void relayBattleIsTerminated ( int reason )
+	{
+		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleIsTerminated, reason );
+	}
+
+	static void relayNoConnectedBattleServers ()
+	{
+		ClientEventManagerBase.invoke( ClientEventManagerBattle.onNoConnectedBattleServers );
+	}
+
+	static void relayBattleMainResult ()
+	{
+		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleMainResult );
+	}
+
+	static void relayBattleAutobattleMode ()
+	{
+		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleAutobattleFlag );
+	}
+
+	static void relayBattleMagicUsed ()
+	{
+		ClientEventManagerBase.invoke( ClientEventManagerBattle.onMagicUsed );
+	}
+
+	static void relayBattlePlayerSurrendered ( BigUid uid )
+	{
+		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattlePlayerSurrendered, uid );
+	}
+
+	static void relayBattleStageChanged ( BattleStageId stage_id )
+	{
+		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleStageChanged, stage_id );
+	}
+
+	static void relayBattleAlreadyFinished ()
+	{
+		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleAlreadyFinished );
+	}
+
 	static BATTLE_SCREEN_MODE screen_mode = BATTLE_SCREEN_MODE.MODE_SELECT_HIT;
 
 

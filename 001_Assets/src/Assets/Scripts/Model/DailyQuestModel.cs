@@ -1,6 +1,24 @@
 public static class DailyQuestModel
 {
 
+	public static void initListeners()
+	{
+		ServerEventManagerDailyQuest.onDailyQuestAllInfo += relayDailyQuestAllInfo;
+		ServerEventManagerDailyQuest.onDailyQuestOneInfo += relayDailyQuestOneInfo;
+	}
+
+	static void relayDailyQuestAllInfo ()
+	{
+		ClientEventManagerBase.invoke( ClientEventManagerDailyQuest.onDailyQuestAllInfo );
+	}
+
+	static void relayDailyQuestOneInfo ( DailyQuestInfo.DailyQuestId daily_quest_id, short cnt )
+	{
+		GlobalCache.p_viewer.daily_quest.setProgress( daily_quest_id, cnt );
+		ClientEventManagerBase.invoke( ClientEventManagerDailyQuest.onDailyQuestOneInfo, daily_quest_id, cnt );
+	}
+
+
 	// все квесты придут от сервера (DAILY_QUEST_ALL_INFO)
 	public static bool dailyQuestInfoRequest()
 	{

@@ -3,6 +3,34 @@ using System.Collections.Generic;
 
 public static class InventoryModel
 {
+
+	public static void initListeners()
+	{
+		ServerEventManagerInventory.onNewUserItem += relayNewUserItem;
+		ServerEventManagerInventory.onDeletedUserItem += relayDeletedUserItem;
+		ServerEventManagerInventory.onUserItemLevel += relayUserItemLevel;
+	}
+
+	static void relayNewUserItem ( UserItem user_item )
+	{
+		UnitHero unit_hero = GlobalCache.p_viewer.findUnit( user_item.unitOwner );
+		unit_hero.items_holder.addItem( user_item );
+		ClientEventManagerBase.invoke( ClientEventManagerInventory.onNewUserItem, user_item, unit_hero );
+	}
+
+	static void relayDeletedUserItem ( int user_item_id, int unit_owner_id )
+	{
+		UnitsItemsHolder items_holder = GlobalCache.p_viewer.findUnit( unit_owner_id ).items_holder;
+		items_holder.removeItem( items_holder.findUserItem( user_item_id ) );
+		ClientEventManagerBase.invoke( ClientEventManagerInventory.onDeletedUserItem, user_item_id, unit_owner_id );
+	}
+
+	static void relayUserItemLevel ( int user_item_id, byte level )
+	{
+		GlobalCache.p_viewer.findUserItem( user_item_id ).level = level;
+		ClientEventManagerBase.invoke( ClientEventManagerInventory.onUserItemLevel, level );
+	}
+
 	[Flags]
 	public enum IncUserItemState : byte
 	{
