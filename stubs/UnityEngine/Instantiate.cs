@@ -33,6 +33,8 @@ namespace UnityEngine
 			List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
 			GameObject clone = cloneNode(source, map, pairs);
 			clone.name = source.name + "(Clone)";
+			// a copy of an empty object (no component but its Transform, no child) stands for a prefab not in the repo
+			clone.isPlaceholder |= source.m_components.Count == 1 && source.m_transform.m_children.Count == 0;
 			foreach (KeyValuePair<Component, Component> pair in pairs)
 				copyFields(pair.Key, pair.Value, map);
 

@@ -197,7 +197,6 @@ public class Pool : MonoBehaviour
 
 		Dbg.logWarning("Pool.getPrefab() " + name + ": no prefab for " + id_name + ", a placeholder is used");
 		GameObject prefab = new GameObject(id_name);
-		prefab.isPlaceholder = true;
 		prefab.transform.SetParent(container, false);
 
 		options = new PoolOptions();
