@@ -60,6 +60,6 @@ public enum BarrackItemId {
         BARRACK_ITEM_NONE = NO_HERO_ID,
         empty = NO_HERO_ID,
         WRONG = NO_HERO_ID,
-        HERO = NO_HERO_ID,
-        HERO_HUNTER = LAST_HERO_ID
+        HERO = 208,
+        HERO_HUNTER = 209
 }

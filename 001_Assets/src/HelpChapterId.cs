@@ -6,5 +6,5 @@ public enum HelpChapterId : byte {
         RUNES = 4,
         LOCATION = 5,
         SHOPITEMS = 6,
-        HELP_CHAPTER_0 = UNKNOWN
+        HELP_CHAPTER_0 = 7
 }

@@ -8,12 +8,12 @@ public enum ShopIdx : byte
 	SHOP_PREMIUM,
 	SHOP_DEV,
 	SHOP_ALL,
-	COUNT = SHOP_DEV,
-	chest = SHOP_ALL,
-	glove = SHOP_ATTACK,
-	neck = SHOP_HEALTH,
-	chear = SHOP_DEFENCE,
-	boot = SHOP_MANA,
-	gear = SHOP_MAG_DEFENCE,
-	relict = SHOP_PREMIUM
+	COUNT,
+	chest,
+	glove,
+	neck,
+	chear,
+	boot,
+	gear,
+	relict
 }

@@ -384,7 +384,7 @@ public class ButtonScript : MonoBehaviour
     public enum ButtonColor
     {
         Green = ButtonColorType.GREEN,
-        Red = 3,
+        Red,
     }
 
     public void setBtnColor(ButtonColor clr)
