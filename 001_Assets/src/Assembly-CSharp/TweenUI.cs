@@ -532,7 +532,7 @@ public class TweenUI : MonoBehaviour {
 		yield break;
 	}
 
-	public static IEnumerator tweenGradientText(tk2dTextMesh text_mesh, TextGradient tg_glow, float time_seconds) {
+	public static IEnumerator tweenGradientText(tk2dTextMesh text_mesh, TextGradient tg_glow, float time_seconds = 1) {
 		if (text_mesh == null) {
 			yield break;
 		}

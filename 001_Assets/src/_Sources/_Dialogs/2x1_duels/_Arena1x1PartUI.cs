@@ -356,9 +356,9 @@ public class Arena1x1PartUI : MonoBehaviour
     drawCounts();
     if (false != gameObject.activeInHierarchy)
     {
-      StartCoroutine(TweenUI.scaleOriginalToNewAndBack(tms_counts[0].gameObject, 1f, 1.2f, 0.2f, 0.2f));
-      StartCoroutine(TweenUI.scaleOriginalToNewAndBack(tms_counts[1].gameObject, 1f, 1.2f, 0.2f, 0.2f));
-      StartCoroutine(TweenUI.scaleOriginalToNewAndBack(tms_counts[2].gameObject, 1f, 1.2f, 0.2f, 0.2f));
+      StartCoroutine(TweenUI.scaleOriginalToNewAndBack(tms_counts[0].gameObject, tms_counts[0].transform.localScale.x, tms_counts[0].transform.localScale.x * 1.2f));
+      StartCoroutine(TweenUI.scaleOriginalToNewAndBack(tms_counts[1].gameObject, tms_counts[1].transform.localScale.x, tms_counts[1].transform.localScale.x * 1.2f));
+      StartCoroutine(TweenUI.scaleOriginalToNewAndBack(tms_counts[2].gameObject, tms_counts[2].transform.localScale.x, tms_counts[2].transform.localScale.x * 1.2f));
     }
   }
 

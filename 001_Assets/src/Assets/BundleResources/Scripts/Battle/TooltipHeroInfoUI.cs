@@ -416,6 +416,6 @@ public class TooltipHeroInfoUI : TooltipBase
 	{
 		glow_text_mesh = text_mesh;
 		this.myStopCoroutine(ref glow_stat_coroutine);
-		glow_stat_coroutine = StartCoroutine(TweenUI.tweenGradientText(glow_text_mesh, tg_glow, 0.5f));
+		glow_stat_coroutine = StartCoroutine(TweenUI.tweenGradientText(glow_text_mesh, tg_glow));
 	}
 }

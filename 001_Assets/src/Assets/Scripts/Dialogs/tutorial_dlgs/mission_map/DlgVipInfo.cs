@@ -53,7 +53,7 @@ public class DlgVipInfo : DlgBase {
 		bs_next.action_click += onLookNext;
 
         points_bar = GetComponentInChildren<PointsBarUI>();
-        points_bar.init(true, true, false, false, false, true);
+        points_bar.init(show_text: true);
         tm_need_points_to_vip = gameObject.transform.Find("ContentDlg/ContentSubTitle/TextNeedPoints").GetComponent<tk2dTextMesh>();
 
 	    tm_opportunities = gameObject.transform.Find("ContentDlg/ContentInfo/TextVipOpportunities").GetComponent<tk2dTextMesh>();
