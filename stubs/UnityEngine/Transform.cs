@@ -228,6 +228,17 @@ namespace UnityEngine
 
 		internal RectTransform() { }
 
+		public enum Axis { Horizontal, Vertical }
+
+		// Sets the size along the axis that the rect gets with its current anchors.
+		public void SetSizeWithCurrentAnchors(Axis axis, float size)
+		{
+			RectTransform parent_rect = m_parent as RectTransform;
+			int i = (int)axis;
+			float parent_size = parent_rect == null ? 0f : (i == 0 ? parent_rect.rect.width : parent_rect.rect.height);
+			sizeDelta[i] = size - parent_size * (anchorMax[i] - anchorMin[i]);
+		}
+
 		public Rect rect
 		{
 			get

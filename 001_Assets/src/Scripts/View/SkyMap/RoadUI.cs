@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// The road to a mission on the map: bright when the mission is open, grey when it is closed.
+// The road on from a mission on the map: bright once the mission is passed, grey while it is the active one or closed.
 public class RoadUI : MonoBehaviour
 {
 	private const float CONTRAST_OPENED = 0f;
@@ -8,7 +8,7 @@ public class RoadUI : MonoBehaviour
 
 	public void setOpened(bool is_todo, bool is_active)
 	{
-		float contrast = is_todo ? CONTRAST_OPENED : CONTRAST_CLOSED;
+		float contrast = is_todo && !is_active ? CONTRAST_OPENED : CONTRAST_CLOSED;
 		foreach (MeshRenderer r in GetComponentsInChildren<MeshRenderer>(true))
 		{
 			r.material.SetFloat("_Contrast", contrast);

@@ -52,9 +52,18 @@ public class ChatMessagesGrid : MonoBehaviour
         scroll.Value = 1f;
     }
 
-    // Brings the sizes of the rect and of the rects inside it up to date before they are read. The rects are
-    // worked out from their anchors and sizes whenever they are read, so no layout is left to run here.
+    // Fits the rect to the texts inside it (the bounds of the text each one holds), so its size can be read at once.
     public static void resizeRectTransforms(RectTransform rect_transform)
     {
+        Vector2 min = Vector2.zero, max = Vector2.zero;
+        foreach (tk2dTextMesh tm in rect_transform.GetComponentsInChildren<tk2dTextMesh>())
+        {
+            Bounds bounds = tm.GetEstimatedMeshBoundsForString(tm.text);
+            Vector2 center = rect_transform.InverseTransformPoint(tm.transform.position) + bounds.center;
+            min = Vector2.Min(min, center - (Vector2)bounds.extents);
+            max = Vector2.Max(max, center + (Vector2)bounds.extents);
+        }
+        rect_transform.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, max.x - min.x);
+        rect_transform.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, max.y - min.y);
     }
 }
