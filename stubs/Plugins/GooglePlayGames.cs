@@ -86,11 +86,6 @@ namespace GooglePlayGames
 			get { return is_authenticated; }
 		}
 
-		public bool underage
-		{
-			get { return false; }
-		}
-
 		public void Authenticate(Action<bool> callback)
 		{
 			string setting = Environment.GetEnvironmentVariable("GAME_PLAYER_ID");

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: Application (the player as an Android build: version, paths, language,
-// log events, URL opening and quitting), with the RuntimePlatform, SystemLanguage and NetworkReachability enums.
+// log events, URL opening and quitting), with the RuntimePlatform and SystemLanguage enums.
 using System;
 using System.IO;
 
@@ -62,20 +62,12 @@ namespace UnityEngine
 		Unknown = 42,
 	}
 
-	public enum NetworkReachability
-	{
-		NotReachable = 0,
-		ReachableViaCarrierDataNetwork = 1,
-		ReachableViaLocalAreaNetwork = 2,
-	}
-
 	public static class Application
 	{
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 		public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
 
-		// Raised by Debug.Log* (here on the thread that logs, for both events).
-		public static event LogCallback logMessageReceived;
+		// Raised by Debug.Log* (here on the thread that logs).
 		public static event LogCallback logMessageReceivedThreaded;
 
 		static string s_persistent_data_path;
@@ -84,20 +76,12 @@ namespace UnityEngine
 		public static string version { get { return "1.0.0"; } }
 		public static string identifier { get { return "com.dordavio.heroes"; } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return true; } }
 		public static bool isPlaying { get { return true; } }
 
 		// Set by Quit(): the host that runs the frame loop reads it to stop (stand-in only).
 		public static bool isQuitting { get; private set; }
 
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
-
-		public static NetworkReachability internetReachability
-		{
-			get { return NetworkReachability.ReachableViaLocalAreaNetwork; }
-		}
 
 		// UNITY_SYSTEM_LANGUAGE (a SystemLanguage name, e.g. Russian) when set, else English.
 		public static SystemLanguage systemLanguage
@@ -144,11 +128,6 @@ namespace UnityEngine
 			get { return AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar); }
 		}
 
-		public static string streamingAssetsPath
-		{
-			get { return dataPath + "/StreamingAssets"; }
-		}
-
 		// Getting the advertising id is not supported here: the callback is never called.
 		public static bool RequestAdvertisingIdentifierAsync(AdvertisingIdentifierCallback delegateMethod)
 		{
@@ -168,10 +147,7 @@ namespace UnityEngine
 
 		internal static void raiseLogMessage(string condition, string stackTrace, LogType type)
 		{
-			LogCallback handler = logMessageReceived;
-			if (handler != null)
-				handler(condition, stackTrace, type);
-			handler = logMessageReceivedThreaded;
+			LogCallback handler = logMessageReceivedThreaded;
 			if (handler != null)
 				handler(condition, stackTrace, type);
 		}

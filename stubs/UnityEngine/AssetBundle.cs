@@ -16,7 +16,6 @@ namespace UnityEngine
 
 		public Object mainAsset { get { return LoadAsset(name, typeof(GameObject)); } }
 
-		public Object LoadAsset(string name) { return LoadAsset(name, typeof(GameObject)); }
 		public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
 
 		// The same object for the same name, as Unity gives.
@@ -34,12 +33,6 @@ namespace UnityEngine
 				}
 				return asset;
 			}
-		}
-
-		public Object[] LoadAllAssets()
-		{
-			lock (m_assets)
-				return new List<Object>(m_assets.Values).ToArray();
 		}
 
 		// With true the assets loaded from the bundle are destroyed too (their instances stay).

@@ -10,9 +10,6 @@ namespace UnityEngine
 		public float orthographicSize = 5f;
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
-		public float depth = -1f;
-		public int cullingMask = -1;
 		public Color backgroundColor = new Color(0.192156866f, 0.3019608f, 0.4745098f, 0.0196078438f);
 
 		// The first enabled camera tagged MainCamera, else the first enabled camera.

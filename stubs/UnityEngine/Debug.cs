@@ -15,8 +15,6 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool isDebugBuild { get { return true; } }
-
 		public static void Log(object message)
 		{
 			write(LogType.Log, toText(message), "");
@@ -27,11 +25,6 @@ namespace UnityEngine
 			write(LogType.Log, string.Format(format, args), "");
 		}
 
-		public static void LogWarning(object message)
-		{
-			write(LogType.Warning, toText(message), "");
-		}
-
 		public static void LogWarningFormat(string format, params object[] args)
 		{
 			write(LogType.Warning, string.Format(format, args), "");
@@ -40,11 +33,6 @@ namespace UnityEngine
 		public static void LogError(object message)
 		{
 			write(LogType.Error, toText(message), new System.Diagnostics.StackTrace(1, true).ToString());
-		}
-
-		public static void LogErrorFormat(string format, params object[] args)
-		{
-			write(LogType.Error, string.Format(format, args), new System.Diagnostics.StackTrace(1, true).ToString());
 		}
 
 		public static void LogException(Exception exception)

@@ -33,7 +33,6 @@ namespace UnityEngine
 			public MonoBehaviour owner;
 			public string method_name;
 			public double due;
-			public float repeat_rate;
 			public bool cancelled;
 		}
 
@@ -117,20 +116,11 @@ namespace UnityEngine
 			Time.reset();
 		}
 
-		public static void SendApplicationPause(bool pause) { sendToAll("OnApplicationPause", pause); }
-		public static void SendApplicationFocus(bool focus) { sendToAll("OnApplicationFocus", focus); }
-		public static void SendApplicationQuit() { sendToAll("OnApplicationQuit", null); }
-
-		static void sendToAll(string method_name, object argument)
+		public static void SendApplicationQuit()
 		{
 			foreach (MonoBehaviour behaviour in behavioursSnapshot())
 				if (behaviour.m_on && !behaviour.m_destroyed)
-				{
-					if (argument == null)
-						callMessage(behaviour, method_name);
-					else
-						sendMessage(behaviour, method_name, argument, true);
-				}
+					callMessage(behaviour, "OnApplicationQuit");
 		}
 
 		// ---- the scene: roots and behaviours
@@ -332,7 +322,7 @@ namespace UnityEngine
 					if (behaviour != null)
 					{
 						stopAllCoroutines(behaviour);
-						cancelInvoke(behaviour, null);
+						cancelInvoke(behaviour);
 					}
 				}
 				node.m_destroyed = true;
@@ -363,7 +353,7 @@ namespace UnityEngine
 					callMessage(behaviour, "OnDestroy");
 				}
 				stopAllCoroutines(behaviour);
-				cancelInvoke(behaviour, null);
+				cancelInvoke(behaviour);
 			}
 			component.m_destroyed = true;
 			GameObject go = component.m_game_object;
@@ -456,22 +446,6 @@ namespace UnityEngine
 		}
 
 		// ---- coroutines
-
-		internal static IEnumerator callCoroutineMethod(MonoBehaviour owner, string method_name, object value)
-		{
-			MethodInfo method = value == null ? null : findMethod(owner.GetType(), method_name, 1, value.GetType());
-			object[] arguments = null;
-			if (method != null)
-				arguments = new object[] { value };
-			else
-				method = findMethod(owner.GetType(), method_name, 0, null);
-			if (method == null || !typeof(IEnumerator).IsAssignableFrom(method.ReturnType))
-			{
-				Debug.LogError("Coroutine '" + method_name + "' couldn't be started!");
-				return null;
-			}
-			return call(owner, method, arguments) as IEnumerator;
-		}
 
 		internal static Coroutine startCoroutine(MonoBehaviour owner, IEnumerator routine, string method_name)
 		{
@@ -659,27 +633,18 @@ namespace UnityEngine
 
 		// ---- Invoke timers (scaled loop time)
 
-		internal static void addInvoke(MonoBehaviour owner, string method_name, float time, float repeat_rate)
+		internal static void addInvoke(MonoBehaviour owner, string method_name, float time)
 		{
 			lock (s_lock)
-				s_invokes.Add(new InvokeTimer { owner = owner, method_name = method_name, due = s_time + time, repeat_rate = repeat_rate });
+				s_invokes.Add(new InvokeTimer { owner = owner, method_name = method_name, due = s_time + time });
 		}
 
-		internal static void cancelInvoke(MonoBehaviour owner, string method_name)
+		internal static void cancelInvoke(MonoBehaviour owner)
 		{
 			lock (s_lock)
 				foreach (InvokeTimer timer in s_invokes)
-					if (ReferenceEquals(timer.owner, owner) && (method_name == null || timer.method_name == method_name))
+					if (ReferenceEquals(timer.owner, owner))
 						timer.cancelled = true;
-		}
-
-		internal static bool isInvoking(MonoBehaviour owner, string method_name)
-		{
-			lock (s_lock)
-				foreach (InvokeTimer timer in s_invokes)
-					if (!timer.cancelled && ReferenceEquals(timer.owner, owner) && (method_name == null || timer.method_name == method_name))
-						return true;
-			return false;
 		}
 
 		static void runInvokes()
@@ -698,10 +663,7 @@ namespace UnityEngine
 				}
 				if (timer.due > s_time + time_epsilon)
 					continue;
-				if (timer.repeat_rate > 0f)
-					timer.due += timer.repeat_rate;
-				else
-					timer.cancelled = true;
+				timer.cancelled = true;
 				MethodInfo method = findMethod(timer.owner.GetType(), timer.method_name, 0, null);
 				if (method == null)
 					Debug.LogError("Trying to Invoke method: " + timer.owner.GetType().Name + "." + timer.method_name + " couldn't be called.");

@@ -19,21 +19,11 @@ namespace UnityEngine
 			m_Height = height;
 		}
 
-		public Rect(Vector2 position, Vector2 size)
-		{
-			m_XMin = position.x;
-			m_YMin = position.y;
-			m_Width = size.x;
-			m_Height = size.y;
-		}
-
 		public float x { get { return m_XMin; } set { m_XMin = value; } }
 		public float y { get { return m_YMin; } set { m_YMin = value; } }
 		public float width { get { return m_Width; } set { m_Width = value; } }
 		public float height { get { return m_Height; } set { m_Height = value; } }
 
-		public Vector2 position { get { return new Vector2(m_XMin, m_YMin); } }
-		public Vector2 size { get { return new Vector2(m_Width, m_Height); } }
 		public Vector2 center { get { return new Vector2(m_XMin + m_Width / 2f, m_YMin + m_Height / 2f); } }
 
 		public float xMin { get { return m_XMin; } }
@@ -84,20 +74,11 @@ namespace UnityEngine
 			m_Distance = -Vector3.Dot(m_Normal, inPoint);
 		}
 
-		public Plane(Vector3 inNormal, float d)
-		{
-			m_Normal = inNormal.normalized;
-			m_Distance = d;
-		}
-
 		public Plane(Vector3 a, Vector3 b, Vector3 c)
 		{
 			m_Normal = Vector3.Normalize(Vector3.Cross(b - a, c - a));
 			m_Distance = -Vector3.Dot(m_Normal, a);
 		}
-
-		public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
-		public float distance { get { return m_Distance; } set { m_Distance = value; } }
 
 		// Where the ray meets the plane: true with the distance along the ray when it meets it in front
 		// of its origin; false (with the distance, negative, or 0 when parallel) otherwise.
@@ -129,8 +110,6 @@ namespace UnityEngine
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
 		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
 		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
-		public Vector3 min { get { return m_Center - m_Extents; } }
-		public Vector3 max { get { return m_Center + m_Extents; } }
 
 
 		public override string ToString()

@@ -23,26 +23,11 @@ namespace UnityEngine
 			return EngineLoop.startCoroutine(this, routine, null);
 		}
 
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			IEnumerator routine = EngineLoop.callCoroutineMethod(this, methodName, value);
-			if (routine == null)
-				return null;
-			return EngineLoop.startCoroutine(this, routine, methodName);
-		}
-
 		public void StopCoroutine(IEnumerator routine) { EngineLoop.stopCoroutines(this, routine, null, null); }
 		public void StopCoroutine(Coroutine routine) { EngineLoop.stopCoroutines(this, null, routine, null); }
-		public void StopCoroutine(string methodName) { EngineLoop.stopCoroutines(this, null, null, methodName); }
 		public void StopAllCoroutines() { EngineLoop.stopAllCoroutines(this); }
 
-		public void Invoke(string methodName, float time) { EngineLoop.addInvoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineLoop.addInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { EngineLoop.cancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { EngineLoop.cancelInvoke(this, methodName); }
-		public bool IsInvoking() { return EngineLoop.isInvoking(this, null); }
-		public bool IsInvoking(string methodName) { return EngineLoop.isInvoking(this, methodName); }
+		public void Invoke(string methodName, float time) { EngineLoop.addInvoke(this, methodName, time); }
+		public void CancelInvoke() { EngineLoop.cancelInvoke(this); }
 	}
 }

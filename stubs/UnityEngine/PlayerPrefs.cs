@@ -46,21 +46,6 @@ namespace UnityEngine
 			return value is string ? (string)value : defaultValue;
 		}
 
-		public static bool HasKey(string key)
-		{
-			lock (s_lock)
-				return values.ContainsKey(key);
-		}
-
-		public static void DeleteKey(string key)
-		{
-			lock (s_lock)
-			{
-				if (values.Remove(key))
-					write();
-			}
-		}
-
 		public static void DeleteAll()
 		{
 			lock (s_lock)

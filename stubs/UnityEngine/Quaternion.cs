@@ -6,7 +6,6 @@ namespace UnityEngine
 {
 	public struct Quaternion : IEquatable<Quaternion>
 	{
-		public const float kEpsilon = 1E-06f;
 
 		public float x;
 		public float y;
@@ -144,12 +143,6 @@ namespace UnityEngine
 			return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 		}
 
-		public static float Angle(Quaternion a, Quaternion b)
-		{
-			float dot = Math.Min(Math.Abs(Dot(a, b)), 1f);
-			return dot > 1f - kEpsilon ? 0f : (float)(Math.Acos(dot) * 2.0 * Mathf.Rad2Deg);
-		}
-
 		public static Quaternion Inverse(Quaternion q)
 		{
 			return new Quaternion(-q.x, -q.y, -q.z, q.w);
@@ -169,24 +162,6 @@ namespace UnityEngine
 			if (Dot(a, b) < 0f)
 				b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
 			return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
-		}
-
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			float dot = Dot(a, b);
-			if (dot < 0f)
-			{
-				b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-				dot = -dot;
-			}
-			if (dot > 0.9995f)
-				return Lerp(a, b, t);
-			double theta = Math.Acos(dot);
-			double sin_theta = Math.Sin(theta);
-			float wa = (float)(Math.Sin((1.0 - t) * theta) / sin_theta);
-			float wb = (float)(Math.Sin(t * theta) / sin_theta);
-			return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
 		}
 
 		public static Quaternion operator *(Quaternion lhs, Quaternion rhs)
@@ -217,16 +192,6 @@ namespace UnityEngine
 			result.y = (num7 + num12) * point.x + (1f - (num4 + num6)) * point.y + (num9 - num10) * point.z;
 			result.z = (num8 - num11) * point.x + (num9 + num10) * point.y + (1f - (num4 + num5)) * point.z;
 			return result;
-		}
-
-		public static bool operator ==(Quaternion lhs, Quaternion rhs)
-		{
-			return Dot(lhs, rhs) > 1f - kEpsilon;
-		}
-
-		public static bool operator !=(Quaternion lhs, Quaternion rhs)
-		{
-			return !(lhs == rhs);
 		}
 
 		public bool Equals(Quaternion other)

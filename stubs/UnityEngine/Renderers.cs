@@ -40,12 +40,6 @@ namespace UnityEngine
 		{
 		}
 
-		public Material(Shader shader)
-		{
-			this.shader = shader;
-			name = shader == null ? "" : shader.name;
-		}
-
 		public Material(Material source)
 		{
 			shader = source.shader;

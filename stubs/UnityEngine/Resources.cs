@@ -15,10 +15,6 @@ namespace UnityEngine
 	{
 		readonly byte[] m_bytes;
 
-		public TextAsset() : this("") { }
-
-		public TextAsset(string text) { m_bytes = Encoding.UTF8.GetBytes(text); }
-
 		internal TextAsset(byte[] bytes) { m_bytes = bytes; }
 
 		public byte[] bytes { get { return m_bytes; } }
@@ -40,8 +36,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, Object> s_loaded = new Dictionary<string, Object>();
 
 		public static Object Load(string path) { return load(path, null); }
-		public static Object Load(string path, Type systemTypeInstance) { return load(path, systemTypeInstance); }
-		public static T Load<T>(string path) where T : Object { return (T)load(path, typeof(T)); }
 
 		// The same object for the same path, as Unity gives.
 		static Object load(string path, Type type)

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: Social and UnityEngine.SocialPlatforms. Social.Active is the social platform in
 // use; by default a local one whose user is not signed in and cannot sign in (a sign-in plug-in sets another).
-using System;
 using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine.SocialPlatforms
@@ -14,8 +13,6 @@ namespace UnityEngine.SocialPlatforms
 	public interface ILocalUser : IUserProfile
 	{
 		bool authenticated { get; }
-		bool underage { get; }
-		void Authenticate(Action<bool> callback);
 	}
 
 	public interface ISocialPlatform
@@ -28,14 +25,6 @@ namespace UnityEngine.SocialPlatforms
 		public string userName { get { return ""; } }
 		public string id { get { return ""; } }
 		public bool authenticated { get { return false; } }
-		public bool underage { get { return false; } }
-
-		// No sign-in service here: always reports failure.
-		public void Authenticate(Action<bool> callback)
-		{
-			if (callback != null)
-				callback(false);
-		}
 	}
 
 	public class Local : ISocialPlatform

@@ -25,25 +25,28 @@ namespace UnityEngine
 		long m_length = -1;
 		volatile bool m_done;
 		AssetBundle m_asset_bundle;
+		// the version a bundle download is cached under (LoadFromCacheOrDownload), else null
+		readonly int? m_cache_version;
 
-		public WWW(string url)
+		public WWW(string url) : this(url, null) { }
+
+		WWW(string url, int? cache_version)
 		{
 			m_url = url;
+			m_cache_version = cache_version;
 			Task.Run(() => download());
 		}
 
-		// The version is not kept here: the bundle is downloaded each time.
+		// The bundle is downloaded each time; once it has come in whole, its version counts as cached (Caching).
 		public static WWW LoadFromCacheOrDownload(string url, int version)
 		{
-			return new WWW(url);
+			return new WWW(url, version);
 		}
 
 		public bool isDone { get { return m_done; } }
 
 		// null while running and after a success; the failure (e.g. "404 Not Found") otherwise.
 		public string error { get { lock (m_lock) return m_error; } }
-
-		public byte[] bytes { get { lock (m_lock) return m_bytes ?? new byte[0]; } }
 
 		public string text
 		{
@@ -113,6 +116,8 @@ namespace UnityEngine
 						m_bytes = body.ToArray();
 						if (!response.IsSuccessStatusCode)
 							m_error = (int)response.StatusCode + " " + response.ReasonPhrase;
+						else if (m_cache_version.HasValue)
+							Caching.add(m_url, m_cache_version.Value);
 					}
 				}
 			}

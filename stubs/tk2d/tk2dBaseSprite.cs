@@ -23,12 +23,6 @@ public class tk2dBaseSprite : MonoBehaviour
 	[SerializeField] Color _color = Color.white;
 	[SerializeField] Vector3 _scale = new Vector3(1.0f, 1.0f, 1.0f);
 
-	public tk2dSpriteCollectionData Collection
-	{
-		get { return collection; }
-		set { collection = value; }
-	}
-
 	public int spriteId
 	{
 		get { return _spriteId; }
@@ -66,12 +60,6 @@ public class tk2dBaseSprite : MonoBehaviour
 		set { GetComponent<Renderer>().sortingLayerName = value; }
 	}
 
-	// The definition of the sprite shown: its name within the collection.
-	public tk2dSpriteDefinition CurrentSprite
-	{
-		get { return tk2dSpriteCollectionData.orNoCollection(collection).definition(_spriteId); }
-	}
-
 	public int GetSpriteIdByName(string name)
 	{
 		return tk2dSpriteCollectionData.orNoCollection(collection).GetSpriteIdByName(name);
@@ -88,12 +76,6 @@ public class tk2dBaseSprite : MonoBehaviour
 		return true;
 	}
 
-	public void SetSprite(tk2dSpriteCollectionData newCollection, int newSpriteId)
-	{
-		collection = newCollection;
-		SetSprite(newSpriteId);
-	}
-
 	public bool SetSprite(tk2dSpriteCollectionData newCollection, string spriteName)
 	{
 		collection = newCollection;
@@ -101,6 +83,4 @@ public class tk2dBaseSprite : MonoBehaviour
 	}
 
 	public virtual void Build() { }
-
-	public void ForceBuild() { Build(); }
 }

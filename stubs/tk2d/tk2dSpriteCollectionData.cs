@@ -47,11 +47,6 @@ public class tk2dSpriteCollectionData : MonoBehaviour
 		return id;
 	}
 
-	internal tk2dSpriteDefinition definition(int id)
-	{
-		return id >= 0 && id < spriteDefinitions.Length ? spriteDefinitions[id] : null;
-	}
-
 	internal static tk2dSpriteCollectionData orNoCollection(tk2dSpriteCollectionData collection)
 	{
 		return collection != null ? collection : no_collection;

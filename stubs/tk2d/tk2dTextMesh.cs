@@ -83,10 +83,6 @@ public class tk2dTextMesh : MonoBehaviour
 		set { GetComponent<Renderer>().sortingLayerName = value; }
 	}
 
-	public void Commit() { }
-
-	public void ForceBuild() { }
-
 	// Bounds the string would take with the current scale and anchor: each character one width, each line one height.
 	public Bounds GetEstimatedMeshBoundsForString(string str)
 	{

@@ -33,12 +33,4 @@ public abstract class tk2dUIBaseItemControl : MonoBehaviour
 			SendMessageTarget.SendMessage(methodName, parameter);
 		}
 	}
-
-	protected static void ChangeGameObjectActiveState(GameObject go, bool isActive)
-	{
-		if (go != null)
-		{
-			go.SetActive(isActive);
-		}
-	}
 }

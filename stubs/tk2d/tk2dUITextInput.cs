@@ -40,11 +40,6 @@ public class tk2dUITextInput : MonoBehaviour
 		get { return is_selected; }
 	}
 
-	public void SetFocus()
-	{
-		SetFocus(true);
-	}
-
 	public void SetFocus(bool focus)
 	{
 		if (!is_selected && focus)

@@ -8,7 +8,6 @@ public class tk2dUIToggleButton : tk2dUIBaseItemControl
 	[SerializeField] bool isOn = true;
 	bool is_in_toggle_group;
 	bool is_locked;
-	string tooltip = string.Empty;
 
 	public bool activateOnPress = false;
 	public string SendMessageOnToggleMethodName = "";
@@ -40,20 +39,9 @@ public class tk2dUIToggleButton : tk2dUIBaseItemControl
 		set { is_in_toggle_group = value; }
 	}
 
-	// The tip telling why the button can't be used yet, and whether it can't: a locked button does not toggle.
-	public string Tooltip
-	{
-		get { return tooltip; }
-	}
-
-	public bool IsLocked
-	{
-		get { return is_locked; }
-	}
-
+	// The tip telling why the button can't be used yet (not shown here), and whether it can't: a locked button does not toggle.
 	public void initTolltip(string tooltip_text, bool locked)
 	{
-		tooltip = tooltip_text;
 		is_locked = locked;
 	}
 

@@ -35,11 +35,6 @@ public class tk2dUIToggleButtonGroup : MonoBehaviour
 		}
 	}
 
-	public tk2dUIToggleButton SelectedToggleButton
-	{
-		get { return selected_toggle_button; }
-	}
-
 	protected virtual void Awake()
 	{
 		Setup();
