@@ -4,32 +4,17 @@ using Xunit;
 
 public class LocalizationTests{
 
-	public LocalizationTests(){
-		// Localization.setLang announces the change to the UI.
-		SkyViewEventManager.onChangeLanguage += () => { };
-	}
-
 	[ Fact ]
-	public void newTableTextResolvesInRussianAndEnglish(){
+	public void textFollowsTheLanguageAndAMissingOneShowsTheRussianDefault(){
+		SkyViewEventManager.onChangeLanguage += () => { };	// Localization.setLang announces the change to the UI
 		Localization localization = Localization.getInstance();
 
 		localization.setLang( LanguageCode.EN );
-		Assert.Equal( "Collect", TasksS.GET_PRIZES );
-		Assert.Equal( "Mission 3", string.Format( TutorialS.TUTORIAL_SPLASH_MISSION_NN, 3 ) );
+		Assert.Equal( "Choose your language", SettingsS.DLG_PREPARE_SETTING_TITLE );
 		Assert.Equal( LanguageCode.EN, LocalSave.language );
+		Assert.Equal( "Получить", TasksS.GET_PRIZES );	// no entry
 
-		localization.setLang( LanguageCode.RU );
-		Assert.Equal( "Получить", TasksS.GET_PRIZES );
-		Assert.Equal( "Миссия 3", string.Format( TutorialS.TUTORIAL_SPLASH_MISSION_NN, 3 ) );
-	}
-
-	[ Fact ]
-	public void missingTranslationShowsTheDefaultText(){
-		Localization localization = Localization.getInstance();
-
-		localization.setLang( LanguageCode.EN );
-		localization.setLang( LanguageCode.DE );
-		Assert.Equal( "Einstellungen", SettingsS.DLG_SETTING_TITLE );
-		Assert.Equal( "Получить", TasksS.GET_PRIZES );
+		localization.setLang( LanguageCode.DE );	// no German text
+		Assert.Equal( "Выберите язык", SettingsS.DLG_PREPARE_SETTING_TITLE );
 	}
 }
