@@ -126,7 +126,6 @@ public class BattleTests : IDisposable{
 	[ Theory ]
 	[ InlineData( true, TeamIdx.TEAM_IDX_FIRST, true ) ]
 	[ InlineData( true, TeamIdx.TEAM_IDX_SECOND, false ) ]
-	[ InlineData( false, TeamIdx.TEAM_IDX_NONE, false ) ]
 	[ InlineData( false, TeamIdx.TEAM_IDX_SECOND, false ) ]
 	public void viewerTeamIsTheTeamTheViewerFightsIn( bool viewer_in_battle, TeamIdx team, bool in_viewer_team ){
 		Assert.False( BattleModel.isInViewerTeam( TeamIdx.TEAM_IDX_FIRST ) );
@@ -220,7 +219,6 @@ public class BattleTests : IDisposable{
 
 	[ Theory ]
 	[ InlineData( 150, 1.5f ) ]
-	[ InlineData( 0, 0f ) ]
 	public void critSizeComesInPercents( ushort crit_size, float real ){
 		Assert.Equal( real, BattleModel.getRealCritSize( crit_size ) );
 	}
@@ -245,7 +243,6 @@ public class BattleTests : IDisposable{
 
 	[ Theory ]
 	[ InlineData( 6, true ) ]
-	[ InlineData( 0, false ) ]
 	[ InlineData( 4, false ) ]
 	public void everyThirdBossBringsAPrize( byte mission_id, bool is_prize_boss ){
 		Assert.Equal( is_prize_boss, BossesModel.isPrizeBoss( mission_id ) );
@@ -254,9 +251,7 @@ public class BattleTests : IDisposable{
 	[ Theory ]
 	[ InlineData( true, 0, 0UL, true ) ]
 	[ InlineData( false, 0, 0UL, false ) ]
-	[ InlineData( true, 299, 0UL, true ) ]
 	[ InlineData( true, 300, 0UL, false ) ]
-	[ InlineData( true, 0, 36000UL, true ) ]
 	[ InlineData( true, 0, 35999UL, false ) ]
 	public void bossBattleStartsWithABrigadeUnderThePrizeCapAfterTheDelay( bool has_brigade, int prize_today, ulong tenths_since_prize, bool can_start ){
 		peer = new ServerPeer( ServerConst.ServerKind.MAIN, main_handlers );

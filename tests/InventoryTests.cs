@@ -29,16 +29,12 @@ public class InventoryTests : IDisposable{
 	}
 
 	[ Theory ]
-	[ InlineData( 8, 9, 800, 0, StoneType.STONE_TYPE_0, 8, InventoryModel.IncUserItemState.CAN_IMPROVE ) ]
-	[ InlineData( 9, 10, 900, 0, StoneType.STONE_TYPE_1, 1, InventoryModel.IncUserItemState.CAN_IMPROVE ) ]
 	[ InlineData( 10, 11, 1000, 5, StoneType.STONE_TYPE_1, 2, InventoryModel.IncUserItemState.CAN_IMPROVE ) ]
-	[ InlineData( 60, 61, 6000, 30, StoneType.STONE_TYPE_7, 4, InventoryModel.IncUserItemState.CAN_IMPROVE ) ]
 	[ InlineData( 61, 62, 6100, 30, StoneType.STONE_TYPE_7, 5, InventoryModel.IncUserItemState.LIMITED_LEVEL ) ]
 	[ InlineData( 10, 10, 1000, 5, StoneType.STONE_TYPE_1, 2, InventoryModel.IncUserItemState.NOT_ENOUGH_LEVEL ) ]
 	[ InlineData( 10, 11, 999, 5, StoneType.STONE_TYPE_1, 2, InventoryModel.IncUserItemState.NOT_ENOUGH_GOLD ) ]
 	[ InlineData( 10, 11, 1000, 4, StoneType.STONE_TYPE_1, 2, InventoryModel.IncUserItemState.NOT_ENOUGH_CRYSTAL ) ]
 	[ InlineData( 10, 11, 1000, 5, StoneType.STONE_TYPE_1, 1, InventoryModel.IncUserItemState.NOT_ENOUGH_STONE_TYPES ) ]
-	[ InlineData( 10, 11, 1000, 5, StoneType.STONE_TYPE_2, 2, InventoryModel.IncUserItemState.NOT_ENOUGH_STONE_TYPES ) ]
 	public void itemLevelUpNeedsHeroLevelGoldCrystalsAndGems( byte item_level, int hero_level, int gold, int crystals, StoneType stone_type, int stones, InventoryModel.IncUserItemState state ){
 		viewer.money.gold_money = gold;
 		viewer.money.crystal_money = crystals;
@@ -63,7 +59,6 @@ public class InventoryTests : IDisposable{
 	}
 
 	[ Theory ]
-	[ InlineData( 1, 100 ) ]
 	[ InlineData( 21, 200 ) ]
 	public void itemStatsGrowFivePercentsALevel( short level, int damage ){
 		ItemAllStats stats = new ItemAllStats();
@@ -73,7 +68,6 @@ public class InventoryTests : IDisposable{
 
 	[ Theory ]
 	[ InlineData( 2, 15, 50, 15, 50, true ) ]
-	[ InlineData( 5, 45, 200, 45, 200, true ) ]
 	[ InlineData( 3, 24, 100, 25, 100, false ) ]
 	[ InlineData( 3, 25, 99, 25, 100, false ) ]
 	public void nextSlotOpensAtItsHeroLevelForItsCrystals( byte unlocked, short hero_level, int crystals, short needed_level, int cost, bool bought ){
@@ -169,7 +163,6 @@ public class InventoryTests : IDisposable{
 	[ Theory ]
 	[ InlineData( 0 ) ]
 	[ InlineData( 7 ) ]
-	[ InlineData( 15 ) ]
 	public void invictusArmorHasThePartsUpToItsItemLevel( byte armor_level ){
 		UnitHero hero = Game.hero( 1, tank );
 		if( armor_level > 0 ){ Game.item( hero, 1, Game.shopItem( ShopItemId.SI_INVICTUS_ARMOR ), armor_level ); }

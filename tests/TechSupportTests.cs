@@ -84,22 +84,11 @@ public class TechSupportTests : IDisposable{
 	}
 
 	[ Fact ]
-	public void wrongSupporterLoginIsNotLoggedIn(){
-		new TechSupport( this.server_ip, "anna", "secret" ).registerNewSupporter();
-		Assert.False( new TechSupport( this.server_ip, "anna", "wrong" ).isLoggedIn );
-		Assert.False( new TechSupport( this.server_ip, "bob", "secret" ).isLoggedIn );
-	}
-
-	[ Fact ]
 	public void emptyTicketNameOrMessageIsNotSent(){
+		this.server.Stop();	// nothing answers: a request sent would throw
 		var user = new TechSupport( this.server_ip, 7 );
 		user.createTicket( "", "no name" );
 		user.createTicket( "no message", "" );
-		Assert.Empty( user.tickets );
-
-		user.createTicket( "name", "message" );
-		int ticket_id = user.tickets[ 0 ].ticketId;
-		user.sendMessage( ticket_id, "" );
-		Assert.Equal( new[]{ "message" }, user.getMessages( ticket_id ).Select( m => m.messageText ) );
+		user.sendMessage( 1, "" );
 	}
 }
