@@ -34,6 +34,8 @@ namespace UnityEngine
 			GameObject clone = cloneNode(source, map, pairs);
 			clone.name = source.name + "(Clone)";
 			clone.m_copy = true;
+			// a copy of an empty object (no component but its Transform, no child) stands for a prefab not in the repo
+			clone.isPlaceholder |= source.m_components.Count == 1 && source.m_transform.m_children.Count == 0;
 			foreach (KeyValuePair<Component, Component> pair in pairs)
 				copyFields(pair.Key, pair.Value, map);
 
