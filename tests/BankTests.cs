@@ -21,7 +21,7 @@ public class BankTests{
 		game.run( "step 3" );	// past the blocked screen's delay: its text would show now
 
 		Assert.DoesNotContain( "TextLoading", game.tree( "Managers/loadingCont" ) );
-		Assert.Contains( "btn_name \"Buy\"", game.tree( "DialogsCont/DLGConfirmPayments" ) );
+		Assert.Contains( "Price \"$5\"", game.tree( "DialogsCont/DLGConfirmPayments" ) );	// still open to buy
 		Assert.Contains( "txt_money_crystal \"5000\"", game.tree( "Managers/upCont" ) );
 		Assert.Equal( new byte[]{ 102, 0 }, game.server.ReceivedCommands().Single( c => c.id == 320 ).payload );	// PI_BASIC_DISPOSABLE_2
 		Assert.DoesNotContain( game.server.ReceivedCommands(), c => c.id == 321 );	// nothing to process: unpaid

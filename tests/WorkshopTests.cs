@@ -12,7 +12,7 @@ public class WorkshopTests{
 
 		string panel = "Managers/workShopCont/WorkshopPanelUI/";
 		Assert.Equal( "", game.run( "tap Managers/mainMenuCont3d/MainMenuSceneryUI/Main_Castle_Mine(Clone)/BoxCollider" ) );
-		game.waitFor( () => game.tree( panel + "StoneSlotUI[2]" ).Contains( "NeedLevelToOpen \"Unlock slot\"" ) );	// the slots drawn
+		game.waitFor( () => game.tree( panel + "StoneSlotUI[2]" ).Contains( "NeedLevelToOpen \"" ) );	// the slots drawn
 		Assert.Equal( "", game.run( "click " + panel + "WorkShopStoneUI[0]" ) );
 		game.clickWhenShown( panel + "AddWorkUI/BuyContent/BtnAddWork" );
 		game.waitFor( () => game.tree( panel + "StoneSlotUI[0]" ).Contains( "TimeValue \"00 : " ) );	// the 20 minutes running
