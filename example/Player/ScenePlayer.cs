@@ -6,6 +6,8 @@
 //                     scroll) the method its prefab names: its message goes to the nearest object from PATH up
 //                     that has METHOD
 //   tap PATH          touches the 3D object at PATH: OnMouseDown, OnMouseUpAsButton, OnMouseUp, as Unity sends them
+//   touch X Y         touches the screen at pixel X, Y (from the lower left) for one frame: a finger and the mouse
+//                     (as Unity's touch simulates it) down there, then up
 //   scroll PATH VALUE drags the tk2dUIScrollbar at PATH to VALUE (0..1)
 //   type PATH TEXT    types TEXT into the tk2dUITextInput at PATH (then the keyboard's "done")
 //   step SECONDS      runs the frame loop that long, in step with the clock (the servers answer in real time)
@@ -77,6 +79,9 @@ namespace Player
 			new KeyValuePair<string, Type>( "TooltipStaticInfo", typeof( TooltipStaticInfoUI ) ),
 		};
 
+		// The scripts that sit on a UI rectangle (RectTransform) in their prefabs.
+		static readonly Type[] rect_scripts = { typeof(ChatMessageElementUI), typeof(ChatMentionedPersonElementUI) };
+
 		public ScenePlayer(TextWriter output)
 		{
 			this.output = output;
@@ -132,6 +137,7 @@ namespace Player
 				Resources.placeholderListCounts[tabs.Key + "/SubTitle.tab_present"] = tabs.Value;
 			foreach (KeyValuePair<string, Type> script in prefab_scripts)
 				Resources.placeholderScripts[script.Key] = script.Value;
+			Resources.placeholderRects.UnionWith(rect_scripts);
 		}
 
 		// Runs one command; false after quit.
@@ -164,6 +170,16 @@ namespace Player
 					else
 						foreach (string message in new[] { "OnMouseDown", "OnMouseUpAsButton", "OnMouseUp" })
 							touched.SendMessage(message, SendMessageOptions.DontRequireReceiver);
+					break;
+				case "touch":
+					Vector3 position = new Vector3(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture),
+						float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture), 0f);
+					Input.SetTouches(new Touch { position = position, phase = TouchPhase.Began });
+					Input.SetMouse(position, true);
+					EngineLoop.Step(FRAME_TIME);
+					Input.SetTouches();
+					Input.SetMouse(position, false);
+					EngineLoop.Step(FRAME_TIME);
 					break;
 				case "scroll":
 					tk2dUIScrollbar scrollbar = component<tk2dUIScrollbar>(argument);

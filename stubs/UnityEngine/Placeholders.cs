@@ -135,6 +135,8 @@ namespace UnityEngine
 		// prefab, it was woken when the copy was made, so it has had its Awake even where it is hidden now.
 		static Component made(GameObject go, Type type)
 		{
+			if (Resources.placeholderRects.Contains(type))
+				go.addComponent(typeof(RectTransform));
 			Component component = go.addComponent(type);
 			if (component is MonoBehaviour behaviour && !go.activeInHierarchy && !go.rootObject.m_building)
 				for (Transform t = go.m_transform; t != null; t = t.m_parent)

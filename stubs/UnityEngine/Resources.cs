@@ -47,6 +47,8 @@ namespace UnityEngine
 		// and how many items a list of its components holds where that is not the placeholders' few:
 		// "PREFAB/Component.field" -> count
 		public static readonly Dictionary<string, int> placeholderListCounts = new Dictionary<string, int>();
+		// and the scripts that sit on a UI rectangle in their prefabs: a placeholder given one is a RectTransform
+		public static readonly HashSet<Type> placeholderRects = new HashSet<Type>();
 
 		public static Object Load(string path) { return load(path, null); }
 		public static Object Load(string path, Type systemTypeInstance) { return load(path, systemTypeInstance); }
