@@ -168,6 +168,8 @@ public class DlgChat : DlgBase
                 Managers.tipManager().AddTooltipInfo ("NOT IMPLEMENTED");
                 break;
             case Tabs.SUPPORT:
+                if (MyTesting.isSupportAvailable())
+                    Managers.dlgManager().addDlgTechSupport();
                 break;
         }
     }

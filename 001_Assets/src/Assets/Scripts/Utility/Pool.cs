@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // A pool of copies of prefabs: Spawn gives a kept copy back (or makes a new one), Despawn deactivates a copy
-// and keeps it in the container for the next Spawn.
+// and keeps it under the pool for the next Spawn (where it can be shown again, as a tooltip fading out is).
 public class Pool : MonoBehaviour
 {
 	public List<PoolOptions> _PoolOptions = new List<PoolOptions>();
@@ -22,7 +22,7 @@ public class Pool : MonoBehaviour
 		PoolManager.addPool(this);
 	}
 
-	// where the prefabs and the kept copies wait, inactive
+	// where the prefabs and the new copies wait, inactive
 	public Transform container
 	{
 		get
@@ -99,7 +99,7 @@ public class Pool : MonoBehaviour
 			kept.Add(item);
 
 		item.SetActive(false);
-		item.transform.SetParent(container, false);
+		item.transform.SetParent(transform, false);
 	}
 
 	public void Despawn(GameObject item, float delay)
