@@ -32,7 +32,8 @@ public class ChatTests{
 		Assert.Contains( "TextDescr \"The message cannot be sent.\"", game.tree( "Managers/Dlg" ) );
 
 		game.run( "click DialogsCont/DLGChat/ChatMessagesGrid/CHAT_MESSAGE_ELEMENT(Clone)" );	// Mira's
-		game.run( "click DialogsCont/DLGChat/btn_private_message" );
+		game.run( "click DialogsCont/DLGChat/btn_private_message" );	// the global channel visited now (MyTime, in half seconds)
+		game.run( "step 1.5" );	// and a mention later is new
 		game.run( "type DialogsCont/DLGChat/message_input Hi Mira" );
 		game.waitFor( () => game.tree( "DialogsCont/DLGChat/ChatMessagesGrid" ).Contains( "Hi Hero, see you there" ) );
 		game.waitFor( () => game.tree( "DialogsCont/DLGChat/channel_tab_control/StateButton[0]" ).Contains( "SpriteIconSign" ) );	// Oleg's mention
