@@ -53,6 +53,7 @@ namespace Player
 			new KeyValuePair<string, Type>( "arenaCont", typeof( ArenaPanelUI ) ),
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( ArenaOfflinePartUI ) ),
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( Arena1x1PartUI ) ),
+			new KeyValuePair<string, Type>( "upContAva", typeof( TweenUIResourcesManagerUI ) ),
 		};
 
 		// The tabs of the prefabs' tab bars (SubTitle.tab_present), as many as the dialog names.
@@ -75,6 +76,7 @@ namespace Player
 			new KeyValuePair<string, Type>( "TooltipInfo", typeof( TooltipDynamicInfoUI ) ),
 			new KeyValuePair<string, Type>( "TooltipMessage", typeof( TooltipMessageUI ) ),
 			new KeyValuePair<string, Type>( "TooltipStaticInfo", typeof( TooltipStaticInfoUI ) ),
+			new KeyValuePair<string, Type>( "RATING_ITEM_UI", typeof( RatingItemUIV2 ) ),
 		};
 
 		public ScenePlayer(TextWriter output)

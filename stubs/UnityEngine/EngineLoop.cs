@@ -209,6 +209,53 @@ namespace UnityEngine
 				refreshTree(child.m_game_object);
 		}
 
+		// The object whose prefab part is waking (a copy that Instantiate makes, or a placeholder's component), and
+		// the components that placeholders make under it meanwhile: they wake after it, as the prefab's own would.
+		static GameObject s_waking;
+		static List<Component> s_made_while_waking;
+
+		// Adds the component to an object of the same prefab part as the one waking, without waking it yet
+		// (another copy under it is a prefab of its own); null elsewhere.
+		internal static Component addWhileWaking(GameObject go, Type type)
+		{
+			for (Transform t = go.m_transform; s_waking != null && t != null; t = t.m_parent)
+			{
+				if (t.m_game_object == s_waking)
+				{
+					Component component = go.addComponent(type, false);
+					s_made_while_waking.Add(component);
+					return component;
+				}
+				if (t.m_game_object.m_copy)
+					break;
+			}
+			return null;
+		}
+
+		internal static void wake(GameObject go, Action waking)
+		{
+			GameObject outer = s_waking;
+			List<Component> outer_made = s_made_while_waking;
+			List<Component> made = new List<Component>();
+			s_waking = go;
+			s_made_while_waking = made;
+			try
+			{
+				waking();
+			}
+			finally
+			{
+				s_waking = outer;
+				s_made_while_waking = outer_made;
+			}
+			foreach (Component component in made)
+				wake(component.gameObject, () =>
+				{
+					refreshComponent(component);
+					Placeholders.awakenInCopy(component);
+				});
+		}
+
 		// Awake now, once, whether the object is active or not.
 		internal static void awaken(MonoBehaviour behaviour)
 		{

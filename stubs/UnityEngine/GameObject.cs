@@ -109,7 +109,7 @@ namespace UnityEngine
 			return addComponent(componentType);
 		}
 
-		internal Component addComponent(Type componentType)
+		internal Component addComponent(Type componentType, bool wake = true)
 		{
 			if (m_destroyed)
 				return null;
@@ -124,7 +124,8 @@ namespace UnityEngine
 			attach(component);
 			if (isPlaceholder)
 				Placeholders.fillFields(component);
-			EngineLoop.refreshComponent(component);
+			if (wake)
+				EngineLoop.refreshComponent(component);
 			return component;
 		}
 

@@ -54,7 +54,7 @@ namespace UnityEngine
 				clone_transform.rotation = rotation;
 			}
 			clone.m_building = false;
-			EngineLoop.refreshTree(clone);
+			EngineLoop.wake(clone, () => EngineLoop.refreshTree(clone));
 			return go != null ? clone : (Object)map[component];
 		}
 

@@ -132,10 +132,19 @@ namespace UnityEngine
 		}
 
 		// A component that a placeholder makes stands for one that the prefab held all along: in a copy of a
-		// prefab, it was woken when the copy was made, so it has had its Awake even where it is hidden now.
+		// prefab, it was woken when the copy was made, so it has had its Awake even where it is hidden now; made
+		// while the copy is being woken, it wakes in its turn, after the one whose Awake asked for it.
 		static Component made(GameObject go, Type type)
 		{
-			Component component = go.addComponent(type);
+			Component component = EngineLoop.addWhileWaking(go, type);
+			if (component == null)
+				EngineLoop.wake(go, () => awakenInCopy(component = go.addComponent(type)));
+			return component;
+		}
+
+		internal static void awakenInCopy(Component component)
+		{
+			GameObject go = component.gameObject;
 			if (component is MonoBehaviour behaviour && !go.activeInHierarchy && !go.rootObject.m_building)
 				for (Transform t = go.m_transform; t != null; t = t.m_parent)
 					if (t.m_game_object.m_copy)
@@ -143,7 +152,6 @@ namespace UnityEngine
 						EngineLoop.awaken(behaviour);
 						break;
 					}
-			return component;
 		}
 
 		// What a placeholder answers when a component is missing: the component, added to it.
@@ -177,7 +185,18 @@ namespace UnityEngine
 				addMissingInChild(go, type);
 				return;
 			}
-			for (int i = 0; i < list_count; i++)
+			// the copies of a prefab that carries the script (Resources.placeholderScripts) are the list
+			bool copies = false;
+			foreach (Transform child in go.m_transform.childrenSnapshot())
+			{
+				Type script;
+				if (Resources.placeholderScripts.TryGetValue(child.name.Replace("(Clone)", ""), out script) && concrete.IsAssignableFrom(script))
+				{
+					made(child.m_game_object, script);
+					copies = true;
+				}
+			}
+			for (int i = 0; i < list_count && !copies; i++)
 				made(go.m_transform.addPlaceholderChild(concrete.Name + "[" + i + "]").m_game_object, concrete);
 		}
 
