@@ -31,8 +31,8 @@ public class RatingItemUIV2 : MonoBehaviour, IScrollableGameObject {
 
     tk2dTextMeshExpands.scaledOneLineText(tm_name, name);
     tm_place.text = arena_place.ToString();
-    tm_level.text = rate.ToString();
-    tm_rate.text = level.ToString();
+    tm_level.text = level.ToString();
+    tm_rate.text = rate.ToString();
     rank_ui.init(rate_rank);
   }
 

@@ -95,6 +95,7 @@ public class UpdatedInfoManager : MonoBehaviour
 
 		// Share link
 		ClientEventManagerMain.onAnotherPersonInfo += onAnotherUserInfo;
+		ClientEventManagerMain.onPersonNotFound += onPersonNotFound;
 
 		// BankModel
 		ClientEventManagerBank.onOffers += onOffers;
@@ -142,6 +143,7 @@ public class UpdatedInfoManager : MonoBehaviour
 
 		// Share link
 		ClientEventManagerMain.onAnotherPersonInfo -= onAnotherUserInfo;
+		ClientEventManagerMain.onPersonNotFound -= onPersonNotFound;
 
 		// BankModel
 		ClientEventManagerBank.onOffers -= onOffers;
@@ -199,6 +201,10 @@ public class UpdatedInfoManager : MonoBehaviour
 	void onAnotherUserInfo(HumanPerson another_user)
 	{
 		Managers.dlgManager().addDlgViewAnotherPerson(another_user);
+	}
+	void onPersonNotFound(BigUid big_uid)
+	{
+		Managers.tipManager().AddTooltipMessage(DialogsS.TOOLTIP_PERSON_NOT_FOUND);
 	}
 
 	// On Awards got ///////////////////////
