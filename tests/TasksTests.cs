@@ -1,0 +1,47 @@
+// Tasks, awards, the prize calendar and the daily quest through the start (see PlayedGame): the calendar's day
+// taken, the task the server then reports done taken from the tasks, the daily quest's prize taken.
+using System.Linq;
+using Xunit;
+
+public class TasksTests{
+	[ Fact ]
+	public void calendarDayTaskAwardAndDailyQuestPrizeAreTakenAndCounted(){
+		using PlayedGame game = new PlayedGame( "player.scenario" );
+		game.toMainMenu();
+		game.clickWhenShown( "DialogsCont/DLGDailyQuestInfo/btn_close" );
+
+		// the calendar's days from the server: day 4 taken (3000 gold, doubled for VIP)
+		game.run( "click Managers/mainMenuCont/DownPanelBtnCalendar" );
+		Assert.Contains( "tm_day_num \"7\"", game.tree( "DialogsCont/DLGPrizeCalendar" ) );
+		game.run( "click DialogsCont/DLGPrizeCalendar/btn_ok" );
+		game.waitFor( () => game.tree( "Managers/upCont" ).Contains( "txt_money_gold \"256000\"" ) );
+		game.run( "click DialogsCont/DLGPrizeCalendar/btn_ok" );
+
+		// the task the server reports done is the tasks' first row; its award taken
+		game.waitFor( () => game.tree( "DialogsCont" ) == "DialogsCont\n" );
+		game.run( "click Managers/upCont/upContButtonFastMenu onDownFastBtn" );
+		game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/tasks_pass_btn onTasks" );
+		string task = game.tree( "DialogsCont/DLGTasksLit/TasksContent/contentContainer/TASK_ITEM(Clone)" );
+		Assert.Contains( "TextTaskName \"Constancy (level 2)\"", task );
+		Assert.Contains( "GetAwardText", task );
+		game.run( "click DialogsCont/DLGTasksLit/TasksContent/contentContainer/TASK_ITEM(Clone) click" );
+		game.run( "step 1" );
+		game.clickWhenShown( "DialogsCont/DLGAwardCommon/btn_ok" );
+		game.waitFor( () => game.tree( "Managers/upCont" ).Contains( "txt_money_crystal \"5005\"" ) );
+		game.clickWhenShown( "DialogsCont/DLGTasksLit/btn_close" );
+
+		// the daily quest's points from the server: its prize taken
+		game.waitFor( () => game.tree( "DialogsCont" ) == "DialogsCont\n" );
+		game.run( "click Managers/mainMenuCont/DownPanelBtnDailyQuest" );
+		game.waitFor( () => game.tree( "DialogsCont/DLGDailyQuestInfo" ).Contains( "Value \"100/100\"" ) );
+		game.run( "click DialogsCont/DLGDailyQuestInfo/btn_ok" );
+		game.run( "step 1" );
+		game.clickWhenShown( "DialogsCont/DLGAwardCommon/btn_ok" );
+		game.waitFor( () => game.tree( "Managers/upCont" ).Contains( "txt_money_gold \"261000\"" ) );
+		Assert.Equal( "", game.errors.ToString() );
+
+		var sent = game.server.ReceivedCommands().Where( c => c.server == "main" ).Select( c => c.id ).ToList();
+		Assert.Equal( new ushort[]{ 16, 14, 350, 351 }, sent.Where( id => id == 16 || id == 14 || id == 350 || id == 351 ) );
+		Assert.Equal( new byte[]{ 1, 3, 2 }, game.server.ReceivedCommands().First( c => c.id == 14 ).payload );	// AI_ONEND_DAYS_COUNT level 2
+	}
+}
