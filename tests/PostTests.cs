@@ -15,19 +15,19 @@ public class PostTests{
 		game.waitFor( () => game.tree( "DialogsCont" ) == "DialogsCont\n" );
 		game.run( "click Managers/mainMenuCont/DownPanelBtnPost" );
 		string rows = game.tree( "DialogsCont/DLGPost/tk2dUIScrollableArea/contentContainer" );
-		Assert.Contains( "subscription", rows );
-		Assert.Contains( "place ^3120^0 in the Tournaments", rows );
+		Assert.Contains( "tm_count \"30\"", rows );	// the subscription's crystals
+		Assert.Contains( "^3120^0", rows );	// the tournament's place
 
 		game.run( "click " + ROW + " click" );
 		game.run( "step 1" );
 		game.clickWhenShown( "DialogsCont/DLGAwardCommon/btn_ok" );
 		game.waitFor( () => game.tree( "Managers/upCont" ).Contains( "txt_money_crystal \"5030\"" ) );
-		game.waitFor( () => game.tree( ROW ).Contains( "place ^3120^0" ) );
+		game.waitFor( () => game.tree( ROW ).Contains( "^3120^0" ) );
 		game.run( "click " + ROW + " click" );
 		game.run( "step 1" );
 		game.clickWhenShown( "DialogsCont/DLGAwardCommon/btn_ok" );
 		game.waitFor( () => game.tree( "Managers/upCont" ).Contains( "txt_money_gold \"252000\"" ) );
-		game.waitFor( () => game.tree( ROW ).Contains( "A new hero is coming" ) );
+		game.waitFor( () => game.tree( ROW ).Contains( BaseS.PRESAVED_SYSTENM_MESSAGE_3 ) );
 		Assert.Equal( "", game.errors.ToString() );
 
 		var taken = game.server.ReceivedCommands().Where( c => c.id == 315 || c.id == 361 ).ToList();

@@ -21,9 +21,8 @@ public class TasksTests{
 		game.waitFor( () => game.tree( "DialogsCont" ) == "DialogsCont\n" );
 		game.run( "click Managers/upCont/upContButtonFastMenu onDownFastBtn" );
 		game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/tasks_pass_btn onTasks" );
-		string task = game.tree( "DialogsCont/DLGTasksLit/TasksContent/contentContainer/TASK_ITEM(Clone)" );
-		Assert.Contains( "TextTaskName \"Constancy (level 2)\"", task );
-		Assert.Contains( "GetAwardText", task );
+		game.waitFor( () => game.tree( "DialogsCont/DLGTasksLit/TasksContent/contentContainer/TASK_ITEM(Clone)" ).Contains( "tk2dTextMesh \"7/7\"" ) );	// 7 days in a row of 7
+		Assert.Contains( "GetAwardFrame", game.tree( "DialogsCont/DLGTasksLit/TasksContent/contentContainer/TASK_ITEM(Clone)" ) );
 		game.run( "click DialogsCont/DLGTasksLit/TasksContent/contentContainer/TASK_ITEM(Clone) click" );
 		game.run( "step 1" );
 		game.clickWhenShown( "DialogsCont/DLGAwardCommon/btn_ok" );
