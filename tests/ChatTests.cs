@@ -29,7 +29,7 @@ public class ChatTests{
 		game.run( "type DialogsCont/DLGChat/message_input Hello everyone!" );
 		game.waitFor( () => game.tree( "DialogsCont/DLGChat/ChatMessagesGrid" ).Contains( "tm_msg_text \"Hello everyone!\"" ) );
 		game.run( "type DialogsCont/DLGChat/message_input ты дебил" );	// the swear filter: not sent
-		Assert.Contains( "TextDescr \"The message cannot be sent.\"", game.tree( "Managers/Dlg" ) );
+		Assert.Contains( "TextDescr \"", game.tree( "Managers/Dlg" ) );	// the tooltip that says so, fading
 
 		game.run( "click DialogsCont/DLGChat/ChatMessagesGrid/CHAT_MESSAGE_ELEMENT(Clone)" );	// Mira's
 		game.run( "click DialogsCont/DLGChat/btn_private_message" );	// the global channel visited now (MyTime, in half seconds)

@@ -33,7 +33,6 @@ namespace UnityEngine
 			public MonoBehaviour owner;
 			public string method_name;
 			public double due;
-			public float repeat_rate;
 			public bool cancelled;
 		}
 
@@ -117,20 +116,11 @@ namespace UnityEngine
 			Time.reset();
 		}
 
-		public static void SendApplicationPause(bool pause) { sendToAll("OnApplicationPause", pause); }
-		public static void SendApplicationFocus(bool focus) { sendToAll("OnApplicationFocus", focus); }
-		public static void SendApplicationQuit() { sendToAll("OnApplicationQuit", null); }
-
-		static void sendToAll(string method_name, object argument)
+		public static void SendApplicationQuit()
 		{
 			foreach (MonoBehaviour behaviour in behavioursSnapshot())
 				if (behaviour.m_on && !behaviour.m_destroyed)
-				{
-					if (argument == null)
-						callMessage(behaviour, method_name);
-					else
-						sendMessage(behaviour, method_name, argument, true);
-				}
+					callMessage(behaviour, "OnApplicationQuit");
 		}
 
 		// ---- the scene: roots and behaviours
@@ -207,6 +197,53 @@ namespace UnityEngine
 				refreshComponent(component);
 			foreach (Transform child in go.m_transform.childrenSnapshot())
 				refreshTree(child.m_game_object);
+		}
+
+		// The object whose prefab part is waking (a copy that Instantiate makes, or a placeholder's component), and
+		// the components that placeholders make under it meanwhile: they wake after it, as the prefab's own would.
+		static GameObject s_waking;
+		static List<Component> s_made_while_waking;
+
+		// Adds the component to an object of the same prefab part as the one waking, without waking it yet
+		// (another copy under it is a prefab of its own); null elsewhere.
+		internal static Component addWhileWaking(GameObject go, Type type)
+		{
+			for (Transform t = go.m_transform; s_waking != null && t != null; t = t.m_parent)
+			{
+				if (t.m_game_object == s_waking)
+				{
+					Component component = go.addComponent(type, false);
+					s_made_while_waking.Add(component);
+					return component;
+				}
+				if (t.m_game_object.m_copy)
+					break;
+			}
+			return null;
+		}
+
+		internal static void wake(GameObject go, Action waking)
+		{
+			GameObject outer = s_waking;
+			List<Component> outer_made = s_made_while_waking;
+			List<Component> made = new List<Component>();
+			s_waking = go;
+			s_made_while_waking = made;
+			try
+			{
+				waking();
+			}
+			finally
+			{
+				s_waking = outer;
+				s_made_while_waking = outer_made;
+			}
+			foreach (Component component in made)
+				wake(component.gameObject, () =>
+				{
+					refreshComponent(component);
+					Placeholders.awakenInCopy(component);
+				});
 		}
 
 		// Awake now, once, whether the object is active or not.
@@ -341,7 +378,7 @@ namespace UnityEngine
 					if (behaviour != null)
 					{
 						stopAllCoroutines(behaviour);
-						cancelInvoke(behaviour, null);
+						cancelInvoke(behaviour);
 					}
 				}
 				node.m_destroyed = true;
@@ -372,7 +409,7 @@ namespace UnityEngine
 					callMessage(behaviour, "OnDestroy");
 				}
 				stopAllCoroutines(behaviour);
-				cancelInvoke(behaviour, null);
+				cancelInvoke(behaviour);
 			}
 			component.m_destroyed = true;
 			GameObject go = component.m_game_object;
@@ -465,22 +502,6 @@ namespace UnityEngine
 		}
 
 		// ---- coroutines
-
-		internal static IEnumerator callCoroutineMethod(MonoBehaviour owner, string method_name, object value)
-		{
-			MethodInfo method = value == null ? null : findMethod(owner.GetType(), method_name, 1, value.GetType());
-			object[] arguments = null;
-			if (method != null)
-				arguments = new object[] { value };
-			else
-				method = findMethod(owner.GetType(), method_name, 0, null);
-			if (method == null || !typeof(IEnumerator).IsAssignableFrom(method.ReturnType))
-			{
-				Debug.LogError("Coroutine '" + method_name + "' couldn't be started!");
-				return null;
-			}
-			return call(owner, method, arguments) as IEnumerator;
-		}
 
 		internal static Coroutine startCoroutine(MonoBehaviour owner, IEnumerator routine, string method_name)
 		{
@@ -668,27 +689,18 @@ namespace UnityEngine
 
 		// ---- Invoke timers (scaled loop time)
 
-		internal static void addInvoke(MonoBehaviour owner, string method_name, float time, float repeat_rate)
+		internal static void addInvoke(MonoBehaviour owner, string method_name, float time)
 		{
 			lock (s_lock)
-				s_invokes.Add(new InvokeTimer { owner = owner, method_name = method_name, due = s_time + time, repeat_rate = repeat_rate });
+				s_invokes.Add(new InvokeTimer { owner = owner, method_name = method_name, due = s_time + time });
 		}
 
-		internal static void cancelInvoke(MonoBehaviour owner, string method_name)
+		internal static void cancelInvoke(MonoBehaviour owner)
 		{
 			lock (s_lock)
 				foreach (InvokeTimer timer in s_invokes)
-					if (ReferenceEquals(timer.owner, owner) && (method_name == null || timer.method_name == method_name))
+					if (ReferenceEquals(timer.owner, owner))
 						timer.cancelled = true;
-		}
-
-		internal static bool isInvoking(MonoBehaviour owner, string method_name)
-		{
-			lock (s_lock)
-				foreach (InvokeTimer timer in s_invokes)
-					if (!timer.cancelled && ReferenceEquals(timer.owner, owner) && (method_name == null || timer.method_name == method_name))
-						return true;
-			return false;
 		}
 
 		static void runInvokes()
@@ -707,10 +719,7 @@ namespace UnityEngine
 				}
 				if (timer.due > s_time + time_epsilon)
 					continue;
-				if (timer.repeat_rate > 0f)
-					timer.due += timer.repeat_rate;
-				else
-					timer.cancelled = true;
+				timer.cancelled = true;
 				MethodInfo method = findMethod(timer.owner.GetType(), timer.method_name, 0, null);
 				if (method == null)
 					Debug.LogError("Trying to Invoke method: " + timer.owner.GetType().Name + "." + timer.method_name + " couldn't be called.");
