@@ -6,6 +6,8 @@
 //                     scroll) the method its prefab names: its message goes to the nearest object from PATH up
 //                     that has METHOD
 //   tap PATH          touches the 3D object at PATH: OnMouseDown, OnMouseUpAsButton, OnMouseUp, as Unity sends them
+//   touch X Y         touches the screen at pixel X, Y (from the lower left) for one frame: a finger down there
+//                     (the mouse moves there with it), then up
 //   scroll PATH VALUE drags the tk2dUIScrollbar at PATH to VALUE (0..1)
 //   type PATH TEXT    types TEXT into the tk2dUITextInput at PATH (then the keyboard's "done")
 //   step SECONDS      runs the frame loop that long, in step with the clock (the servers answer in real time)
@@ -57,6 +59,7 @@ namespace Player
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( SceneBase ) ),
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/ArenaOffline/ArenaOfflinePartUI", typeof( ArenaOfflinePartUI ) ),
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/Arena1x1/Arena1x1PartUI", typeof( Arena1x1PartUI ) ),
+			new KeyValuePair<string, Type>( "upContAva/TweenUIResourcesManagerUI", typeof( TweenUIResourcesManagerUI ) ),
 		};
 
 		// The tabs of the prefabs' tab bars (SubTitle.tab_present), as many as the dialog names.
@@ -79,12 +82,16 @@ namespace Player
 			new KeyValuePair<string, Type>( "TooltipInfo", typeof( TooltipDynamicInfoUI ) ),
 			new KeyValuePair<string, Type>( "TooltipMessage", typeof( TooltipMessageUI ) ),
 			new KeyValuePair<string, Type>( "TooltipStaticInfo", typeof( TooltipStaticInfoUI ) ),
+			new KeyValuePair<string, Type>( "RATING_ITEM_UI", typeof( RatingItemUIV2 ) ),
 		};
 
 		// The children that a prefab holds and that the code finds by name anywhere in it (CommonFuncsView.getChildrenByName).
 		static readonly KeyValuePair<string, string[]>[] prefab_children = {
 			new KeyValuePair<string, string[]>( "DLGConfirmPayments", new[] { "ContentDlg/Glow_0", "ContentDlg/Glow_1" } ),
 		};
+
+		// The scripts that sit on a UI rectangle (RectTransform) in their prefabs.
+		static readonly Type[] rect_scripts = { typeof(ChatMessageElementUI), typeof(ChatMentionedPersonElementUI) };
 
 		public ScenePlayer(TextWriter output)
 		{
@@ -146,6 +153,7 @@ namespace Player
 				Resources.placeholderListCounts[tabs.Key + "/SubTitle.tab_present"] = tabs.Value;
 			foreach (KeyValuePair<string, Type> script in prefab_scripts)
 				Resources.placeholderScripts[script.Key] = script.Value;
+			Resources.placeholderRects.UnionWith(rect_scripts);
 		}
 
 		// Runs one command; false after quit.
@@ -178,6 +186,14 @@ namespace Player
 					else
 						foreach (string message in new[] { "OnMouseDown", "OnMouseUpAsButton", "OnMouseUp" })
 							touched.SendMessage(message, SendMessageOptions.DontRequireReceiver);
+					break;
+				case "touch":
+					Vector3 position = new Vector3(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture),
+						float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture), 0f);
+					Input.SetTouches(new Touch { position = position, phase = TouchPhase.Began });
+					EngineLoop.Step(FRAME_TIME);
+					Input.SetTouches();
+					EngineLoop.Step(FRAME_TIME);
 					break;
 				case "scroll":
 					tk2dUIScrollbar scrollbar = component<tk2dUIScrollbar>(argument);
