@@ -71,6 +71,7 @@ namespace UnityEngine
 
 			resumeCoroutines(false);
 			runInvokes();
+			Animator.advanceAll(Time.deltaTime);
 
 			foreach (MonoBehaviour behaviour in behavioursSnapshot())
 				if (behaviour.m_on && behaviour.m_started && !behaviour.m_destroyed)

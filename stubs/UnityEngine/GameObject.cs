@@ -18,6 +18,9 @@ namespace UnityEngine
 		internal bool m_building;
 		// the root of a copy that Instantiate made
 		internal bool m_copy;
+		// a part of a prefab that Resources.placeholderChildren describes: of the game's scripts it holds only
+		// the one Resources.placeholderScripts names for it
+		internal bool m_described;
 
 		// Stand-in only: this object stands for one that is not in the repo (a prefab or scene object).
 		public bool isPlaceholder;
@@ -101,15 +104,19 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component
 		{
-			return (T)addComponent(typeof(T));
+			return (T)AddComponent(typeof(T));
 		}
 
+		// A script that the code adds to a copy of a prefab is not the prefab's: Unity leaves its fields blank.
 		public Component AddComponent(Type componentType)
 		{
-			return addComponent(componentType);
+			bool in_copy = false;
+			for (Transform t = m_transform; t != null && !in_copy; t = t.m_parent)
+				in_copy = t.m_game_object.m_copy;
+			return addComponent(componentType, !in_copy);
 		}
 
-		internal Component addComponent(Type componentType)
+		internal Component addComponent(Type componentType, bool fill = true)
 		{
 			if (m_destroyed)
 				return null;
@@ -122,7 +129,7 @@ namespace UnityEngine
 				return m_transform;
 			Component component = (Component)Activator.CreateInstance(componentType, true);
 			attach(component);
-			if (isPlaceholder)
+			if (isPlaceholder && fill)
 				Placeholders.fillFields(component);
 			EngineLoop.refreshComponent(component);
 			return component;

@@ -4,7 +4,9 @@
 // arrays and strings empty (as Unity's deserialization gives), and a component asked of a placeholder
 // is added to it (for a base class, the script whose name begins the object's name, or the one Resources.placeholderScripts
 // names); asked in its children, to a child named after the component, and all of them, to list_count such children
-// for the game's own scripts (a list of items).
+// for the game's own scripts (a list of items). A part of a prefab that Resources.placeholderChildren describes holds,
+// of the game's scripts, only the one Resources.placeholderScripts names for it, and Resources.placeholderValues
+// gives the values its fields hold.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -146,11 +148,26 @@ namespace UnityEngine
 			return component;
 		}
 
+		// an engine or UI plug-in component (a renderer, a collider, a sprite), not one of the game's scripts
+		static bool isPart(Type type)
+		{
+			return type.Assembly == typeof(Object).Assembly || type.Assembly.GetName().Name == "tk2d";
+		}
+
+		// whether the object can hold the component: a described part of a prefab holds, of the game's scripts,
+		// only the one placeholderScripts names for it
+		static bool holds(GameObject go, Type concrete)
+		{
+			Type script;
+			return !go.m_described || isPart(concrete)
+				|| Resources.placeholderScripts.TryGetValue(go.name.Replace("(Clone)", ""), out script) && script == concrete;
+		}
+
 		// What a placeholder answers when a component is missing: the component, added to it.
 		internal static Component addMissing(GameObject go, Type type)
 		{
 			Type concrete = concreteType(type, go.name);
-			return concrete == null ? null : made(go, concrete);
+			return concrete == null || !holds(go, concrete) ? null : made(go, concrete);
 		}
 
 		// What a placeholder answers when no child has the component: the component, on a child named after it
@@ -158,7 +175,7 @@ namespace UnityEngine
 		internal static Component addMissingInChild(GameObject go, Type type)
 		{
 			Type concrete = concreteType(type, go.name);
-			if (concrete == null)
+			if (concrete == null || !holds(go, concrete))
 				return null;
 			GameObject part = (go.m_transform.findExisting(concrete.Name) ?? go.m_transform.addPlaceholderChild(concrete.Name)).m_game_object;
 			return part.findComponent(concrete) ?? made(part, concrete);
@@ -170,9 +187,9 @@ namespace UnityEngine
 		internal static void addMissingListInChildren(GameObject go, Type type)
 		{
 			Type concrete = concreteType(type, go.name);
-			if (concrete == null)
+			if (concrete == null || !holds(go, concrete))
 				return;
-			if (concrete.Assembly == typeof(Object).Assembly || concrete.Assembly.GetName().Name == "tk2d")
+			if (isPart(concrete))
 			{
 				addMissingInChild(go, type);
 				return;
@@ -193,7 +210,13 @@ namespace UnityEngine
 			try
 			{
 				foreach (FieldInfo field in Cloner.serializedFields(component.GetType()))
-					fillField(component, field);
+				{
+					object value;
+					if (prefabValue(component, field, out value))
+						field.SetValue(component, value);
+					else
+						fillField(component, field);
+				}
 			}
 			finally
 			{
@@ -232,6 +255,20 @@ namespace UnityEngine
 				field.SetValue(component, "");
 			else if (element != null)
 				field.SetValue(component, type.IsArray ? (object)Array.CreateInstance(element, 0) : Activator.CreateInstance(type));
+		}
+
+		// the value that Resources.placeholderValues gives the field in the prefab the component is in
+		static bool prefabValue(Component component, FieldInfo field, out object value)
+		{
+			string key = component.GetType().Name + "." + field.Name;
+			for (Transform t = component.transform; t != null; t = t.m_parent)
+			{
+				key = t.m_game_object.name.Replace("(Clone)", "") + "/" + key;
+				if (Resources.placeholderValues.TryGetValue(key, out value))
+					return true;
+			}
+			value = null;
+			return false;
 		}
 
 		// list_count, or the count that Resources.placeholderListCounts gives for the prefab the component is in

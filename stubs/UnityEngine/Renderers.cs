@@ -35,9 +35,10 @@ namespace UnityEngine
 
 		public Shader shader;
 
-		// A blank material (missing art).
+		// A blank material (missing art), with a blank shader (a material always has one).
 		internal Material()
 		{
+			shader = Shader.Find("");
 		}
 
 		public Material(Shader shader)
