@@ -12,14 +12,16 @@ namespace GameServer{
 	public class Step{
 		public ushort id;
 		public string name;
+		public string to;	// another server whose clients get it ('send ID [NAME] to SERVER'), or null
 		public readonly List<Field> fields = new List<Field>();
 
-		// request: the payload of the client command this step answers (what 'copy' fields copy from)
-		public byte[] encode( byte[] request ){
+		// request: the payload of the client command this step answers (what 'copy' fields copy from);
+		// earlier: the last payload of each command the client sent on this connection (for 'copy ID@...')
+		public byte[] encode( byte[] request, IReadOnlyDictionary<ushort, byte[]> earlier = null ){
 			var ms = new MemoryStream();
 			var writer = new BinaryWriter( ms );
 			foreach( Field f in this.fields ){
-				f.write( writer, request );
+				f.write( writer, request, earlier );
 			}
 			writer.Flush();
 			return ms.ToArray();
@@ -31,7 +33,7 @@ namespace GameServer{
 		public string type;
 		public string text;	// the value as the scenario writes it
 
-		public void write( BinaryWriter w, byte[] request ){
+		public void write( BinaryWriter w, byte[] request, IReadOnlyDictionary<ushort, byte[]> earlier = null ){
 			checked{	// a value that does not fit its type is an error, not a wrapped number
 				switch( this.type ){
 					case "u8":	w.Write( ( byte )integer() ); break;
@@ -57,15 +59,26 @@ namespace GameServer{
 						w.Write( ( short )0 );
 						break;
 					case "bytes":	w.Write( Convert.FromHexString( this.text ) ); break;
-					case "copy":	w.Write( request, copyOffset(), copyLength() ); break;
+					case "copy":
+						byte[] from = request;
+						if( copyCommand() != null && ( earlier == null || !earlier.TryGetValue( copyCommand().Value, out from ) ) ){
+							throw new InvalidOperationException( "no command " + copyCommand() + " from the client before" );
+						}
+						w.Write( from, copyOffset(), copyLength() );
+						break;
 					default: throw new FormatException( "unknown field type " + this.type );
 				}
 			}
 		}
 
-		// copy OFFSET:LENGTH
+		// copy [ID@]OFFSET:LENGTH
+		internal ushort? copyCommand(){
+			int at = this.text.IndexOf( '@' );
+			return at < 0 ? null : ushort.Parse( this.text.Substring( 0, at ), CultureInfo.InvariantCulture );
+		}
+
 		internal int copyOffset(){
-			return int.Parse( this.text.Split( ':' )[ 0 ], CultureInfo.InvariantCulture );
+			return int.Parse( this.text.Substring( this.text.IndexOf( '@' ) + 1 ).Split( ':' )[ 0 ], CultureInfo.InvariantCulture );
 		}
 
 		internal int copyLength(){
@@ -180,7 +193,12 @@ namespace GameServer{
 								if( steps == null || steps == server.on_connect || !steps.Contains( cur ) ){
 									throw new FormatException( "copy is for the reply to a client command" );
 								}
-								f.write( new BinaryWriter( Stream.Null ), new byte[ f.copyOffset() + f.copyLength() ] );
+								byte[] sample = new byte[ f.copyOffset() + f.copyLength() ];
+								var earlier = new Dictionary<ushort, byte[]>();
+								if( f.copyCommand() != null ){
+									earlier[ f.copyCommand().Value ] = sample;
+								}
+								f.write( new BinaryWriter( Stream.Null ), sample, earlier );
 							}else if( f.text != "now" || f.type != "u64" ){
 								f.write( new BinaryWriter( Stream.Null ), null );	// a value that does not fit its type fails here, at load
 							}
@@ -191,6 +209,15 @@ namespace GameServer{
 					}
 				}catch( Exception e ) when( e is FormatException || e is ArgumentException || e is OverflowException ){
 					throw new FormatException( string.Format( "{0}:{1}: {2}", path, n + 1, e.Message ), e );
+				}
+			}
+			foreach( ServerSection s in scenario.servers ){
+				foreach( List<Step> replies in s.on_command.Values ){
+					foreach( Step st in replies ){
+						if( st.to != null && scenario.servers.Find( other => other.name == st.to ) == null ){
+							throw new FormatException( string.Format( "{0}: no server {1} to send {2} to", path, st.to, st.id ) );
+						}
+					}
 				}
 			}
 			return scenario;
@@ -205,9 +232,13 @@ namespace GameServer{
 			}
 		}
 
-		// "ID [NAME]" from token i on
+		// "ID [NAME] [to SERVER]" from token i on
 		private static Step step( List<string> t, int i ){
-			return new Step{ id = ushort.Parse( t[ i ] ), name = t.Count > i + 1 ? t[ i + 1 ] : null };
+			int to = t.IndexOf( "to", i + 1 );
+			if( to >= 0 && to != t.Count - 2 ){
+				throw new FormatException( "'to' is followed by a server's name" );
+			}
+			return new Step{ id = ushort.Parse( t[ i ] ), name = t.Count > i + 1 && to != i + 1 ? t[ i + 1 ] : null, to = to >= 0 ? t[ to + 1 ] : null };
 		}
 
 		// The words of a line: '#' starts a comment, "..." is one word (with \" \\ \n escapes).

@@ -130,6 +130,7 @@ namespace GameServer{
 			private readonly string label;
 			private readonly List<Timer> timers = new List<Timer>();
 			private readonly object write_lock = new object();
+			private readonly Dictionary<ushort, byte[]> earlier = new Dictionary<ushort, byte[]>();	// the last payload of each command
 			private uint debug_command_idx;
 			private bool closed;
 
@@ -222,6 +223,7 @@ namespace GameServer{
 				if( this.section.on_command.TryGetValue( id, out reply ) ){
 					sendAll( reply, payload );
 				}
+				this.earlier[ id ] = payload;
 				if( this.section.ack != null ){
 					send( this.section.ack, null );
 				}
@@ -247,10 +249,27 @@ namespace GameServer{
 				}
 			}
 
+			// A step 'to' another server goes to the clients connected to that server.
+			private void send( Step step, byte[] request ){
+				byte[] payload = step.encode( request, this.earlier );
+				if( step.to == null ){
+					write( step, payload );
+					return;
+				}
+				Connection[] open;
+				lock( this.owner.sync ){
+					open = this.owner.connections.ToArray();
+				}
+				foreach( Connection c in open ){
+					if( c.section.name == step.to ){
+						c.write( step, payload );
+					}
+				}
+			}
+
 			// Writes one command as ServerLib.HeaderProcessor.generateHeader does: command (with
 			// CMD_CONST_LONG_COMMAND when the payload is over 65535 bytes), debug idx, length, payload.
-			private void send( Step step, byte[] request ){
-				byte[] payload = step.encode( request );
+			private void write( Step step, byte[] payload ){
 				ushort cmd = step.id;
 				bool is_long = payload.Length > ushort.MaxValue;
 				if( is_long ){
