@@ -34,6 +34,7 @@ namespace Player
 		// wire their buttons from the start, each on a child named after it under its container.
 		static readonly KeyValuePair<string, Type>[] scene_components = {
 			new KeyValuePair<string, Type>( "upCont/upContButtonFastMenu/fast_menu_content", typeof( FastMenu ) ),
+			new KeyValuePair<string, Type>( "", typeof( TweenUIResourcesManagerUI ) ),
 			new KeyValuePair<string, Type>( "mainMenuCont", typeof( DownPanelBtnPost ) ),
 			new KeyValuePair<string, Type>( "mainMenuCont", typeof( DownPanelBtnChat ) ),
 			new KeyValuePair<string, Type>( "mainMenuCont", typeof( DownPanelBtnCalendar ) ),
@@ -43,6 +44,9 @@ namespace Player
 			new KeyValuePair<string, Type>( "mainMapCont", typeof( MapOfMapsController ) ),
 			new KeyValuePair<string, Type>( "workShopCont", typeof( WorkshopPanelUI ) ),
 			new KeyValuePair<string, Type>( "battleCont", typeof( BattlePanelUI ) ),
+			new KeyValuePair<string, Type>( "battleCont/BattlePanelUI/ContentBtn", typeof( BtnFastBattle ) ),
+			new KeyValuePair<string, Type>( "battleCont/BattlePanelUI/ContentBtn", typeof( BtnMenuBattle ) ),
+			new KeyValuePair<string, Type>( "battleCont/BattlePanelUI/ContentBtn", typeof( BtnSpeedBattle ) ),
 			new KeyValuePair<string, Type>( "battleCont3d", typeof( BattleController ) ),
 			new KeyValuePair<string, Type>( "battleCont3d", typeof( HeroesBattleController ) ),
 			new KeyValuePair<string, Type>( "battleCont3d", typeof( LocationRootUI ) ),
@@ -54,6 +58,44 @@ namespace Player
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( ArenaOfflinePartUI ) ),
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( Arena1x1PartUI ) ),
 		};
+
+		// The children that the scene's containers hold where the code finds them by name: the battle panel's 2D fight
+		// bar of each place on the battle field (FightBarMainUI looks for "FightBar2D" + its place: M0-M4 the viewer's
+		// side, F0-F4 the enemy's).
+		static readonly string[] scene_children = {
+			"battleCont/BattlePanelUI/FightBar2DM0", "battleCont/BattlePanelUI/FightBar2DM1", "battleCont/BattlePanelUI/FightBar2DM2",
+			"battleCont/BattlePanelUI/FightBar2DM3", "battleCont/BattlePanelUI/FightBar2DM4", "battleCont/BattlePanelUI/FightBar2DF0",
+			"battleCont/BattlePanelUI/FightBar2DF1", "battleCont/BattlePanelUI/FightBar2DF2", "battleCont/BattlePanelUI/FightBar2DF3",
+			"battleCont/BattlePanelUI/FightBar2DF4",
+		};
+
+		// The states of the heroes' animator controllers (the battle's units): an attack's clip runs the hero forward (its
+		// event 3), hits (1: a melee hit, a missile or a spell's start), runs back (5) and stops (6); a spell's clip casts
+		// it (2); a death's clip shows its particles (7). AnimationControllerBase.OnAnimEvent takes the events.
+		static readonly AnimatorStateDescription[] animator_states = {
+			attack( "Attack1", "IsStartAttack1" ), attack( "Attack2", "IsStartAttack2" ), attack( "AttackCrit", "IsStartAttackCrit" ),
+			attack( "AttackHard", "IsStartAttackHard" ), cast( 0 ), cast( 1 ), cast( 2 ),
+			new AnimatorStateDescription { name = "ReceiveDamage", parameter = "IsDamageHard", length = 0.5f, behaviours = new StateMachineBehaviour[] { new SMBDamage() } },
+			new AnimatorStateDescription { name = "Death", parameter = "IsDeath", events = new[] { clipEvent( 0.5f, 7 ) }, behaviours = new StateMachineBehaviour[] { new SMBDeath() } },
+			new AnimatorStateDescription { name = "Celebrate", parameter = "IsCelebrate", behaviours = new StateMachineBehaviour[] { new SMBCelebrate() } },
+		};
+
+		static AnimationEvent clipEvent(float time, int id)
+		{
+			return new AnimationEvent { time = time, functionName = "OnAnimEvent", intParameter = id };
+		}
+
+		static AnimatorStateDescription attack(string name, string parameter)
+		{
+			return new AnimatorStateDescription { name = name, parameter = parameter, behaviours = new StateMachineBehaviour[] { new SMBStartAttack() },
+				events = new[] { clipEvent( 0.1f, 3 ), clipEvent( 0.4f, 1 ), clipEvent( 0.6f, 5 ), clipEvent( 0.9f, 6 ) } };
+		}
+
+		static AnimatorStateDescription cast(int skill)
+		{
+			return new AnimatorStateDescription { name = "CastSkill" + skill, parameter = "IsCastSkill" + skill, events = new[] { clipEvent( 0.4f, 2 ) },
+				behaviours = new StateMachineBehaviour[] { new SMBCastSkill { skill_number = skill } } };
+		}
 
 		// The tabs of the prefabs' tab bars (SubTitle.tab_present), as many as the dialog names.
 		static readonly KeyValuePair<string, int>[] prefab_tabs = {
@@ -75,6 +117,23 @@ namespace Player
 			new KeyValuePair<string, Type>( "TooltipInfo", typeof( TooltipDynamicInfoUI ) ),
 			new KeyValuePair<string, Type>( "TooltipMessage", typeof( TooltipMessageUI ) ),
 			new KeyValuePair<string, Type>( "TooltipStaticInfo", typeof( TooltipStaticInfoUI ) ),
+		};
+
+		// The map prefabs (missions, bosses, crusade): the mark of each mission on the map (its MissionSettingUI.type),
+		// in the order of the missions. A map holds MissionsMapSettingUI, the camera's BorderController and a MissionNN
+		// for each mission, with a Path_NN and a Road_NN to each after the first (BaseMap reads them by name).
+		static readonly KeyValuePair<string, UIMissionTypes[]>[] map_prefabs = {
+			new KeyValuePair<string, UIMissionTypes[]>( "MapMission_Green", new[] { UIMissionTypes.Big, UIMissionTypes.Small,
+				UIMissionTypes.Big, UIMissionTypes.Quest, UIMissionTypes.Big, UIMissionTypes.Big } ),
+		};
+
+		// The children of the prefabs of the marks that the map's missions spawn (the stars, the lights, the quest's
+		// state signs, the portal's light).
+		static readonly KeyValuePair<string, string[]>[] prefab_children = {
+			new KeyValuePair<string, string[]>( "Big_Mission", new[] { "Stars/Star_1", "Stars/Star_2", "Stars/Star_3", "ActiveMissionLight", "Selected_Particle" } ),
+			new KeyValuePair<string, string[]>( "Little_Mission", new[] { "ActiveMissionLight_littleMission", "Selected_Particle" } ),
+			new KeyValuePair<string, string[]>( "Mission_Quest", new[] { "State/Close", "State/CanGetTask", "State/InProgress", "State/CanComplete", "State/Complete", "Selected_Particle" } ),
+			new KeyValuePair<string, string[]>( "Portal_Mission", new[] { "Portal_active", "SelectedPortal_Particle" } ),
 		};
 
 		public ScenePlayer(TextWriter output)
@@ -124,6 +183,8 @@ namespace Player
 				hidden.SetActive(false);
 			foreach (KeyValuePair<string, Type> component in scene_components)
 				scene.transform.Find(component.Key + "/" + component.Value.Name).gameObject.AddComponent(component.Value);
+			foreach (string child in scene_children)
+				scene.transform.Find(child);
 			// a caption over each building of the main menu
 			for (BuildingPositionControllerUI.Buildings building = BuildingPositionControllerUI.Buildings.MainMenu_Missions;
 				building <= BuildingPositionControllerUI.Buildings.MainMenu_Arena; building++)
@@ -132,6 +193,31 @@ namespace Player
 				Resources.placeholderListCounts[tabs.Key + "/SubTitle.tab_present"] = tabs.Value;
 			foreach (KeyValuePair<string, Type> script in prefab_scripts)
 				Resources.placeholderScripts[script.Key] = script.Value;
+			foreach (KeyValuePair<string, string[]> children in prefab_children)
+				Resources.placeholderChildren[children.Key] = children.Value;
+			foreach (KeyValuePair<string, UIMissionTypes[]> map in map_prefabs)
+				describeMap(map.Key, map.Value);
+			Animator.placeholderStates.AddRange(animator_states);
+		}
+
+		static void describeMap(string name, UIMissionTypes[] missions)
+		{
+			List<string> children = new List<string> { "BorderController" };
+			Resources.placeholderScripts[name] = typeof(MissionsMapSettingUI);
+			Resources.placeholderScripts["BorderController"] = typeof(CameraBorderUI);
+			for (int i = 0; i < missions.Length; i++)
+			{
+				string mission = "Mission__" + i.ToString("00");
+				children.Add(mission);
+				Resources.placeholderScripts[mission] = typeof(MissionSettingUI);
+				Resources.placeholderValues[name + "/" + mission + "/MissionSettingUI.type"] = missions[i];
+				if (i > 0)
+				{
+					children.Add("Path_" + i.ToString("00"));
+					children.Add("Road_" + i.ToString("00"));
+				}
+			}
+			Resources.placeholderChildren[name] = children.ToArray();
 		}
 
 		// Runs one command; false after quit.
