@@ -69,6 +69,21 @@ namespace Player
 			"battleCont/BattlePanelUI/FightBar2DF4",
 		};
 
+		// The values the scene's parts hold where the code reads them ("PATH/Component.field", "PATH/Transform.localPosition"):
+		// the map of maps scrolls along x, its eight maps side by side, MapOfMapsController's SIZE_ITEM (360) apart.
+		static KeyValuePair<string, object>[] sceneValues()
+		{
+			const string maps = "MapOfMapsController/ScrollRect";
+			List<KeyValuePair<string, object>> values = new List<KeyValuePair<string, object>> {
+				new KeyValuePair<string, object>( maps + "/tk2dUIScrollableArea.scrollAxes", tk2dUIScrollableArea.Axes.XAxis ),
+				new KeyValuePair<string, object>( maps + "/tk2dUIScrollableArea.contentLength", 8 * 360f ),
+				new KeyValuePair<string, object>( maps + "/tk2dUIScrollableArea.visibleAreaLength", 360f ),
+			};
+			for (int i = 0; i < 8; i++)
+				values.Add(new KeyValuePair<string, object>(maps + "/contentContainer/MapOfMapsItemUI[" + i + "]/Transform.localPosition", new Vector3(360f * i, 0f, 0f)));
+			return values.ToArray();
+		}
+
 		// The states of the heroes' animator controllers (the battle's units): an attack's clip runs the hero forward (its
 		// event 3), hits (1: a melee hit, a missile or a spell's start), runs back (5) and stops (6); a spell's clip casts
 		// it (2); a death's clip shows its particles (7). AnimationControllerBase.OnAnimEvent takes the events.
@@ -124,7 +139,8 @@ namespace Player
 		// for each mission, with a Path_NN and a Road_NN to each after the first (BaseMap reads them by name).
 		static readonly KeyValuePair<string, UIMissionTypes[]>[] map_prefabs = {
 			new KeyValuePair<string, UIMissionTypes[]>( "MapMission_Green", new[] { UIMissionTypes.Big, UIMissionTypes.Small,
-				UIMissionTypes.Big, UIMissionTypes.Quest, UIMissionTypes.Big, UIMissionTypes.Big } ),
+				UIMissionTypes.Big, UIMissionTypes.Quest, UIMissionTypes.Big, UIMissionTypes.Big, UIMissionTypes.Portal } ),
+			new KeyValuePair<string, UIMissionTypes[]>( "MapMission_Village", new[] { UIMissionTypes.Big, UIMissionTypes.Quest } ),
 		};
 
 		// The children of the prefabs of the marks that the map's missions spawn (the stars, the lights, the quest's
@@ -181,6 +197,8 @@ namespace Player
 			// the containers that the scene keeps hidden until their location is shown (the others SceneManager hides)
 			foreach (GameObject hidden in new[] { scene.bossCont, scene.bossCont3d, scene.crusadeCont, scene.crusadeCont3d, scene.tutorialCont })
 				hidden.SetActive(false);
+			foreach (KeyValuePair<string, object> value in sceneValues())
+				Resources.placeholderValues[value.Key] = value.Value;
 			foreach (KeyValuePair<string, Type> component in scene_components)
 				scene.transform.Find(component.Key + "/" + component.Value.Name).gameObject.AddComponent(component.Value);
 			foreach (string child in scene_children)

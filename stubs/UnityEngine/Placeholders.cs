@@ -260,8 +260,13 @@ namespace UnityEngine
 		// the value that Resources.placeholderValues gives the field in the prefab the component is in
 		static bool prefabValue(Component component, FieldInfo field, out object value)
 		{
-			string key = component.GetType().Name + "." + field.Name;
-			for (Transform t = component.transform; t != null; t = t.m_parent)
+			return prefabValue(component.transform, component.GetType().Name + "." + field.Name, out value);
+		}
+
+		// the value of "Component.member" of the object at t in the prefab it is in
+		internal static bool prefabValue(Transform start, string key, out object value)
+		{
+			for (Transform t = start; t != null; t = t.m_parent)
 			{
 				key = t.m_game_object.name.Replace("(Clone)", "") + "/" + key;
 				if (Resources.placeholderValues.TryGetValue(key, out value))

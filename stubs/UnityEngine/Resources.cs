@@ -46,7 +46,7 @@ namespace UnityEngine
 		public static readonly Dictionary<string, Type> placeholderScripts = new Dictionary<string, Type>();
 		public static readonly Dictionary<string, string[]> placeholderChildren = new Dictionary<string, string[]>();
 		// the values its components' fields hold: "PREFAB/PATH/Component.field" -> value (PATH down to the component's
-		// object; the names without "(Clone)"),
+		// object; the names without "(Clone)"; "PREFAB/PATH/Transform.localPosition" places a placeholder child),
 		public static readonly Dictionary<string, object> placeholderValues = new Dictionary<string, object>();
 		// and how many items a list of its components holds where that is not the placeholders' few:
 		// "PREFAB/Component.field" -> count

@@ -115,10 +115,14 @@ namespace UnityEngine
 			return null;
 		}
 
+		// a new placeholder child, where Resources.placeholderValues puts it ("PATH/Transform.localPosition")
 		internal Transform addPlaceholderChild(string name)
 		{
 			GameObject child = GameObject.createPlaceholder(name, true);
 			child.m_transform.SetParent(this, false);
+			object position;
+			if (Placeholders.prefabValue(child.m_transform, "Transform.localPosition", out position))
+				child.m_transform.localPosition = (Vector3)position;
 			return child.m_transform;
 		}
 

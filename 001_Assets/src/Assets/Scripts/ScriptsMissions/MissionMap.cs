@@ -42,6 +42,7 @@ public class MissionMap : BaseMap
     protected override void addListeners()
     {
         ClientEventManagerMissions.onOneMissionDoneInfo += onRefreshMissions;
+        ClientEventManagerMissions.onPortalMissionEntered += onRefreshMissions;
 
         base.addListeners();
     }
@@ -49,6 +50,7 @@ public class MissionMap : BaseMap
     protected override void removeListeners()
     {
         ClientEventManagerMissions.onOneMissionDoneInfo -= onRefreshMissions;
+        ClientEventManagerMissions.onPortalMissionEntered -= onRefreshMissions;
 
         base.removeListeners();
     }

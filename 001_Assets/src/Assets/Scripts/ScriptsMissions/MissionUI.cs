@@ -100,6 +100,8 @@ public class MissionUI : BaseMissionUI
 		}
 		else if (mission_state is PortalMissionDoneInfo)
 		{
+			if (MissionModel.canOpenPortalMissionDlg(map_id, mission_id))
+				MissionModel.openPortalMissionDlg(map_id, mission_id);
 			Managers.dlgManager().addDlgPortalEnter(mission_state as PortalMissionDoneInfo);
 		}
 		stopOnMouseUpAsButtonCoroutine();
