@@ -6,6 +6,8 @@
 //                     scroll) the method its prefab names: its message goes to the nearest object from PATH up
 //                     that has METHOD
 //   tap PATH          touches the 3D object at PATH: OnMouseDown, OnMouseUpAsButton, OnMouseUp, as Unity sends them
+//   touch X Y         touches the screen at pixel X, Y (from the lower left) for one frame: a finger down there
+//                     (the mouse moves there with it), then up
 //   scroll PATH VALUE drags the tk2dUIScrollbar at PATH to VALUE (0..1)
 //   type PATH TEXT    types TEXT into the tk2dUITextInput at PATH (then the keyboard's "done")
 //   step SECONDS      runs the frame loop that long, in step with the clock (the servers answer in real time)
@@ -31,32 +33,36 @@ namespace Player
 		readonly TextWriter output;
 
 		// The components that the scene holds on its containers (SceneManager's fields) and that listen or
-		// wire their buttons from the start, each on a child named after it under its container.
+		// wire their buttons from the start: the object (a child named after its script under its container)
+		// and the component. A location's panel carries SceneBase, whose close button returns from it.
 		static readonly KeyValuePair<string, Type>[] scene_components = {
-			new KeyValuePair<string, Type>( "upCont/upContButtonFastMenu/fast_menu_content", typeof( FastMenu ) ),
-			new KeyValuePair<string, Type>( "", typeof( TweenUIResourcesManagerUI ) ),
-			new KeyValuePair<string, Type>( "mainMenuCont", typeof( DownPanelBtnPost ) ),
-			new KeyValuePair<string, Type>( "mainMenuCont", typeof( DownPanelBtnChat ) ),
-			new KeyValuePair<string, Type>( "mainMenuCont", typeof( DownPanelBtnCalendar ) ),
-			new KeyValuePair<string, Type>( "mainMenuCont", typeof( DownPanelBtnDailyQuest ) ),
-			new KeyValuePair<string, Type>( "mainMenuCont", typeof( BankMenuUI ) ),
-			new KeyValuePair<string, Type>( "missionCont", typeof( MissionContUI ) ),
-			new KeyValuePair<string, Type>( "mainMapCont", typeof( MapOfMapsController ) ),
-			new KeyValuePair<string, Type>( "workShopCont", typeof( WorkshopPanelUI ) ),
-			new KeyValuePair<string, Type>( "battleCont", typeof( BattlePanelUI ) ),
-			new KeyValuePair<string, Type>( "battleCont/BattlePanelUI/ContentBtn", typeof( BtnFastBattle ) ),
-			new KeyValuePair<string, Type>( "battleCont/BattlePanelUI/ContentBtn", typeof( BtnMenuBattle ) ),
-			new KeyValuePair<string, Type>( "battleCont/BattlePanelUI/ContentBtn", typeof( BtnSpeedBattle ) ),
-			new KeyValuePair<string, Type>( "battleCont3d", typeof( BattleController ) ),
-			new KeyValuePair<string, Type>( "battleCont3d", typeof( HeroesBattleController ) ),
-			new KeyValuePair<string, Type>( "battleCont3d", typeof( LocationRootUI ) ),
-			new KeyValuePair<string, Type>( "bossCont3d", typeof( BossRootUI ) ),
-			new KeyValuePair<string, Type>( "bossCont", typeof( BossContUI ) ),
-			new KeyValuePair<string, Type>( "crusadeCont3d", typeof( CrusadeRootUI ) ),
-			new KeyValuePair<string, Type>( "crusadeCont", typeof( CrusadeContUI ) ),
-			new KeyValuePair<string, Type>( "arenaCont", typeof( ArenaPanelUI ) ),
-			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( ArenaOfflinePartUI ) ),
-			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( Arena1x1PartUI ) ),
+			new KeyValuePair<string, Type>( "upCont/upContButtonFastMenu/fast_menu_content/FastMenu", typeof( FastMenu ) ),
+			new KeyValuePair<string, Type>( "mainMenuCont/DownPanelBtnPost", typeof( DownPanelBtnPost ) ),
+			new KeyValuePair<string, Type>( "mainMenuCont/DownPanelBtnChat", typeof( DownPanelBtnChat ) ),
+			new KeyValuePair<string, Type>( "mainMenuCont/DownPanelBtnCalendar", typeof( DownPanelBtnCalendar ) ),
+			new KeyValuePair<string, Type>( "mainMenuCont/DownPanelBtnDailyQuest", typeof( DownPanelBtnDailyQuest ) ),
+			new KeyValuePair<string, Type>( "mainMenuCont/BankMenuUI", typeof( BankMenuUI ) ),
+			new KeyValuePair<string, Type>( "missionCont/MissionContUI", typeof( MissionContUI ) ),
+			new KeyValuePair<string, Type>( "mainMapCont/MapOfMapsController", typeof( MapOfMapsController ) ),
+			new KeyValuePair<string, Type>( "workShopCont/WorkshopPanelUI", typeof( WorkshopPanelUI ) ),
+			new KeyValuePair<string, Type>( "workShopCont/WorkshopPanelUI", typeof( SceneBase ) ),
+			new KeyValuePair<string, Type>( "brigadeCont/BrigadePanelUI", typeof( SceneBase ) ),
+			new KeyValuePair<string, Type>( "battleCont/BattlePanelUI", typeof( BattlePanelUI ) ),
+			new KeyValuePair<string, Type>( "battleCont/BattlePanelUI/ContentBtn/BtnFastBattle", typeof( BtnFastBattle ) ),
+			new KeyValuePair<string, Type>( "battleCont/BattlePanelUI/ContentBtn/BtnMenuBattle", typeof( BtnMenuBattle ) ),
+			new KeyValuePair<string, Type>( "battleCont/BattlePanelUI/ContentBtn/BtnSpeedBattle", typeof( BtnSpeedBattle ) ),
+			new KeyValuePair<string, Type>( "battleCont3d/BattleController", typeof( BattleController ) ),
+			new KeyValuePair<string, Type>( "battleCont3d/HeroesBattleController", typeof( HeroesBattleController ) ),
+			new KeyValuePair<string, Type>( "battleCont3d/LocationRootUI", typeof( LocationRootUI ) ),
+			new KeyValuePair<string, Type>( "bossCont3d/BossRootUI", typeof( BossRootUI ) ),
+			new KeyValuePair<string, Type>( "bossCont/BossContUI", typeof( BossContUI ) ),
+			new KeyValuePair<string, Type>( "crusadeCont3d/CrusadeRootUI", typeof( CrusadeRootUI ) ),
+			new KeyValuePair<string, Type>( "crusadeCont/CrusadeContUI", typeof( CrusadeContUI ) ),
+			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( ArenaPanelUI ) ),
+			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( SceneBase ) ),
+			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/ArenaOffline/ArenaOfflinePartUI", typeof( ArenaOfflinePartUI ) ),
+			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/Arena1x1/Arena1x1PartUI", typeof( Arena1x1PartUI ) ),
+			new KeyValuePair<string, Type>( "TweenUIResourcesManagerUI", typeof( TweenUIResourcesManagerUI ) ),	// shown in every location (a battle's victory flies its gold too)
 		};
 
 		// The children that the scene's containers hold where the code finds them by name: the battle panel's 2D fight
@@ -132,6 +138,7 @@ namespace Player
 			new KeyValuePair<string, Type>( "TooltipInfo", typeof( TooltipDynamicInfoUI ) ),
 			new KeyValuePair<string, Type>( "TooltipMessage", typeof( TooltipMessageUI ) ),
 			new KeyValuePair<string, Type>( "TooltipStaticInfo", typeof( TooltipStaticInfoUI ) ),
+			new KeyValuePair<string, Type>( "RATING_ITEM_UI", typeof( RatingItemUIV2 ) ),
 		};
 
 		// The map prefabs (missions, bosses, crusade): the mark of each mission on the map (its MissionSettingUI.type),
@@ -151,6 +158,9 @@ namespace Player
 			new KeyValuePair<string, string[]>( "Mission_Quest", new[] { "State/Close", "State/CanGetTask", "State/InProgress", "State/CanComplete", "State/Complete", "Selected_Particle" } ),
 			new KeyValuePair<string, string[]>( "Portal_Mission", new[] { "Portal_active", "SelectedPortal_Particle" } ),
 		};
+
+		// The scripts that sit on a UI rectangle (RectTransform) in their prefabs.
+		static readonly Type[] rect_scripts = { typeof(ChatMessageElementUI), typeof(ChatMentionedPersonElementUI) };
 
 		public ScenePlayer(TextWriter output)
 		{
@@ -200,7 +210,7 @@ namespace Player
 			foreach (KeyValuePair<string, object> value in sceneValues())
 				Resources.placeholderValues[value.Key] = value.Value;
 			foreach (KeyValuePair<string, Type> component in scene_components)
-				scene.transform.Find(component.Key + "/" + component.Value.Name).gameObject.AddComponent(component.Value);
+				scene.transform.Find(component.Key).gameObject.AddComponent(component.Value);
 			foreach (string child in scene_children)
 				scene.transform.Find(child);
 			// a caption over each building of the main menu
@@ -216,6 +226,7 @@ namespace Player
 			foreach (KeyValuePair<string, UIMissionTypes[]> map in map_prefabs)
 				describeMap(map.Key, map.Value);
 			Animator.placeholderStates.AddRange(animator_states);
+			Resources.placeholderRects.UnionWith(rect_scripts);
 		}
 
 		static void describeMap(string name, UIMissionTypes[] missions)
@@ -268,6 +279,14 @@ namespace Player
 					else
 						foreach (string message in new[] { "OnMouseDown", "OnMouseUpAsButton", "OnMouseUp" })
 							touched.SendMessage(message, SendMessageOptions.DontRequireReceiver);
+					break;
+				case "touch":
+					Vector3 position = new Vector3(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture),
+						float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture), 0f);
+					Input.SetTouches(new Touch { position = position, phase = TouchPhase.Began });
+					EngineLoop.Step(FRAME_TIME);
+					Input.SetTouches();
+					EngineLoop.Step(FRAME_TIME);
 					break;
 				case "scroll":
 					tk2dUIScrollbar scrollbar = component<tk2dUIScrollbar>(argument);

@@ -113,10 +113,10 @@ namespace UnityEngine
 			bool in_copy = false;
 			for (Transform t = m_transform; t != null && !in_copy; t = t.m_parent)
 				in_copy = t.m_game_object.m_copy;
-			return addComponent(componentType, !in_copy);
+			return addComponent(componentType, true, !in_copy);
 		}
 
-		internal Component addComponent(Type componentType, bool fill = true)
+		internal Component addComponent(Type componentType, bool wake = true, bool fill = true)
 		{
 			if (m_destroyed)
 				return null;
@@ -131,7 +131,8 @@ namespace UnityEngine
 			attach(component);
 			if (isPlaceholder && fill)
 				Placeholders.fillFields(component);
-			EngineLoop.refreshComponent(component);
+			if (wake)
+				EngineLoop.refreshComponent(component);
 			return component;
 		}
 

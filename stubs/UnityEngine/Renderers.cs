@@ -41,12 +41,6 @@ namespace UnityEngine
 			shader = Shader.Find("");
 		}
 
-		public Material(Shader shader)
-		{
-			this.shader = shader;
-			name = shader == null ? "" : shader.name;
-		}
-
 		public Material(Material source)
 		{
 			shader = source.shader;

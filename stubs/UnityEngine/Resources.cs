@@ -15,10 +15,6 @@ namespace UnityEngine
 	{
 		readonly byte[] m_bytes;
 
-		public TextAsset() : this("") { }
-
-		public TextAsset(string text) { m_bytes = Encoding.UTF8.GetBytes(text); }
-
 		internal TextAsset(byte[] bytes) { m_bytes = bytes; }
 
 		public byte[] bytes { get { return m_bytes; } }
@@ -51,10 +47,10 @@ namespace UnityEngine
 		// and how many items a list of its components holds where that is not the placeholders' few:
 		// "PREFAB/Component.field" -> count
 		public static readonly Dictionary<string, int> placeholderListCounts = new Dictionary<string, int>();
+		// and the scripts that sit on a UI rectangle in their prefabs: a placeholder given one is a RectTransform
+		public static readonly HashSet<Type> placeholderRects = new HashSet<Type>();
 
 		public static Object Load(string path) { return load(path, null); }
-		public static Object Load(string path, Type systemTypeInstance) { return load(path, systemTypeInstance); }
-		public static T Load<T>(string path) where T : Object { return (T)load(path, typeof(T)); }
 
 		// The same object for the same path, as Unity gives.
 		static Object load(string path, Type type)

@@ -1,6 +1,27 @@
 public static class DailyQuestModel
 {
 
+	public static void initListeners()
+	{
+		ServerEventManagerDailyQuest.onDailyQuestAllInfo += relayDailyQuestAllInfo;
+		ServerEventManagerDailyQuest.onDailyQuestOneInfo += relayDailyQuestOneInfo;
+	}
+
+	static void relayDailyQuestAllInfo ()
+	{
+		ClientEventManagerBase.invoke( ClientEventManagerDailyQuest.onDailyQuestAllInfo );
+	}
+
+	static void relayDailyQuestOneInfo ( DailyQuestInfo.DailyQuestId daily_quest_id, short cnt )
+	{
+		bool had_enough_points = GlobalCache.p_viewer.daily_quest.hasEnoughProgressPoints();
+		GlobalCache.p_viewer.daily_quest.setProgress( daily_quest_id, cnt );
+		ClientEventManagerBase.invoke( ClientEventManagerDailyQuest.onDailyQuestOneInfo, daily_quest_id, cnt );
+		if ( !had_enough_points && canGetDailyQuestPrize() )
+			ClientEventManagerBase.invoke( ClientEventManagerDailyQuest.onDailyQuestHasEnoughProgressPoints );
+	}
+
+
 	// все квесты придут от сервера (DAILY_QUEST_ALL_INFO)
 	public static bool dailyQuestInfoRequest()
 	{
