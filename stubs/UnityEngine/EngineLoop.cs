@@ -47,6 +47,8 @@ namespace UnityEngine
 		// One frame.
 		public static void Step(float delta_time)
 		{
+			// what the host did between frames (a touch, a click) belongs to the frame before: its destroys are done
+			processDestroys();
 			Time.frameCount = Time.frameCount + 1;
 			Time.unscaledDeltaTime = delta_time;
 			Time.deltaTime = delta_time * Time.timeScale;
