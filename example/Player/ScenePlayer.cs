@@ -157,8 +157,12 @@ namespace Player
 			new KeyValuePair<string, string[]>( "Little_Mission", new[] { "ActiveMissionLight_littleMission", "Selected_Particle" } ),
 			new KeyValuePair<string, string[]>( "Mission_Quest", new[] { "State/Close", "State/CanGetTask", "State/InProgress", "State/CanComplete", "State/Complete", "Selected_Particle" } ),
 			new KeyValuePair<string, string[]>( "Portal_Mission", new[] { "Portal_active", "SelectedPortal_Particle" } ),
-			// the payment confirmation's glows (CommonFuncsView.getChildrenByName)
-			new KeyValuePair<string, string[]>( "DLGConfirmPayments", new[] { "ContentDlg/Glow_0", "ContentDlg/Glow_1" } ),
+		};
+
+		// Parts of prefabs (by their path in Resources) that the code finds by name anywhere in them
+		// (CommonFuncsView.getChildrenByName), of whose scripts nothing more is said.
+		static readonly KeyValuePair<string, string[]>[] prefab_parts = {
+			new KeyValuePair<string, string[]>( "UIPrefabs/Dialogs/Bank/DLGConfirmPayments", new[] { "ContentDlg/Glow_0", "ContentDlg/Glow_1" } ),
 		};
 
 		// The scripts that sit on a UI rectangle (RectTransform) in their prefabs.
@@ -173,9 +177,6 @@ namespace Player
 		// scene-wide components, and Starter (on Managers, where the language dialog looks for it).
 		public void BuildScene()
 		{
-			// the prefabs' children, before the managers wake (DlgManager loads the dialog prefabs in its Awake)
-			foreach (KeyValuePair<string, string[]> children in prefab_children)
-				Resources.placeholderChildren[children.Key] = children.Value;
 			foreach (string name in new[] { "Root2D", "3D", "DialogsCont", "BlackoutCont", "FlyObjRoot" })
 				new GameObject(name) { isPlaceholder = true };
 			// the UI camera, and under it the one that the dialogs showing 3D over the UI turn on
@@ -228,6 +229,11 @@ namespace Player
 				Resources.placeholderListCounts[tabs.Key + "/SubTitle.tab_present"] = tabs.Value;
 			foreach (KeyValuePair<string, Type> script in prefab_scripts)
 				Resources.placeholderScripts[script.Key] = script.Value;
+			foreach (KeyValuePair<string, string[]> parts in prefab_parts)
+				foreach (string part in parts.Value)
+					((GameObject)Resources.Load(parts.Key)).transform.Find(part);
+			foreach (KeyValuePair<string, string[]> children in prefab_children)
+				Resources.placeholderChildren[children.Key] = children.Value;
 			foreach (KeyValuePair<string, UIMissionTypes[]> map in map_prefabs)
 				describeMap(map.Key, map.Value);
 			Animator.placeholderStates.AddRange(animator_states);
