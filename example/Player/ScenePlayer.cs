@@ -56,6 +56,10 @@ namespace Player
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( ArenaPanelUI ) ),
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( SceneBase ) ),
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/ArenaOffline/ArenaOfflinePartUI", typeof( ArenaOfflinePartUI ) ),
+			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/ArenaOffline/ProtectiveBrigadeUI", typeof( ProtectiveBrigadeUI ) ),
+			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/Arena1x1/Arena1x1PartUI/ContentBase/CountsOfUsers/RateCounts", typeof( tk2dTextMesh ) ),
+			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/Arena1x1/Arena1x1PartUI/ContentBase/CountsOfUsers/GoldCounts", typeof( tk2dTextMesh ) ),
+			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/Arena1x1/Arena1x1PartUI/ContentBase/CountsOfUsers/CrystalCounts", typeof( tk2dTextMesh ) ),
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/Arena1x1/Arena1x1PartUI", typeof( Arena1x1PartUI ) ),
 		};
 
@@ -66,6 +70,15 @@ namespace Player
 			new KeyValuePair<string, int>( "DLGHallOfGloryLit", 3 ),
 			new KeyValuePair<string, int>( "DLGViewAnotherPerson", 4 ),
 			new KeyValuePair<string, int>( "DLGTrophies", 4 ),
+		};
+
+		// The items of a list that a prefab's part holds ("PART/Script": how many of the script its children carry):
+		// a team's five places, the tournament's three variants.
+		static readonly KeyValuePair<string, int>[] prefab_lists = {
+			new KeyValuePair<string, int>( "TeamContent/AvaContentBase", 5 ),
+			new KeyValuePair<string, int>( "TeamContent/AvaContentPrepareBattle", 5 ),
+			new KeyValuePair<string, int>( "ProtectiveBrigadeUI/AvaContentPrepareBattle", 5 ),
+			new KeyValuePair<string, int>( "ArenaOfflinePartUI/VariantOfflineArenaUI", 3 ),
 		};
 
 		// The prefabs whose script their name does not tell.
@@ -134,6 +147,8 @@ namespace Player
 				scene.transform.Find("mainMenuCont/Caption_" + building).gameObject.AddComponent<MainMenuBuildingCaptionUI>().building_id = building;
 			foreach (KeyValuePair<string, int> tabs in prefab_tabs)
 				Resources.placeholderListCounts[tabs.Key + "/SubTitle.tab_present"] = tabs.Value;
+			foreach (KeyValuePair<string, int> list in prefab_lists)
+				Resources.placeholderListCounts[list.Key] = list.Value;
 			foreach (KeyValuePair<string, Type> script in prefab_scripts)
 				Resources.placeholderScripts[script.Key] = script.Value;
 		}

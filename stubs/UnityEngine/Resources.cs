@@ -45,7 +45,7 @@ namespace UnityEngine
 		public static readonly Dictionary<string, Type> placeholderScripts = new Dictionary<string, Type>();
 		public static readonly Dictionary<string, string[]> placeholderChildren = new Dictionary<string, string[]>();
 		// and how many items a list of its components holds where that is not the placeholders' few:
-		// "PREFAB/Component.field" -> count
+		// "PREFAB/Component.field" -> count, and "OBJECT/Component" -> the count of that script its children carry
 		public static readonly Dictionary<string, int> placeholderListCounts = new Dictionary<string, int>();
 
 		public static Object Load(string path) { return load(path, null); }
