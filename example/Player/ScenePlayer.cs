@@ -77,7 +77,9 @@ namespace Player
 		static readonly KeyValuePair<string, int>[] prefab_lists = {
 			new KeyValuePair<string, int>( "TeamContent/AvaContentBase", 5 ),
 			new KeyValuePair<string, int>( "TeamContent/AvaContentPrepareBattle", 5 ),
+			new KeyValuePair<string, int>( "TeamContent/AvaContentCrusade", 5 ),
 			new KeyValuePair<string, int>( "ProtectiveBrigadeUI/AvaContentPrepareBattle", 5 ),
+			new KeyValuePair<string, int>( "ContentTeam0/AvaContentPrepareBattle", 5 ),
 			new KeyValuePair<string, int>( "ArenaOfflinePartUI/VariantOfflineArenaUI", 3 ),
 		};
 
@@ -87,11 +89,31 @@ namespace Player
 			new KeyValuePair<string, Type>( "DLGNewUnitLit", typeof( DlgNewHero ) ),
 			new KeyValuePair<string, Type>( "DLGPortalEnterLit", typeof( DlgPortalMission ) ),
 			new KeyValuePair<string, Type>( "DLGTaskEnterLit", typeof( DlgTaskMission ) ),
+			new KeyValuePair<string, Type>( "DLGChangeCrusadeBrigade/ContentDlg/TeamContent", typeof( AvaContentCrusade ) ),
+			new KeyValuePair<string, Type>( "DLGChangeCrusadeBrigade/ContentDlg/ReserveContent/contentContainer/reserve_acb_prefab", typeof( AvaContentCrusade ) ),
 			new KeyValuePair<string, Type>( "TooltipHeroBufParams", typeof( TooltipHeroBufParamsUI ) ),
 			new KeyValuePair<string, Type>( "TooltipHeroInfoLit", typeof( TooltipHeroInfoUI ) ),
 			new KeyValuePair<string, Type>( "TooltipInfo", typeof( TooltipDynamicInfoUI ) ),
 			new KeyValuePair<string, Type>( "TooltipMessage", typeof( TooltipMessageUI ) ),
 			new KeyValuePair<string, Type>( "TooltipStaticInfo", typeof( TooltipStaticInfoUI ) ),
+		};
+
+		// The map prefabs (missions, bosses, crusade): the mark of each mission on the map (its MissionSettingUI.type),
+		// in the order of the missions. A map holds MissionsMapSettingUI, the camera's BorderController and a MissionNN
+		// for each mission, with a Path_NN and a Road_NN to each after the first (BaseMap reads them by name).
+		static readonly KeyValuePair<string, UIMissionTypes[]>[] map_prefabs = {
+			new KeyValuePair<string, UIMissionTypes[]>( "MapBosses", marks(UIMissionTypes.PortalInMainMenu, UIMissionTypes.SmallBoss, 18) ),
+			new KeyValuePair<string, UIMissionTypes[]>( "MapCrusade", marks(UIMissionTypes.PortalInMainMenu, UIMissionTypes.CrusadeMission, 20) ),
+		};
+
+		// The children of the prefabs of the marks that the map's missions spawn (the lights, the prize's closed and
+		// open chests, the portal's light).
+		static readonly KeyValuePair<string, string[]>[] prefab_children = {
+			new KeyValuePair<string, string[]>( "Boss_Mission", new[] { "ActiveMissionLight", "Selected_Particle" } ),
+			new KeyValuePair<string, string[]>( "Little_Mission_Boss", new[] { "ActiveMissionLight", "Selected_Particle" } ),
+			new KeyValuePair<string, string[]>( "Crusade_Mission", new[] { "ActiveMissionLight", "Selected_Particle" } ),
+			new KeyValuePair<string, string[]>( "Prize_Mission", new[] { "Prize_Mission_Close", "Prize_Mission_Open", "ActiveMissionLight", "Selected_Particle" } ),
+			new KeyValuePair<string, string[]>( "Portal_To_Mainmenu", new[] { "Portal_active", "SelectedPortal_Particle" } ),
 		};
 
 		public ScenePlayer(TextWriter output)
@@ -151,6 +173,39 @@ namespace Player
 				Resources.placeholderListCounts[list.Key] = list.Value;
 			foreach (KeyValuePair<string, Type> script in prefab_scripts)
 				Resources.placeholderScripts[script.Key] = script.Value;
+			foreach (KeyValuePair<string, string[]> children in prefab_children)
+				Resources.placeholderChildren[children.Key] = children.Value;
+			foreach (KeyValuePair<string, UIMissionTypes[]> map in map_prefabs)
+				describeMap(map.Key, map.Value);
+		}
+
+		// the first mission's mark, then count of another
+		static UIMissionTypes[] marks(UIMissionTypes first, UIMissionTypes others, int count)
+		{
+			UIMissionTypes[] all = new UIMissionTypes[count + 1];
+			for (int i = 0; i <= count; i++)
+				all[i] = i == 0 ? first : others;
+			return all;
+		}
+
+		static void describeMap(string name, UIMissionTypes[] missions)
+		{
+			List<string> children = new List<string> { "BorderController" };
+			Resources.placeholderScripts[name] = typeof(MissionsMapSettingUI);
+			Resources.placeholderScripts["BorderController"] = typeof(CameraBorderUI);
+			for (int i = 0; i < missions.Length; i++)
+			{
+				string mission = "Mission__" + i.ToString("00");
+				children.Add(mission);
+				Resources.placeholderScripts[mission] = typeof(MissionSettingUI);
+				Resources.placeholderValues[name + "/" + mission + "/MissionSettingUI.type"] = missions[i];
+				if (i > 0)
+				{
+					children.Add("Path_" + i.ToString("00"));
+					children.Add("Road_" + i.ToString("00"));
+				}
+			}
+			Resources.placeholderChildren[name] = children.ToArray();
 		}
 
 		// Runs one command; false after quit.

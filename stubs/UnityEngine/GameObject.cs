@@ -18,6 +18,9 @@ namespace UnityEngine
 		internal bool m_building;
 		// the root of a copy that Instantiate made
 		internal bool m_copy;
+		// a part of a prefab that Resources.placeholderChildren describes: of the game's scripts it holds only
+		// the one Resources.placeholderScripts names for it
+		internal bool m_described;
 
 		// Stand-in only: this object stands for one that is not in the repo (a prefab or scene object).
 		public bool isPlaceholder;

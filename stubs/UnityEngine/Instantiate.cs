@@ -68,6 +68,7 @@ namespace UnityEngine
 			copy.layer = source.layer;
 			copy.isStatic = source.isStatic;
 			copy.isPlaceholder = source.isPlaceholder;
+			copy.m_described = source.m_described;
 			map[source] = copy;
 
 			RectTransform source_rect = source.m_transform as RectTransform;

@@ -4,7 +4,9 @@
 // arrays and strings empty (as Unity's deserialization gives), and a component asked of a placeholder
 // is added to it (for a base class, the script whose name begins the object's name, or the one Resources.placeholderScripts
 // names); asked in its children, to a child named after the component, and all of them, to list_count such children
-// for the game's own scripts (a list of items).
+// for the game's own scripts (a list of items). A part of a prefab that Resources.placeholderChildren describes holds,
+// of the game's scripts, only the one Resources.placeholderScripts names for it, and Resources.placeholderValues
+// gives the values its fields hold.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -106,11 +108,20 @@ namespace UnityEngine
 		// The component that a placeholder object asked for a type gets. The prefab would say which script it
 		// carries; without it, the one whose name begins the object's name ("DLGSettingLit" -> DlgSetting) is
 		// taken, else the type itself, else (an abstract class or an interface) its nearest concrete component.
-		internal static Type concreteType(Type type, string object_name)
+		// The prefab's word is Resources.placeholderScripts' for the object's name or, for an object at, for the end of
+		// its path ("PARENT/NAME").
+		internal static Type concreteType(Type type, string object_name, Transform at = null)
 		{
 			Type script;
-			if (Resources.placeholderScripts.TryGetValue(object_name.Replace("(Clone)", ""), out script) && type.IsAssignableFrom(script))
-				return script;
+			string key = object_name.Replace("(Clone)", "");
+			for (Transform t = at; ; t = t.m_parent)
+			{
+				if (Resources.placeholderScripts.TryGetValue(key, out script) && type.IsAssignableFrom(script))
+					return script;
+				if (t == null || t.m_parent == null)
+					break;
+				key = t.m_parent.m_game_object.name.Replace("(Clone)", "") + "/" + key;
+			}
 			Type[] found = candidates(type);
 			string wanted = simpleName(object_name);
 			Type best = null;
@@ -146,19 +157,34 @@ namespace UnityEngine
 			return component;
 		}
 
+		// an engine or UI plug-in component (a renderer, a collider, a sprite), not one of the game's scripts
+		static bool isPart(Type type)
+		{
+			return type.Assembly == typeof(Object).Assembly || type.Assembly.GetName().Name == "tk2d";
+		}
+
+		// whether the object can hold the component: a described part of a prefab holds, of the game's scripts,
+		// only the one placeholderScripts names for it
+		static bool holds(GameObject go, Type concrete)
+		{
+			Type script;
+			return !go.m_described || isPart(concrete)
+				|| Resources.placeholderScripts.TryGetValue(go.name.Replace("(Clone)", ""), out script) && script == concrete;
+		}
+
 		// What a placeholder answers when a component is missing: the component, added to it.
 		internal static Component addMissing(GameObject go, Type type)
 		{
-			Type concrete = concreteType(type, go.name);
-			return concrete == null ? null : made(go, concrete);
+			Type concrete = concreteType(type, go.name, go.m_transform);
+			return concrete == null || !holds(go, concrete) ? null : made(go, concrete);
 		}
 
 		// What a placeholder answers when no child has the component: the component, on a child named after it
 		// (a prefab keeps it on a part of its own, which the code may hide without hiding the whole).
 		internal static Component addMissingInChild(GameObject go, Type type)
 		{
-			Type concrete = concreteType(type, go.name);
-			if (concrete == null)
+			Type concrete = concreteType(type, go.name, go.m_transform);
+			if (concrete == null || !holds(go, concrete))
 				return null;
 			GameObject part = (go.m_transform.findExisting(concrete.Name) ?? go.m_transform.addPlaceholderChild(concrete.Name)).m_game_object;
 			return part.findComponent(concrete) ?? made(part, concrete);
@@ -170,10 +196,10 @@ namespace UnityEngine
 		// (a renderer, a collider, a sprite) is a part, one on a child named after it.
 		internal static void addMissingListInChildren(GameObject go, Type type)
 		{
-			Type concrete = concreteType(type, go.name);
-			if (concrete == null)
+			Type concrete = concreteType(type, go.name, go.m_transform);
+			if (concrete == null || !holds(go, concrete))
 				return;
-			if (concrete.Assembly == typeof(Object).Assembly || concrete.Assembly.GetName().Name == "tk2d")
+			if (isPart(concrete))
 			{
 				addMissingInChild(go, type);
 				return;
@@ -187,7 +213,8 @@ namespace UnityEngine
 
 		internal static void fillFields(Component component)
 		{
-			if (component is Transform)
+			// a script that the code adds to a described part of a prefab is not the prefab's: Unity leaves it blank
+			if (component is Transform || !holds(component.gameObject, component.GetType()))
 				return;
 			if (s_filling == null)
 				s_filling = new List<Type>();
@@ -197,7 +224,13 @@ namespace UnityEngine
 			try
 			{
 				foreach (FieldInfo field in Cloner.serializedFields(component.GetType()))
-					fillField(component, field);
+				{
+					object value;
+					if (prefabValue(component, field, out value))
+						field.SetValue(component, value);
+					else
+						fillField(component, field);
+				}
 			}
 			finally
 			{
@@ -236,6 +269,20 @@ namespace UnityEngine
 				field.SetValue(component, "");
 			else if (element != null)
 				field.SetValue(component, type.IsArray ? (object)Array.CreateInstance(element, 0) : Activator.CreateInstance(type));
+		}
+
+		// the value that Resources.placeholderValues gives the field in the prefab the component is in
+		static bool prefabValue(Component component, FieldInfo field, out object value)
+		{
+			string key = component.GetType().Name + "." + field.Name;
+			for (Transform t = component.transform; t != null; t = t.m_parent)
+			{
+				key = t.m_game_object.name.Replace("(Clone)", "") + "/" + key;
+				if (Resources.placeholderValues.TryGetValue(key, out value))
+					return true;
+			}
+			value = null;
+			return false;
 		}
 
 		// list_count, or the count that Resources.placeholderListCounts gives for the prefab the component is in

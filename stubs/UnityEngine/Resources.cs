@@ -36,10 +36,15 @@ namespace UnityEngine
 		static readonly Dictionary<string, Object> s_loaded = new Dictionary<string, Object>();
 
 		// Stand-in only: what a prefab that is not in the repo holds where its name does not tell (the example
-		// player, which plays the prefabs' part, fills these in): the script a placeholder of that name carries,
-		// the children (paths) it is made with,
+		// player, which plays the prefabs' part, fills these in): the script a placeholder of that name (or of a path
+		// ending so, "PARENT/NAME") carries,
+		// the children (paths) it is made with (the prefab and those children then hold, of the game's scripts, only
+		// the one placeholderScripts names for each),
 		public static readonly Dictionary<string, Type> placeholderScripts = new Dictionary<string, Type>();
 		public static readonly Dictionary<string, string[]> placeholderChildren = new Dictionary<string, string[]>();
+		// the values its components' fields hold: "PREFAB/PATH/Component.field" -> value (PATH down to the component's
+		// object; the names without "(Clone)"),
+		public static readonly Dictionary<string, object> placeholderValues = new Dictionary<string, object>();
 		// and how many items a list of its components holds where that is not the placeholders' few:
 		// "PREFAB/Component.field" -> count, and "OBJECT/Component" -> the count of that script its children carry
 		public static readonly Dictionary<string, int> placeholderListCounts = new Dictionary<string, int>();
@@ -121,8 +126,12 @@ namespace UnityEngine
 				GameObject go = GameObject.createPlaceholder(name, true);
 				string[] children;
 				if (placeholderChildren.TryGetValue(name, out children))
+				{
+					go.m_described = true;
 					foreach (string child in children)
-						go.m_transform.Find(child);
+						for (Transform t = go.m_transform.Find(child); t != go.m_transform; t = t.m_parent)
+							t.m_game_object.m_described = true;
+				}
 				if (type != null && typeof(Component).IsAssignableFrom(type))
 					return go.findOrAddComponent(type);
 				return go;
