@@ -61,6 +61,7 @@ namespace Player
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/Arena1x1/Arena1x1PartUI/ContentBase/CountsOfUsers/GoldCounts", typeof( tk2dTextMesh ) ),
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/Arena1x1/Arena1x1PartUI/ContentBase/CountsOfUsers/CrystalCounts", typeof( tk2dTextMesh ) ),
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/Arena1x1/Arena1x1PartUI", typeof( Arena1x1PartUI ) ),
+			new KeyValuePair<string, Type>( "upContAva/TweenUIResourcesManagerUI", typeof( TweenUIResourcesManagerUI ) ),
 		};
 
 		// The tabs of the prefabs' tab bars (SubTitle.tab_present), as many as the dialog names.
@@ -96,6 +97,7 @@ namespace Player
 			new KeyValuePair<string, Type>( "TooltipInfo", typeof( TooltipDynamicInfoUI ) ),
 			new KeyValuePair<string, Type>( "TooltipMessage", typeof( TooltipMessageUI ) ),
 			new KeyValuePair<string, Type>( "TooltipStaticInfo", typeof( TooltipStaticInfoUI ) ),
+			new KeyValuePair<string, Type>( "RATING_ITEM_UI", typeof( RatingItemUIV2 ) ),
 		};
 
 		// The map prefabs (missions, bosses, crusade): the mark of each mission on the map (its MissionSettingUI.type),
