@@ -6,6 +6,8 @@
 //                     scroll) the method its prefab names: its message goes to the nearest object from PATH up
 //                     that has METHOD
 //   tap PATH          touches the 3D object at PATH: OnMouseDown, OnMouseUpAsButton, OnMouseUp, as Unity sends them
+//   touch X Y         touches the screen at pixel X, Y (from the lower left) for one frame: a finger down there
+//                     (the mouse moves there with it), then up
 //   scroll PATH VALUE drags the tk2dUIScrollbar at PATH to VALUE (0..1)
 //   type PATH TEXT    types TEXT into the tk2dUITextInput at PATH (then the keyboard's "done")
 //   step SECONDS      runs the frame loop that long, in step with the clock (the servers answer in real time)
@@ -118,6 +120,9 @@ namespace Player
 			new KeyValuePair<string, string[]>( "Portal_To_Mainmenu", new[] { "Portal_active", "SelectedPortal_Particle" } ),
 		};
 
+		// The scripts that sit on a UI rectangle (RectTransform) in their prefabs.
+		static readonly Type[] rect_scripts = { typeof(ChatMessageElementUI), typeof(ChatMentionedPersonElementUI) };
+
 		public ScenePlayer(TextWriter output)
 		{
 			this.output = output;
@@ -179,6 +184,7 @@ namespace Player
 				Resources.placeholderChildren[children.Key] = children.Value;
 			foreach (KeyValuePair<string, UIMissionTypes[]> map in map_prefabs)
 				describeMap(map.Key, map.Value);
+			Resources.placeholderRects.UnionWith(rect_scripts);
 		}
 
 		// the first mission's mark, then count of another
@@ -240,6 +246,14 @@ namespace Player
 					else
 						foreach (string message in new[] { "OnMouseDown", "OnMouseUpAsButton", "OnMouseUp" })
 							touched.SendMessage(message, SendMessageOptions.DontRequireReceiver);
+					break;
+				case "touch":
+					Vector3 position = new Vector3(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture),
+						float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture), 0f);
+					Input.SetTouches(new Touch { position = position, phase = TouchPhase.Began });
+					EngineLoop.Step(FRAME_TIME);
+					Input.SetTouches();
+					EngineLoop.Step(FRAME_TIME);
 					break;
 				case "scroll":
 					tk2dUIScrollbar scrollbar = component<tk2dUIScrollbar>(argument);

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: Input (mouse, keys, touches), Touch, TouchPhase and KeyCode. Nothing is
-// pressed or touched here.
+// pressed; the screen is touched where the host says (SetTouches, stand-in only), and the mouse is where the
+// last touch was, as a phone's touches move it.
 
 namespace UnityEngine
 {
@@ -30,15 +31,27 @@ namespace UnityEngine
 		public static bool touchSupported { get { return true; } }
 		public static bool multiTouchEnabled { get; set; } = true;
 
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
+		static Touch[] s_touches = new Touch[0];
 
-		public static int touchCount { get { return 0; } }
+		public static Vector3 mousePosition { get; private set; }
 
-		public static Touch[] touches { get { return new Touch[0]; } }
+		public static int touchCount { get { return s_touches.Length; } }
+
+		public static Touch[] touches { get { return (Touch[])s_touches.Clone(); } }
 
 		public static Touch GetTouch(int index)
 		{
-			throw new System.ArgumentException("Index out of bounds.");
+			if (index < 0 || index >= s_touches.Length)
+				throw new System.ArgumentException("Index out of bounds.");
+			return s_touches[index];
+		}
+
+		// Stand-in only: the touches on the screen from now on (none when called with nothing).
+		public static void SetTouches(params Touch[] touches)
+		{
+			s_touches = (Touch[])touches.Clone();
+			if (s_touches.Length > 0)
+				mousePosition = s_touches[0].position;
 		}
 
 		public static bool anyKey { get { return false; } }
