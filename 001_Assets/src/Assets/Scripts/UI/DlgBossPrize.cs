@@ -52,6 +52,13 @@ public class DlgBossPrize : DlgBase
         }
     }
 
+    // the dialog ends the boss battle, as the victory dialogs do
+    public override void closeDlg()
+    {
+        base.closeDlg();
+        Managers.battleController().onSubmitBattleFinished();
+    }
+
     void onClickBtnGetPrize()
     {
         if (BossesModel.bossesPrizeRequest())
