@@ -24,11 +24,12 @@ public class ArenaTests{
 		Assert.DoesNotContain( "TextLoading", game.tree( "Managers/loadingCont" ) );
 		Assert.Equal( new byte[]{ 1 }, game.server.ReceivedCommands().Single( c => c.id == 90 ).payload );
 
-		// the tournament: the three variants and the one who won the player's place
+		// the tournament: the three variants, the one who won the player's place, the place the server then tells
 		game.clickWhenShown( DUELS + "/ButtonRevert" );
 		game.clickWhenShown( "Managers/arenaCont/ArenaPanelUI/ArenaBtns/BtnArenaOffline" );
 		game.waitFor( () => game.tree( "DialogsCont/DLGWonYouList" ).Contains( "NameVal \"Olaf\"" ) );
 		game.clickWhenShown( "DialogsCont/DLGWonYouList/btn_close" );
+		Assert.Contains( "252", game.tree( TOURNAMENT + "/PlaceInArena" ) );	// 250 at log-in
 		Assert.Contains( "NickName \"Ragnar\"", game.tree( TOURNAMENT + "/VariantOfflineArenaUI[0]" ) );
 		Assert.Contains( "NickName \"Freya\"", game.tree( TOURNAMENT + "/VariantOfflineArenaUI[1]" ) );
 		game.clickWhenShown( TOURNAMENT + "/VariantOfflineArenaUI[0]/InfoContent/ButtonScript" );
