@@ -234,8 +234,7 @@ namespace UnityEngine
 
 		internal static void fillFields(Component component)
 		{
-			// a script that the code adds to a described part of a prefab is not the prefab's: Unity leaves it blank
-			if (component is Transform || !holds(component.gameObject, component.GetType()))
+			if (component is Transform)
 				return;
 			if (s_filling == null)
 				s_filling = new List<Type>();
