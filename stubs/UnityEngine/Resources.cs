@@ -36,7 +36,8 @@ namespace UnityEngine
 		static readonly Dictionary<string, Object> s_loaded = new Dictionary<string, Object>();
 
 		// Stand-in only: what a prefab that is not in the repo holds where its name does not tell (the example
-		// player, which plays the prefabs' part, fills these in): the script a placeholder of that name carries,
+		// player, which plays the prefabs' part, fills these in): the script a placeholder of that name (or of a path
+		// ending so, "PARENT/NAME") carries,
 		// the children (paths) it is made with (the prefab and those children then hold, of the game's scripts, only
 		// the one placeholderScripts names for each),
 		public static readonly Dictionary<string, Type> placeholderScripts = new Dictionary<string, Type>();
@@ -45,7 +46,7 @@ namespace UnityEngine
 		// object; the names without "(Clone)"; "PREFAB/PATH/Transform.localPosition" places a placeholder child),
 		public static readonly Dictionary<string, object> placeholderValues = new Dictionary<string, object>();
 		// and how many items a list of its components holds where that is not the placeholders' few:
-		// "PREFAB/Component.field" -> count
+		// "PREFAB/Component.field" -> count, and "OBJECT/Component" -> the count of that script its children carry
 		public static readonly Dictionary<string, int> placeholderListCounts = new Dictionary<string, int>();
 		// and the scripts that sit on a UI rectangle in their prefabs: a placeholder given one is a RectTransform
 		public static readonly HashSet<Type> placeholderRects = new HashSet<Type>();
