@@ -11,7 +11,8 @@
 //   step SECONDS      runs the frame loop that long, in step with the clock (the servers answer in real time)
 //   tree [PATH]       prints the active objects under PATH (all roots when none) with their texts
 //   quit              ends
-// A PATH is the names of the GameObjects from a root down, e.g. DialogsCont/DLGPrepareSettingLit/btn_ok.
+// A PATH is the names of the GameObjects from a root down, e.g. DialogsCont/DLGPrepareSettingLit/btn_ok; NAME@N
+// is the N-th (from 0) of the active children named NAME.
 // Blank lines and lines starting with '#' are skipped.
 using System;
 using System.Collections.Generic;
@@ -53,6 +54,7 @@ namespace Player
 			new KeyValuePair<string, Type>( "arenaCont", typeof( ArenaPanelUI ) ),
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( ArenaOfflinePartUI ) ),
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( Arena1x1PartUI ) ),
+			new KeyValuePair<string, Type>( "heroInfoCont/CharEditBase", typeof( SceneBase ) ),
 		};
 
 		// The tabs of the prefabs' tab bars (SubTitle.tab_present), as many as the dialog names.
@@ -62,6 +64,35 @@ namespace Player
 			new KeyValuePair<string, int>( "DLGHallOfGloryLit", 3 ),
 			new KeyValuePair<string, int>( "DLGViewAnotherPerson", 4 ),
 			new KeyValuePair<string, int>( "DLGTrophies", 4 ),
+			new KeyValuePair<string, int>( "heroInfoCont", 4 ),
+		};
+
+		// How many items the prefabs' lists hold where the code counts on them: "PREFAB/Component.field" (a list
+		// field, of objects or of values), "PREFAB/Component" (the script's items under the prefab).
+		static readonly KeyValuePair<string, int>[] prefab_lists = {
+			new KeyValuePair<string, int>( "heroInfoCont/CharEditAnimator.buttons", 4 ),
+			new KeyValuePair<string, int>( "heroInfoCont/CharEditAnimator.fluently_list", 4 ),
+			new KeyValuePair<string, int>( "heroInfoCont/InventoryAnimatorUI.start_pos", 8 ),
+			new KeyValuePair<string, int>( "heroInfoCont/AnimatorSlideShopChestUI.tween_obj", 7 ),
+			new KeyValuePair<string, int>( "heroInfoCont/RuneTouchUI", 6 ),
+			new KeyValuePair<string, int>( "heroInfoCont/ParamsUperBySoulUI", 6 ),
+			new KeyValuePair<string, int>( "heroBrigade3dCont/HeroBrigade", 0 ),
+		};
+
+		// What a field holds in each item of such a list ("PREFAB/Component.field": the values, item by item).
+		static readonly KeyValuePair<string, object[]>[] prefab_item_values = {
+			new KeyValuePair<string, object[]>( "heroInfoCont/ParamsUperBySoulUI.stats_type", new object[] {
+				StatsType.HEALTH, StatsType.MANA, StatsType.DAMAGE, StatsType.ARMOR, StatsType.ACCURACY, StatsType.INITIATIVE } ),
+		};
+
+		// The other part of the prefab that a field points at ("PREFAB/Component.field" -> its path in PREFAB).
+		static readonly KeyValuePair<string, string>[] prefab_links = {
+			new KeyValuePair<string, string>( "heroInfoCont/SubTitle.sendMessageTarget", "CharEditBase/animator" ),
+		};
+
+		// The children that a prefab, or a script in it, holds where the code finds them by name.
+		static readonly KeyValuePair<string, string[]>[] prefab_children = {
+			new KeyValuePair<string, string[]>( "AvaContentInfo", new[] { "ButtonUsePotions" } ),
 		};
 
 		// The prefabs whose script their name does not tell.
@@ -86,52 +117,62 @@ namespace Player
 		// scene-wide components, and Starter (on Managers, where the language dialog looks for it).
 		public void BuildScene()
 		{
+			// what the prefabs hold, before any part of the scene is made
+			foreach (KeyValuePair<string, int> tabs in prefab_tabs)
+				Resources.placeholderListCounts[tabs.Key + "/SubTitle.tab_present"] = tabs.Value;
+			foreach (KeyValuePair<string, int> list in prefab_lists)
+				Resources.placeholderListCounts[list.Key] = list.Value;
+			foreach (KeyValuePair<string, object[]> values in prefab_item_values)
+				Resources.placeholderItemValues[values.Key] = values.Value;
+			foreach (KeyValuePair<string, string> link in prefab_links)
+				Resources.placeholderLinks[link.Key] = link.Value;
+			foreach (KeyValuePair<string, string[]> children in prefab_children)
+				Resources.placeholderChildren[children.Key] = children.Value;
+			foreach (KeyValuePair<string, Type> script in prefab_scripts)
+				Resources.placeholderScripts[script.Key] = script.Value;
 			foreach (string name in new[] { "Root2D", "3D", "DialogsCont", "BlackoutCont", "FlyObjRoot" })
 				new GameObject(name) { isPlaceholder = true };
 			// the UI camera, and under it the one that the dialogs showing 3D over the UI turn on
 			GameObject camera_2d = new GameObject("tk2dCamera") { isPlaceholder = true };
-			camera_2d.AddComponent<tk2dCamera>();
+			camera_2d.AddHeldComponent<tk2dCamera>();
 			GameObject camera_upper = new GameObject("tk2dCameraUpper3D") { isPlaceholder = true };
 			camera_upper.transform.SetParent(camera_2d.transform, false);
-			camera_upper.AddComponent<tk2dCamera>();
+			camera_upper.AddHeldComponent<tk2dCamera>();
 			camera_upper.SetActive(false);
 			GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
 			camera.AddComponent<Camera>();
 			// the managers that Managers fetches, and those that nothing fetches but that listen from the start
 			GameObject managers = new GameObject("Managers") { isPlaceholder = true };
-			managers.AddComponent<SceneManager>();
-			managers.AddComponent<CameraManager>();
-			managers.AddComponent<LoaderManager>();
-			managers.AddComponent<DlgManager>();
-			managers.AddComponent<TipManager>();
-			managers.AddComponent<SpriteHelper>();
-			managers.AddComponent<ParticleHelper>();
-			managers.AddComponent<AudioManager>();
-			managers.AddComponent<TutorialManager>();
-			managers.AddComponent<HelpManager>();
-			managers.AddComponent<UpdatedInfoManager>();
-			managers.AddComponent<ClientEventManagerBase>();
-			managers.AddComponent<NetworkErrorProcessor>();
-			managers.AddComponent<Starter>();
+			managers.AddHeldComponent<SceneManager>();
+			managers.AddHeldComponent<CameraManager>();
+			managers.AddHeldComponent<LoaderManager>();
+			managers.AddHeldComponent<DlgManager>();
+			managers.AddHeldComponent<TipManager>();
+			managers.AddHeldComponent<SpriteHelper>();
+			managers.AddHeldComponent<ParticleHelper>();
+			managers.AddHeldComponent<AudioManager>();
+			managers.AddHeldComponent<TutorialManager>();
+			managers.AddHeldComponent<HelpManager>();
+			managers.AddHeldComponent<UpdatedInfoManager>();
+			managers.AddHeldComponent<ClientEventManagerBase>();
+			managers.AddHeldComponent<NetworkErrorProcessor>();
+			managers.AddHeldComponent<TweenUIResourcesManagerUI>();
+			managers.AddHeldComponent<Starter>();
 			// the up panel is on its container from the start: it listens for the player's data; the fast menu's
 			// button is in it
 			SceneManager scene = Managers.scnManager();
-			scene.upCont.AddComponent<UpPanelUI>();
+			scene.upCont.AddHeldComponent<UpPanelUI>();
 			scene.upContButtonFastMenu.transform.SetParent(scene.upCont.transform, false);
-			scene.upContButtonFastMenu.AddComponent<FastMenuBtnScr>().fast_menu_content.SetActive(false);
+			scene.upContButtonFastMenu.AddHeldComponent<FastMenuBtnScr>().fast_menu_content.SetActive(false);
 			// the containers that the scene keeps hidden until their location is shown (the others SceneManager hides)
 			foreach (GameObject hidden in new[] { scene.bossCont, scene.bossCont3d, scene.crusadeCont, scene.crusadeCont3d, scene.tutorialCont })
 				hidden.SetActive(false);
 			foreach (KeyValuePair<string, Type> component in scene_components)
-				scene.transform.Find(component.Key + "/" + component.Value.Name).gameObject.AddComponent(component.Value);
+				scene.transform.Find(component.Key + "/" + component.Value.Name).gameObject.AddHeldComponent(component.Value);
 			// a caption over each building of the main menu
 			for (BuildingPositionControllerUI.Buildings building = BuildingPositionControllerUI.Buildings.MainMenu_Missions;
 				building <= BuildingPositionControllerUI.Buildings.MainMenu_Arena; building++)
-				scene.transform.Find("mainMenuCont/Caption_" + building).gameObject.AddComponent<MainMenuBuildingCaptionUI>().building_id = building;
-			foreach (KeyValuePair<string, int> tabs in prefab_tabs)
-				Resources.placeholderListCounts[tabs.Key + "/SubTitle.tab_present"] = tabs.Value;
-			foreach (KeyValuePair<string, Type> script in prefab_scripts)
-				Resources.placeholderScripts[script.Key] = script.Value;
+				scene.transform.Find("mainMenuCont/Caption_" + building).gameObject.AddHeldComponent<MainMenuBuildingCaptionUI>().building_id = building;
 		}
 
 		// Runs one command; false after quit.
@@ -158,12 +199,18 @@ namespace Player
 						output.WriteLine("no tk2d control to wire at " + argument);
 					break;
 				case "tap":
+				case "drag":
 					GameObject touched = Find(argument);
 					if (touched == null)
 						output.WriteLine("no active object at " + argument);
+					else if (parts[0] == "tap")
+						touch(touched, null);
 					else
-						foreach (string message in new[] { "OnMouseDown", "OnMouseUpAsButton", "OnMouseUp" })
-							touched.SendMessage(message, SendMessageOptions.DontRequireReceiver);
+					{
+						string[] to = parts.Length > 2 ? parts[2].Split(' ', StringSplitOptions.RemoveEmptyEntries) : new string[0];
+						if (to.Length == 2)
+							touch(touched, new Vector2(float.Parse(to[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(to[1], System.Globalization.CultureInfo.InvariantCulture)));
+					}
 					break;
 				case "scroll":
 					tk2dUIScrollbar scrollbar = component<tk2dUIScrollbar>(argument);
@@ -194,6 +241,33 @@ namespace Player
 			return !Application.isQuitting;
 		}
 
+		const float DRAG_SECONDS = 0.5f;
+
+		// A finger on the 3D object, at its point on the screen, as Unity sends it: OnMouseDown; with a drag, the
+		// finger moves over the frames to the screen point `to`; lifted: OnMouseUpAsButton (still on the object)
+		// and OnMouseUp.
+		void touch(GameObject touched, Vector2? to)
+		{
+			Camera camera = Camera.main;
+			Vector3 on_screen = camera == null ? Vector3.zero : camera.WorldToScreenPoint(touched.transform.position);
+			Vector2 from = new Vector2(on_screen.x, on_screen.y);
+			Input.SetTouches(new Touch { fingerId = 0, position = from, phase = TouchPhase.Began });
+			touched.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+			if (to != null)
+			{
+				int frames = (int)(DRAG_SECONDS / FRAME_TIME);
+				for (int frame = 1; frame <= frames; frame++)
+				{
+					Input.SetTouches(new Touch { fingerId = 0, position = Vector2.Lerp(from, to.Value, (float)frame / frames), phase = TouchPhase.Moved });
+					Step(FRAME_TIME);
+				}
+			}
+			Input.SetTouches();
+			if (to == null)
+				touched.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
+			touched.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+		}
+
 		// Frames of FRAME_TIME for that many seconds, no faster than the clock.
 		public void Step(float seconds)
 		{
@@ -212,10 +286,45 @@ namespace Player
 			EngineLoop.SendApplicationQuit();
 		}
 
-		// The active object at PATH, or null.
+		// The active object at PATH, or null. A part NAME@N of the path is the N-th (from 0) active one of the
+		// children named NAME (a list's items, copies of one prefab).
 		public static GameObject Find(string path)
 		{
-			return string.IsNullOrEmpty(path) ? null : GameObject.Find("/" + path.Trim('/'));
+			if (string.IsNullOrEmpty(path))
+				return null;
+			if (path.IndexOf('@') < 0)
+				return GameObject.Find("/" + path.Trim('/'));
+			Transform found = null;
+			foreach (string part in path.Trim('/').Split('/'))
+			{
+				int at = part.LastIndexOf('@');
+				string name = at < 0 ? part : part.Substring(0, at);
+				int skip = at < 0 ? 0 : int.Parse(part.Substring(at + 1));
+				Transform next = null;
+				foreach (Transform t in found == null ? rootTransforms() : children(found))
+					if (t.name == name && t.gameObject.activeInHierarchy && skip-- == 0)
+					{
+						next = t;
+						break;
+					}
+				if (next == null)
+					return null;
+				found = next;
+			}
+			return found.gameObject;
+		}
+
+		static IEnumerable<Transform> rootTransforms()
+		{
+			foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+				if (t.parent == null)
+					yield return t;
+		}
+
+		static IEnumerable<Transform> children(Transform parent)
+		{
+			foreach (Transform child in parent)
+				yield return child;
 		}
 
 		T component<T>(string path) where T : Component

@@ -99,30 +99,45 @@ namespace UnityEngine
 
 		// ---- components
 
+		// A component that the code adds is a new one, with its defaults (no prefab filled it in).
 		public T AddComponent<T>() where T : Component
 		{
-			return (T)addComponent(typeof(T));
+			return (T)addComponent(typeof(T), false);
 		}
 
 		public Component AddComponent(Type componentType)
 		{
-			return addComponent(componentType);
+			return addComponent(componentType, false);
 		}
 
-		internal Component addComponent(Type componentType)
+		// Stand-in only: a component that the scene or a prefab holds on this object; on a placeholder its unset
+		// object fields are filled with placeholders, as the scene or prefab fills them (the example player builds
+		// the scene's components with it).
+		public T AddHeldComponent<T>() where T : Component
+		{
+			return (T)addComponent(typeof(T), isPlaceholder);
+		}
+
+		public Component AddHeldComponent(Type componentType)
+		{
+			return addComponent(componentType, isPlaceholder);
+		}
+
+		// filled: a component that a placeholder holds (as its prefab or scene would): its fields filled in
+		internal Component addComponent(Type componentType, bool filled)
 		{
 			if (m_destroyed)
 				return null;
 			foreach (RequireComponent requirement in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 				if (requirement.m_Type0 != null && findComponent(requirement.m_Type0) == null)
-					addComponent(requirement.m_Type0);
+					addComponent(requirement.m_Type0, filled);
 			if (componentType == typeof(RectTransform) && !(m_transform is RectTransform))
 				return m_transform.becomeRectTransform();
 			if (typeof(Transform).IsAssignableFrom(componentType))
 				return m_transform;
 			Component component = (Component)Activator.CreateInstance(componentType, true);
 			attach(component);
-			if (isPlaceholder)
+			if (filled)
 				Placeholders.fillFields(component);
 			EngineLoop.refreshComponent(component);
 			return component;

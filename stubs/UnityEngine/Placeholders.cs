@@ -135,7 +135,12 @@ namespace UnityEngine
 		// prefab, it was woken when the copy was made, so it has had its Awake even where it is hidden now.
 		static Component made(GameObject go, Type type)
 		{
-			Component component = go.addComponent(type);
+			// the children that the prefab holds under a script of this kind, which its Awake looks up by name
+			string[] children;
+			if (Resources.placeholderChildren.TryGetValue(type.Name, out children))
+				foreach (string child in children)
+					go.m_transform.Find(child);
+			Component component = go.addComponent(type, true);
 			if (component is MonoBehaviour behaviour && !go.activeInHierarchy && !go.rootObject.m_building)
 				for (Transform t = go.m_transform; t != null; t = t.m_parent)
 					if (t.m_game_object.m_copy)
@@ -165,7 +170,8 @@ namespace UnityEngine
 		}
 
 		// What a placeholder answers when no child has the components: the game's own scripts are a prefab's list
-		// of items, list_count of them on children named after the component; an engine or UI plug-in component
+		// of items, list_count of them (or as many as Resources.placeholderListCounts gives for "OBJECT/Component")
+		// on children named after the component; an engine or UI plug-in component
 		// (a renderer, a collider, a sprite) is a part, one on a child named after it.
 		internal static void addMissingListInChildren(GameObject go, Type type)
 		{
@@ -177,7 +183,8 @@ namespace UnityEngine
 				addMissingInChild(go, type);
 				return;
 			}
-			for (int i = 0; i < list_count; i++)
+			int count = tableCount(go.m_transform, concrete.Name) ?? list_count;
+			for (int i = 0; i < count; i++)
 				made(go.m_transform.addPlaceholderChild(concrete.Name + "[" + i + "]").m_game_object, concrete);
 		}
 
@@ -194,6 +201,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo field in Cloner.serializedFields(component.GetType()))
 					fillField(component, field);
+				setItemValues(component);
 			}
 			finally
 			{
@@ -209,19 +217,21 @@ namespace UnityEngine
 			{
 				if ((Object)value != null)
 					return;
-				object made = placeholder(component, type, field.Name);
+				object made = linked(component, type, field.Name) ?? placeholder(component, type, field.Name);
 				if (made != null)
 					field.SetValue(component, made);
 				return;
 			}
-			if (value != null)
-				return;
 			Type element = type.IsArray && type.GetArrayRank() == 1 ? type.GetElementType()
 				: type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+			// a list that the code starts empty holds what the prefab holds where Resources.placeholderListCounts says
+			int? counted = element == null ? null : tableCount(component.transform, component.GetType().Name + "." + field.Name);
+			if (value != null && !(counted != null && ((System.Collections.IList)value).Count == 0))
+				return;
 			if (element != null && (element == typeof(GameObject) || typeof(Component).IsAssignableFrom(element)))
 			{
 				// a list of objects that the code leaves unset is filled in the prefab: list_count placeholders
-				int count = listCount(component, field);
+				int count = counted ?? list_count;
 				Array items = Array.CreateInstance(element, count);
 				for (int i = 0; i < count; i++)
 					items.SetValue(placeholder(component, element, field.Name + "[" + i + "]"), i);
@@ -231,20 +241,65 @@ namespace UnityEngine
 			if (type == typeof(string))
 				field.SetValue(component, "");
 			else if (element != null)
-				field.SetValue(component, type.IsArray ? (object)Array.CreateInstance(element, 0) : Activator.CreateInstance(type));
+			{
+				// other lists: empty, or as many default values as the table says (a prefab's positions, say)
+				Array items = Array.CreateInstance(element, counted ?? 0);
+				field.SetValue(component, type.IsArray ? items : Activator.CreateInstance(type, items));
+			}
 		}
 
-		// list_count, or the count that Resources.placeholderListCounts gives for the prefab the component is in
-		static int listCount(Component component, FieldInfo field)
+		// The count that Resources.placeholderListCounts gives for "OBJECT/" + what; null when none.
+		static int? tableCount(Transform from, string what)
 		{
-			string key = "/" + component.GetType().Name + "." + field.Name;
-			for (Transform t = component.transform; t != null; t = t.m_parent)
+			int count;
+			return tableEntry(Resources.placeholderListCounts, from, what, out count) ? count : (int?)null;
+		}
+
+		// The entry of a Resources table for "OBJECT/" + what, OBJECT being the object from or one above it (the
+		// prefab or scene part it is in).
+		static bool tableEntry<T>(Dictionary<string, T> table, Transform from, string what, out T value)
+		{
+			Transform found;
+			return tableEntry(table, from, what, out value, out found);
+		}
+
+		static bool tableEntry<T>(Dictionary<string, T> table, Transform from, string what, out T value, out Transform found)
+		{
+			string key = "/" + what;
+			for (found = from; found != null; found = found.m_parent)
+				if (table.TryGetValue(found.m_game_object.name.Replace("(Clone)", "") + key, out value))
+					return true;
+			value = default(T);
+			return false;
+		}
+
+		// The other part of the prefab that the field points at, where Resources.placeholderLinks names it (its path
+		// from the prefab), or null.
+		static object linked(Component component, Type type, string field_name)
+		{
+			string path;
+			Transform prefab;
+			if (!tableEntry(Resources.placeholderLinks, component.transform, component.GetType().Name + "." + field_name, out path, out prefab))
+				return null;
+			GameObject go = prefab.Find(path).gameObject;
+			return type == typeof(GameObject) ? go : (object)go.findOrAddComponent(type);
+		}
+
+		// An item of a prefab's list (an object named "Component[i]") holds the values that
+		// Resources.placeholderItemValues gives its fields for the i-th item.
+		static void setItemValues(Component component)
+		{
+			string name = component.gameObject.name;
+			int open = name.LastIndexOf('[');
+			int index;
+			if (open < 0 || !name.EndsWith("]") || !int.TryParse(name.Substring(open + 1, name.Length - open - 2), out index))
+				return;
+			foreach (FieldInfo field in Cloner.serializedFields(component.GetType()))
 			{
-				int count;
-				if (Resources.placeholderListCounts.TryGetValue(t.m_game_object.name.Replace("(Clone)", "") + key, out count))
-					return count;
+				object[] values;
+				if (tableEntry(Resources.placeholderItemValues, component.transform, component.GetType().Name + "." + field.Name, out values) && index < values.Length)
+					field.SetValue(component, values[index]);
 			}
-			return list_count;
 		}
 
 		// The child object of that name, or its component of that type (null when none can be made).

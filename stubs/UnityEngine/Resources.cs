@@ -41,12 +41,17 @@ namespace UnityEngine
 
 		// Stand-in only: what a prefab that is not in the repo holds where its name does not tell (the example
 		// player, which plays the prefabs' part, fills these in): the script a placeholder of that name carries,
-		// the children (paths) it is made with,
+		// the children (paths) it is made with (a prefab's name, or a script's: the children under the script),
 		public static readonly Dictionary<string, Type> placeholderScripts = new Dictionary<string, Type>();
 		public static readonly Dictionary<string, string[]> placeholderChildren = new Dictionary<string, string[]>();
 		// and how many items a list of its components holds where that is not the placeholders' few:
-		// "PREFAB/Component.field" -> count
+		// "PREFAB/Component.field" -> count (a list of values too: that many default values), and
+		// "PREFAB/Component" -> how many of a script's items the prefab holds (GetComponentsInChildren)
 		public static readonly Dictionary<string, int> placeholderListCounts = new Dictionary<string, int>();
+		// and what a field holds in each item of such a list: "PREFAB/Component.field" -> the values, item by item
+		public static readonly Dictionary<string, object[]> placeholderItemValues = new Dictionary<string, object[]>();
+		// and the other part of the prefab that a field points at: "PREFAB/Component.field" -> its path in PREFAB
+		public static readonly Dictionary<string, string> placeholderLinks = new Dictionary<string, string>();
 
 		public static Object Load(string path) { return load(path, null); }
 		public static Object Load(string path, Type systemTypeInstance) { return load(path, systemTypeInstance); }
