@@ -17,6 +17,9 @@ public class ClientEventManagerInventory : ClientEventManagerBase {
 	public static OnChangedSouls onChangedSouls = delegate {};
 	public delegate void OnChangedSouls ( BarrackItemId soul_id, int cnt );
 
+	public static OnUserSouls onUserSouls = delegate {};
+	public delegate void OnUserSouls ();
+
 	public static OnGotSoulsAday onGotSoulsAday = delegate {};
 	public delegate void OnGotSoulsAday ( byte got_souls_aday );
 

@@ -88,6 +88,7 @@ public class CharEditBase : MonoBehaviour
         ClientEventManagerMain.onViewerMoney += onMoney;
         ClientEventManagerUnits.onColorLevelWasUp += onColorLevelWasUp;
         ClientEventManagerUnits.onRuneIsInserted += onRuneIsInserted;
+        ClientEventManagerUnits.onUnitEnergy += onUnitEnergy;
         ClientEventManagerInventory.onChangedSouls += onСhangedSouls;
         ClientEventManagerInventory.onDeletedUserItem += onDeletedUserItem;
     }
@@ -98,6 +99,7 @@ public class CharEditBase : MonoBehaviour
         ClientEventManagerMain.onViewerMoney -= onMoney;
         ClientEventManagerUnits.onColorLevelWasUp -= onColorLevelWasUp;
         ClientEventManagerUnits.onRuneIsInserted -= onRuneIsInserted;
+        ClientEventManagerUnits.onUnitEnergy -= onUnitEnergy;
         ClientEventManagerInventory.onChangedSouls -= onСhangedSouls;
         ClientEventManagerInventory.onDeletedUserItem -= onDeletedUserItem;
     }
@@ -127,6 +129,14 @@ public class CharEditBase : MonoBehaviour
             return;
 
         refreshIconsSign();
+    }
+
+    void onUnitEnergy(int unit_user_id)
+    {
+        if (unit_user_id != unit.unitId)
+            return;
+
+        setAvaInfo();
     }
 
     void onСhangedSouls(BarrackItemId soul_id, int cnt)

@@ -1,0 +1,43 @@
+// The brigade job through the start, as example/Player/brigade.script plays it against player.scenario (see PlayedGame).
+using System.Linq;
+using Xunit;
+
+public class BrigadeTests{
+	const string PANEL = "Managers/brigadeCont/BrigadePanelUI";
+	const string HERO_INFO = "Managers/heroInfoCont/CharEditBase";
+
+	[ Fact ]
+	public void heroesAreImprovedMovedAndCalledInTheBrigade(){
+		using PlayedGame game = new PlayedGame( "player.scenario" );
+		game.toMainMenu();
+		game.clickWhenShown( "DialogsCont/DLGDailyQuestInfo/btn_close" );
+		game.run( "click Managers/upCont/upContButtonFastMenu onDownFastBtn" );
+		game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/brigade_pass_btn onBrigade" );
+		game.waitFor( () => game.tree( PANEL + "/scroll" ).Contains( "CharAvaUI" ) );
+
+		// the Samurai from the reserve: a soul into health; the server's stats and souls shown
+		Assert.Equal( "", game.run( "tap " + PANEL + "/scroll/contentContainer/ava_prefab(Clone)@0/CharAvaUI" ) );
+		game.waitFor( () => game.tree( HERO_INFO + "/hero_name" ).Contains( "\"Samurai\"" ) );
+		Assert.Equal( "", game.run( "click " + HERO_INFO + "/souls_part/ParamsUperBySoulUI[0]/ButtonScript" ) );
+		game.waitFor( () => game.tree( HERO_INFO + "/params_part/StatItemContent/StatItemUI[1]" ).Contains( "TextValue \"1115\"" ) );
+		Assert.Contains( "\"x11\"", game.tree( HERO_INFO + "/souls_part/SoulContent/UpperContent" ) );
+
+		// the War Master dragged from the brigade to the reserve
+		Assert.Equal( "", game.run( "click " + HERO_INFO + "/SceneBase/btn_close" ) );
+		game.waitFor( () => game.tree( PANEL + "/scroll" ).Contains( "CharAvaUI" ) );
+		Assert.Equal( "", game.run( "drag Managers/heroBrigade3dCont/BrigadeController/POS_N1/InnerObj 0 100" ) );
+		game.waitFor( () => game.tree( PANEL + "/scroll" ).Split( "CharAvaUI" ).Length == 3 );
+
+		// Pugna called from the far row
+		Assert.Equal( "", game.run( "click " + PANEL + "/btn_far" ) );
+		Assert.Equal( "", game.run( "tap " + PANEL + "/scroll/contentContainer/ava_prefab(Clone)@1/CharAvaUI" ) );
+		game.clickWhenShown( "DialogsCont/DLGCallUnitLit/btn_ok" );
+		game.waitFor( () => game.tree( PANEL + "/new_hero_ui/HeroName" ).Contains( "Pugna" ) );
+		Assert.Equal( "", game.errors.ToString() );
+
+		var received = game.server.ReceivedCommands().Where( c => c.server == "main" ).ToList();
+		Assert.Contains( received, c => c.id == 230 && c.payload.SequenceEqual( new byte[]{ 106, 0, 0, 0, 0 } ) );	// the Samurai's health
+		Assert.Contains( received, c => c.id == 161 && c.payload.SequenceEqual( new byte[]{ 101, 0, 0, 0, 0xff } ) );	// the War Master to the reserve
+		Assert.Contains( received, c => c.id == 160 && c.payload.SequenceEqual( new byte[]{ 14, 0 } ) );	// HERO_PUGNA
+	}
+}
