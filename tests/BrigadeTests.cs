@@ -23,7 +23,7 @@ public class BrigadeTests{
 		Assert.Contains( "\"x11\"", game.tree( HERO_INFO + "/souls_part/SoulContent/UpperContent" ) );
 
 		// the War Master dragged from the brigade to the reserve
-		Assert.Equal( "", game.run( "click " + HERO_INFO + "/SceneBase/btn_close" ) );
+		Assert.Equal( "", game.run( "click " + HERO_INFO + "/btn_close" ) );
 		game.waitFor( () => game.tree( PANEL + "/scroll" ).Contains( "CharAvaUI" ) );
 		Assert.Equal( "", game.run( "drag Managers/heroBrigade3dCont/BrigadeController/POS_N1/InnerObj 0 100" ) );
 		game.waitFor( () => game.tree( PANEL + "/scroll" ).Split( "CharAvaUI" ).Length == 3 );
