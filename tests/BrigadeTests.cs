@@ -17,7 +17,7 @@ public class BrigadeTests{
 
 		// the Samurai from the reserve: a soul into health; the server's stats and souls shown
 		Assert.Equal( "", game.run( "tap " + PANEL + "/scroll/contentContainer/ava_prefab(Clone)@0/CharAvaUI" ) );
-		game.waitFor( () => game.tree( HERO_INFO + "/hero_name" ).Contains( "\"Samurai\"" ) );
+		game.waitFor( () => game.tree( HERO_INFO + "/hero_name" ).Contains( "\"" + HeroStrings.getHeroInfo( BarrackItemId.HERO_SAMURAI ).name + "\"" ) );
 		Assert.Equal( "", game.run( "click " + HERO_INFO + "/souls_part/ParamsUperBySoulUI[0]/ButtonScript" ) );
 		game.waitFor( () => game.tree( HERO_INFO + "/params_part/StatItemContent/StatItemUI[1]" ).Contains( "TextValue \"1115\"" ) );
 		Assert.Contains( "\"x11\"", game.tree( HERO_INFO + "/souls_part/SoulContent/UpperContent" ) );
@@ -32,7 +32,7 @@ public class BrigadeTests{
 		Assert.Equal( "", game.run( "click " + PANEL + "/btn_far" ) );
 		Assert.Equal( "", game.run( "tap " + PANEL + "/scroll/contentContainer/ava_prefab(Clone)@1/CharAvaUI" ) );
 		game.clickWhenShown( "DialogsCont/DLGCallUnitLit/btn_ok" );
-		game.waitFor( () => game.tree( PANEL + "/new_hero_ui/HeroName" ).Contains( "Pugna" ) );
+		game.waitFor( () => game.tree( PANEL + "/new_hero_ui/HeroName" ).Contains( HeroStrings.getHeroInfo( BarrackItemId.HERO_PUGNA ).name ) );
 		Assert.Equal( "", game.errors.ToString() );
 
 		var received = game.server.ReceivedCommands().Where( c => c.server == "main" ).ToList();
