@@ -92,6 +92,7 @@ namespace Player
 		// The other part of the prefab that a field points at ("PREFAB/Component.field" -> its path in PREFAB).
 		static readonly KeyValuePair<string, string>[] prefab_links = {
 			new KeyValuePair<string, string>( "heroInfoCont/SubTitle.sendMessageTarget", "CharEditBase/animator" ),
+			new KeyValuePair<string, string>( "heroInfoCont/CharEditAnimator.main_script", "CharEditBase" ),
 		};
 
 		// The children that a prefab, or a script in it, holds where the code finds them by name.

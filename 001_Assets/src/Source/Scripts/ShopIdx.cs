@@ -9,11 +9,12 @@ public enum ShopIdx : byte
 	SHOP_DEV,
 	SHOP_ALL,
 	COUNT,
-	chest,
-	glove,
-	neck,
-	chear,
-	boot,
-	gear,
-	relict
+	// the tabs of the hero's shop chest (ShopChestCharEdit), those of its slider (SlideRoyaleUI): all, then each shop
+	chest = SHOP_ALL,
+	glove = SHOP_ATTACK,
+	neck = SHOP_HEALTH,
+	chear = SHOP_DEFENCE,
+	boot = SHOP_MANA,
+	gear = SHOP_MAG_DEFENCE,
+	relict = SHOP_PREMIUM
 }
