@@ -91,6 +91,7 @@ public class CharEditBase : MonoBehaviour
         ClientEventManagerUnits.onUnitEnergy += onUnitEnergy;
         ClientEventManagerInventory.onChangedSouls += onСhangedSouls;
         ClientEventManagerInventory.onDeletedUserItem += onDeletedUserItem;
+        ClientEventManagerInventory.onUserItems += refreshChest;
     }
 
     void OnDisable()
@@ -102,6 +103,7 @@ public class CharEditBase : MonoBehaviour
         ClientEventManagerUnits.onUnitEnergy -= onUnitEnergy;
         ClientEventManagerInventory.onChangedSouls -= onСhangedSouls;
         ClientEventManagerInventory.onDeletedUserItem -= onDeletedUserItem;
+        ClientEventManagerInventory.onUserItems -= refreshChest;
     }
 
     void onDeletedUserItem(int user_item_id, int unit_owner_id)

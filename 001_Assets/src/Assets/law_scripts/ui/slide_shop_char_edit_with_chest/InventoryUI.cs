@@ -83,7 +83,15 @@ public class InventoryUI : MonoBehaviour, ITweenableUserItemUI {
   }
 
   void onClick() {
-    if (!show_mode_full || !isDressed()) {
+    if (!show_mode_full) {
+      return;
+    }
+    if (!isDressed()) {
+      // a slot past the hero's open ones: it can be bought
+      UnitHero unit = Managers.charEditPanel().getUnit;
+      if (unit != null && System.Array.IndexOf(Managers.charEditPanel().animator.inventory_animator.inventory_obj, this) >= unit.items_holder.unlockedSlots) {
+        Managers.dlgManager().AddDlgSlotBuy(unit);
+      }
       return;
     }
 
