@@ -14,6 +14,7 @@ public static class InitModules
 		UnitsModel.initListeners();
 		ShopModel.initListeners();
 		SoulModel.initListeners();
+		RuneModel.initListeners();
 		WorkshopModel.initListeners();
 		BankModel.initListeners();
 		PaymentModel.initListeners();

@@ -88,7 +88,8 @@ public class CharEditBase : MonoBehaviour
         ClientEventManagerMain.onViewerMoney += onMoney;
         ClientEventManagerUnits.onColorLevelWasUp += onColorLevelWasUp;
         ClientEventManagerUnits.onRuneIsInserted += onRuneIsInserted;
-        ClientEventManagerUnits.onUnitEnergy += onUnitEnergy;
+        ClientEventManagerUnits.onUnitEnergy += onUnitAvaInfo;
+        ClientEventManagerUnits.onUnitColorLevel += onUnitAvaInfo;
         ClientEventManagerInventory.onChangedSouls += onСhangedSouls;
         ClientEventManagerInventory.onDeletedUserItem += onDeletedUserItem;
         ClientEventManagerInventory.onUserItems += refreshChest;
@@ -100,7 +101,8 @@ public class CharEditBase : MonoBehaviour
         ClientEventManagerMain.onViewerMoney -= onMoney;
         ClientEventManagerUnits.onColorLevelWasUp -= onColorLevelWasUp;
         ClientEventManagerUnits.onRuneIsInserted -= onRuneIsInserted;
-        ClientEventManagerUnits.onUnitEnergy -= onUnitEnergy;
+        ClientEventManagerUnits.onUnitEnergy -= onUnitAvaInfo;
+        ClientEventManagerUnits.onUnitColorLevel -= onUnitAvaInfo;
         ClientEventManagerInventory.onChangedSouls -= onСhangedSouls;
         ClientEventManagerInventory.onDeletedUserItem -= onDeletedUserItem;
         ClientEventManagerInventory.onUserItems -= refreshChest;
@@ -133,7 +135,8 @@ public class CharEditBase : MonoBehaviour
         refreshIconsSign();
     }
 
-    void onUnitEnergy(int unit_user_id)
+    // the energy or the colour level of a hero that the server sends
+    void onUnitAvaInfo(int unit_user_id)
     {
         if (unit_user_id != unit.unitId)
             return;

@@ -41,6 +41,7 @@ public class DlgTrophies : DlgBase {
 
         btn_ok.action_click += onClickGoToMission;
         SkyViewEventManager.onRefreshChestRune += forceRefreshChest;
+        ClientEventManagerInventory.onUserRunes += forceRefreshChest;
 
         base.Awake();
     }
@@ -59,6 +60,7 @@ public class DlgTrophies : DlgBase {
 
     public void setTabTo(TrophiesTab selected_id){
         tb_group.SelectedIndex = (int)selected_id;
+        onChange((int)selected_id);
     }
 
     protected void onChange(int selected_id) {
