@@ -83,10 +83,26 @@ namespace Player
 			new KeyValuePair<string, int>( "heroBrigade3dCont/HeroBrigade", 0 ),
 		};
 
-		// What a field holds in each item of such a list ("PREFAB/Component.field": the values, item by item).
-		static readonly KeyValuePair<string, object[]>[] prefab_item_values = {
-			new KeyValuePair<string, object[]>( "heroInfoCont/ParamsUperBySoulUI.stats_type", new object[] {
-				StatsType.HEALTH, StatsType.MANA, StatsType.DAMAGE, StatsType.ARMOR, StatsType.ACCURACY, StatsType.INITIATIVE } ),
+		// The values that the prefabs' parts hold in their scripts' fields ("PREFAB/PATH/Component.field", PATH down to
+		// the script's object): which stat each row of the souls tab raises, which potion each row of the trophies uses.
+		static readonly KeyValuePair<string, object>[] prefab_values = {
+			new KeyValuePair<string, object>( "souls_part/ParamsUperBySoulUI[0]/ParamsUperBySoulUI.stats_type", StatsType.HEALTH ),
+			new KeyValuePair<string, object>( "souls_part/ParamsUperBySoulUI[1]/ParamsUperBySoulUI.stats_type", StatsType.MANA ),
+			new KeyValuePair<string, object>( "souls_part/ParamsUperBySoulUI[2]/ParamsUperBySoulUI.stats_type", StatsType.DAMAGE ),
+			new KeyValuePair<string, object>( "souls_part/ParamsUperBySoulUI[3]/ParamsUperBySoulUI.stats_type", StatsType.ARMOR ),
+			new KeyValuePair<string, object>( "souls_part/ParamsUperBySoulUI[4]/ParamsUperBySoulUI.stats_type", StatsType.ACCURACY ),
+			new KeyValuePair<string, object>( "souls_part/ParamsUperBySoulUI[5]/ParamsUperBySoulUI.stats_type", StatsType.INITIATIVE ),
+			new KeyValuePair<string, object>( "ContentPotions/PotionUseUI[0]/PotionUseUI.potion_type", PotionType.POTION_TYPE_0 ),
+			new KeyValuePair<string, object>( "ContentPotions/PotionUseUI[1]/PotionUseUI.potion_type", PotionType.POTION_TYPE_1 ),
+			new KeyValuePair<string, object>( "ContentPotions/PotionUseUI[2]/PotionUseUI.potion_type", PotionType.POTION_TYPE_2 ),
+		};
+
+		// The scripts that the prefabs' parts carry where no code asks for them (child path; script).
+		static readonly KeyValuePair<string, KeyValuePair<string, Type>[]>[] prefab_components = {
+			new KeyValuePair<string, KeyValuePair<string, Type>[]>( "DLGTrophies", new[] {
+				new KeyValuePair<string, Type>( "ContentDlg/ContentPotions/PotionUseUI[0]", typeof( PotionUseUI ) ),
+				new KeyValuePair<string, Type>( "ContentDlg/ContentPotions/PotionUseUI[1]", typeof( PotionUseUI ) ),
+				new KeyValuePair<string, Type>( "ContentDlg/ContentPotions/PotionUseUI[2]", typeof( PotionUseUI ) ) } ),
 		};
 
 		// The other part of the prefab that a field points at ("PREFAB/Component.field" -> its path in PREFAB).
@@ -127,8 +143,10 @@ namespace Player
 				Resources.placeholderListCounts[tabs.Key + "/SubTitle.tab_present"] = tabs.Value;
 			foreach (KeyValuePair<string, int> list in prefab_lists)
 				Resources.placeholderListCounts[list.Key] = list.Value;
-			foreach (KeyValuePair<string, object[]> values in prefab_item_values)
-				Resources.placeholderItemValues[values.Key] = values.Value;
+			foreach (KeyValuePair<string, object> value in prefab_values)
+				Resources.placeholderValues[value.Key] = value.Value;
+			foreach (KeyValuePair<string, KeyValuePair<string, Type>[]> components in prefab_components)
+				Resources.placeholderComponents[components.Key] = components.Value;
 			foreach (KeyValuePair<string, string> link in prefab_links)
 				Resources.placeholderLinks[link.Key] = link.Value;
 			foreach (KeyValuePair<string, string[]> children in prefab_children)

@@ -200,8 +200,13 @@ namespace UnityEngine
 			try
 			{
 				foreach (FieldInfo field in Cloner.serializedFields(component.GetType()))
-					fillField(component, field);
-				setItemValues(component);
+				{
+					object value;
+					if (prefabValue(component, field, out value))
+						field.SetValue(component, value);
+					else
+						fillField(component, field);
+				}
 			}
 			finally
 			{
@@ -285,21 +290,18 @@ namespace UnityEngine
 			return type == typeof(GameObject) ? go : (object)go.findOrAddComponent(type);
 		}
 
-		// An item of a prefab's list (an object named "Component[i]") holds the values that
-		// Resources.placeholderItemValues gives its fields for the i-th item.
-		static void setItemValues(Component component)
+		// the value that Resources.placeholderValues gives the field in the prefab the component is in
+		static bool prefabValue(Component component, FieldInfo field, out object value)
 		{
-			string name = component.gameObject.name;
-			int open = name.LastIndexOf('[');
-			int index;
-			if (open < 0 || !name.EndsWith("]") || !int.TryParse(name.Substring(open + 1, name.Length - open - 2), out index))
-				return;
-			foreach (FieldInfo field in Cloner.serializedFields(component.GetType()))
+			string key = component.GetType().Name + "." + field.Name;
+			for (Transform t = component.transform; t != null; t = t.m_parent)
 			{
-				object[] values;
-				if (tableEntry(Resources.placeholderItemValues, component.transform, component.GetType().Name + "." + field.Name, out values) && index < values.Length)
-					field.SetValue(component, values[index]);
+				key = t.m_game_object.name.Replace("(Clone)", "") + "/" + key;
+				if (Resources.placeholderValues.TryGetValue(key, out value))
+					return true;
 			}
+			value = null;
+			return false;
 		}
 
 		// The child object of that name, or its component of that type (null when none can be made).

@@ -40,12 +40,15 @@ namespace UnityEngine
 		// the children (paths) it is made with (a prefab's name, or a script's: the children under the script),
 		public static readonly Dictionary<string, Type> placeholderScripts = new Dictionary<string, Type>();
 		public static readonly Dictionary<string, string[]> placeholderChildren = new Dictionary<string, string[]>();
+		// the scripts its parts carry that no code asks for (child path, "" for the prefab itself; script),
+		public static readonly Dictionary<string, KeyValuePair<string, Type>[]> placeholderComponents = new Dictionary<string, KeyValuePair<string, Type>[]>();
+		// the values its components' fields hold: "PREFAB/PATH/Component.field" -> value (PATH down to the component's
+		// object; the names without "(Clone)"),
+		public static readonly Dictionary<string, object> placeholderValues = new Dictionary<string, object>();
 		// and how many items a list of its components holds where that is not the placeholders' few:
 		// "PREFAB/Component.field" -> count (a list of values too: that many default values), and
 		// "PREFAB/Component" -> how many of a script's items the prefab holds (GetComponentsInChildren)
 		public static readonly Dictionary<string, int> placeholderListCounts = new Dictionary<string, int>();
-		// and what a field holds in each item of such a list: "PREFAB/Component.field" -> the values, item by item
-		public static readonly Dictionary<string, object[]> placeholderItemValues = new Dictionary<string, object[]>();
 		// and the other part of the prefab that a field points at: "PREFAB/Component.field" -> its path in PREFAB
 		public static readonly Dictionary<string, string> placeholderLinks = new Dictionary<string, string>();
 
@@ -128,6 +131,10 @@ namespace UnityEngine
 				if (placeholderChildren.TryGetValue(name, out children))
 					foreach (string child in children)
 						go.m_transform.Find(child);
+				KeyValuePair<string, Type>[] components;
+				if (placeholderComponents.TryGetValue(name, out components))
+					foreach (KeyValuePair<string, Type> component in components)
+						(component.Key.Length == 0 ? go.m_transform : go.m_transform.Find(component.Key)).m_game_object.findOrAddComponent(component.Value);
 				if (type != null && typeof(Component).IsAssignableFrom(type))
 					return go.findOrAddComponent(type);
 				return go;
