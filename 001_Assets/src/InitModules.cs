@@ -15,6 +15,7 @@ public static class InitModules
 		ShopModel.initListeners();
 		SoulModel.initListeners();
 		RuneModel.initListeners();
+		PotionModel.initListeners();
 		WorkshopModel.initListeners();
 		BankModel.initListeners();
 		PaymentModel.initListeners();

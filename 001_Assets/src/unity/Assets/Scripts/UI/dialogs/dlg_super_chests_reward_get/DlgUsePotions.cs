@@ -24,6 +24,7 @@ public class DlgUsePotions : DlgBase {
 
     UIEventManager.heroExpUpByPotion += heroExpUpByPotion;
     UIEventManager.onDownNoInteractiveUpByPotion += onDownToNoInteractiveUpByPotion;
+    ClientEventManagerInventory.onUserPotions += setPotionsCount;
     base.Awake();
   }
 
