@@ -29,7 +29,7 @@ public class RunesTests{
 		game.waitFor( () => game.tree( "Managers/heroBrigade3dCont/BrigadeController/POS_N2/InnerObj/root_obj" ).Contains( "(Clone)" ) );
 		game.run( "step 0.5" );
 		Assert.Equal( "", game.run( "tap Managers/heroBrigade3dCont/BrigadeController/POS_N1/InnerObj" ) );
-		game.clickWhenShown( HERO_INFO + "/runes_part/RuneTouchUI[3]/RuneItemUI" );
+		game.clickWhenShown( HERO_INFO + "/runes_part/RuneTouchUI[3]/tk2dUIItem" );
 		game.clickWhenShown( "DialogsCont/DLGRuneItemLit/RuneItemRecipe/ButtonCollect" );
 		game.clickWhenShown( "DialogsCont/DLGRuneItemLit/RuneItemInfo/ButtonPutOn" );
 		game.waitFor( () => !game.tree( "DialogsCont" ).Contains( "DLGRuneItemLit" ) );

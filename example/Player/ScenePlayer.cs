@@ -6,6 +6,8 @@
 //                     scroll) the method its prefab names: its message goes to the nearest object from PATH up
 //                     that has METHOD
 //   tap PATH          touches the 3D object at PATH: OnMouseDown, OnMouseUpAsButton, OnMouseUp, as Unity sends them
+//   touch X Y         touches the screen at pixel X, Y (from the lower left) for one frame: a finger down there
+//                     (the mouse moves there with it), then up
 //   scroll PATH VALUE drags the tk2dUIScrollbar at PATH to VALUE (0..1)
 //   type PATH TEXT    types TEXT into the tk2dUITextInput at PATH (then the keyboard's "done")
 //   step SECONDS      runs the frame loop that long, in step with the clock (the servers answer in real time)
@@ -58,6 +60,7 @@ namespace Player
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( SceneBase ) ),
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/ArenaOffline/ArenaOfflinePartUI", typeof( ArenaOfflinePartUI ) ),
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/Arena1x1/Arena1x1PartUI", typeof( Arena1x1PartUI ) ),
+			new KeyValuePair<string, Type>( "TweenUIResourcesManagerUI", typeof( TweenUIResourcesManagerUI ) ),	// its tweens run in every location
 			new KeyValuePair<string, Type>( "heroInfoCont/CharEditBase", typeof( SceneBase ) ),
 		};
 
@@ -127,7 +130,11 @@ namespace Player
 			new KeyValuePair<string, Type>( "TooltipInfo", typeof( TooltipDynamicInfoUI ) ),
 			new KeyValuePair<string, Type>( "TooltipMessage", typeof( TooltipMessageUI ) ),
 			new KeyValuePair<string, Type>( "TooltipStaticInfo", typeof( TooltipStaticInfoUI ) ),
+			new KeyValuePair<string, Type>( "RATING_ITEM_UI", typeof( RatingItemUIV2 ) ),
 		};
+
+		// The scripts that sit on a UI rectangle (RectTransform) in their prefabs.
+		static readonly Type[] rect_scripts = { typeof(ChatMessageElementUI), typeof(ChatMentionedPersonElementUI) };
 
 		public ScenePlayer(TextWriter output)
 		{
@@ -153,6 +160,7 @@ namespace Player
 				Resources.placeholderChildren[children.Key] = children.Value;
 			foreach (KeyValuePair<string, Type> script in prefab_scripts)
 				Resources.placeholderScripts[script.Key] = script.Value;
+			Resources.placeholderRects.UnionWith(rect_scripts);
 			foreach (string name in new[] { "Root2D", "3D", "DialogsCont", "BlackoutCont", "FlyObjRoot" })
 				new GameObject(name) { isPlaceholder = true };
 			// the UI camera, and under it the one that the dialogs showing 3D over the UI turn on
@@ -179,7 +187,6 @@ namespace Player
 			managers.AddHeldComponent<UpdatedInfoManager>();
 			managers.AddHeldComponent<ClientEventManagerBase>();
 			managers.AddHeldComponent<NetworkErrorProcessor>();
-			managers.AddHeldComponent<TweenUIResourcesManagerUI>();
 			managers.AddHeldComponent<Starter>();
 			// the up panel is on its container from the start: it listens for the player's data; the fast menu's
 			// button is in it
@@ -234,6 +241,14 @@ namespace Player
 						if (to.Length == 2)
 							touch(touched, new Vector2(float.Parse(to[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(to[1], System.Globalization.CultureInfo.InvariantCulture)));
 					}
+					break;
+				case "touch":
+					Vector3 position = new Vector3(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture),
+						float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture), 0f);
+					Input.SetTouches(new Touch { position = position, phase = TouchPhase.Began });
+					EngineLoop.Step(FRAME_TIME);
+					Input.SetTouches();
+					EngineLoop.Step(FRAME_TIME);
 					break;
 				case "scroll":
 					tk2dUIScrollbar scrollbar = component<tk2dUIScrollbar>(argument);

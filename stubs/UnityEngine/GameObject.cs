@@ -102,12 +102,12 @@ namespace UnityEngine
 		// A component that the code adds is a new one, with its defaults (no prefab filled it in).
 		public T AddComponent<T>() where T : Component
 		{
-			return (T)addComponent(typeof(T), false);
+			return (T)addComponent(typeof(T), true, false);
 		}
 
 		public Component AddComponent(Type componentType)
 		{
-			return addComponent(componentType, false);
+			return addComponent(componentType, true, false);
 		}
 
 		// Stand-in only: a component that the scene or a prefab holds on this object; on a placeholder its unset
@@ -115,31 +115,33 @@ namespace UnityEngine
 		// the scene's components with it).
 		public T AddHeldComponent<T>() where T : Component
 		{
-			return (T)addComponent(typeof(T), isPlaceholder);
+			return (T)addComponent(typeof(T), true, true);
 		}
 
 		public Component AddHeldComponent(Type componentType)
 		{
-			return addComponent(componentType, isPlaceholder);
+			return addComponent(componentType, true, true);
 		}
 
-		// filled: a component that a placeholder holds (as its prefab or scene would): its fields filled in
-		internal Component addComponent(Type componentType, bool filled)
+		// wake: its life cycle starts now; filled: a component that a placeholder holds (as its prefab or scene would),
+		// its fields filled in
+		internal Component addComponent(Type componentType, bool wake = true, bool filled = true)
 		{
 			if (m_destroyed)
 				return null;
 			foreach (RequireComponent requirement in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 				if (requirement.m_Type0 != null && findComponent(requirement.m_Type0) == null)
-					addComponent(requirement.m_Type0, filled);
+					addComponent(requirement.m_Type0, true, filled);
 			if (componentType == typeof(RectTransform) && !(m_transform is RectTransform))
 				return m_transform.becomeRectTransform();
 			if (typeof(Transform).IsAssignableFrom(componentType))
 				return m_transform;
 			Component component = (Component)Activator.CreateInstance(componentType, true);
 			attach(component);
-			if (filled)
+			if (filled && isPlaceholder)
 				Placeholders.fillFields(component);
-			EngineLoop.refreshComponent(component);
+			if (wake)
+				EngineLoop.refreshComponent(component);
 			return component;
 		}
 

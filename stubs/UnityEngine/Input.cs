@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: Input (mouse, keys, touches), Touch, TouchPhase and KeyCode. Nothing is
-// pressed here; the screen is touched where a host sets its touches (SetTouches, stand-in only).
+// pressed; the screen is touched where the host says (SetTouches, stand-in only), and the mouse is where the
+// last touch was, as a phone's touches move it.
 
 namespace UnityEngine
 {
@@ -30,30 +31,27 @@ namespace UnityEngine
 		public static bool touchSupported { get { return true; } }
 		public static bool multiTouchEnabled { get; set; } = true;
 
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
-
-		static readonly object s_lock = new object();
 		static Touch[] s_touches = new Touch[0];
 
-		public static int touchCount { get { lock (s_lock) return s_touches.Length; } }
+		public static Vector3 mousePosition { get; private set; }
 
-		public static Touch[] touches { get { lock (s_lock) return (Touch[])s_touches.Clone(); } }
+		public static int touchCount { get { return s_touches.Length; } }
+
+		public static Touch[] touches { get { return (Touch[])s_touches.Clone(); } }
 
 		public static Touch GetTouch(int index)
 		{
-			lock (s_lock)
-			{
-				if (index < 0 || index >= s_touches.Length)
-					throw new System.ArgumentException("Index out of bounds.");
-				return s_touches[index];
-			}
+			if (index < 0 || index >= s_touches.Length)
+				throw new System.ArgumentException("Index out of bounds.");
+			return s_touches[index];
 		}
 
 		// Stand-in only: the touches on the screen from now on (none when called with nothing).
 		public static void SetTouches(params Touch[] touches)
 		{
-			lock (s_lock)
-				s_touches = touches == null ? new Touch[0] : (Touch[])touches.Clone();
+			s_touches = (Touch[])touches.Clone();
+			if (s_touches.Length > 0)
+				mousePosition = s_touches[0].position;
 		}
 
 		public static bool anyKey { get { return false; } }

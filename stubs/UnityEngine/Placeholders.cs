@@ -132,7 +132,8 @@ namespace UnityEngine
 		}
 
 		// A component that a placeholder makes stands for one that the prefab held all along: in a copy of a
-		// prefab, it was woken when the copy was made, so it has had its Awake even where it is hidden now.
+		// prefab, it was woken when the copy was made, so it has had its Awake even where it is hidden now; made
+		// while the copy is being woken, it wakes in its turn, after the one whose Awake asked for it.
 		static Component made(GameObject go, Type type)
 		{
 			// the children that the prefab holds under a script of this kind, which its Awake looks up by name
@@ -140,7 +141,17 @@ namespace UnityEngine
 			if (Resources.placeholderChildren.TryGetValue(type.Name, out children))
 				foreach (string child in children)
 					go.m_transform.Find(child);
-			Component component = go.addComponent(type, true);
+			if (Resources.placeholderRects.Contains(type))
+				go.addComponent(typeof(RectTransform));
+			Component component = EngineLoop.addWhileWaking(go, type);
+			if (component == null)
+				EngineLoop.wake(go, () => awakenInCopy(component = go.addComponent(type)));
+			return component;
+		}
+
+		internal static void awakenInCopy(Component component)
+		{
+			GameObject go = component.gameObject;
 			if (component is MonoBehaviour behaviour && !go.activeInHierarchy && !go.rootObject.m_building)
 				for (Transform t = go.m_transform; t != null; t = t.m_parent)
 					if (t.m_game_object.m_copy)
@@ -148,7 +159,6 @@ namespace UnityEngine
 						EngineLoop.awaken(behaviour);
 						break;
 					}
-			return component;
 		}
 
 		// What a placeholder answers when a component is missing: the component, added to it.
@@ -183,8 +193,19 @@ namespace UnityEngine
 				addMissingInChild(go, type);
 				return;
 			}
+			// the copies of a prefab that carries the script (Resources.placeholderScripts) are the list
+			bool copies = false;
+			foreach (Transform child in go.m_transform.childrenSnapshot())
+			{
+				Type script;
+				if (Resources.placeholderScripts.TryGetValue(child.name.Replace("(Clone)", ""), out script) && concrete.IsAssignableFrom(script))
+				{
+					made(child.m_game_object, script);
+					copies = true;
+				}
+			}
 			int count = tableCount(go.m_transform, concrete.Name) ?? list_count;
-			for (int i = 0; i < count; i++)
+			for (int i = 0; i < count && !copies; i++)
 				made(go.m_transform.addPlaceholderChild(concrete.Name + "[" + i + "]").m_game_object, concrete);
 		}
 

@@ -49,8 +49,10 @@ namespace UnityEngine
 		// "PREFAB/Component.field" -> count (a list of values too: that many default values), and
 		// "PREFAB/Component" -> how many of a script's items the prefab holds (GetComponentsInChildren)
 		public static readonly Dictionary<string, int> placeholderListCounts = new Dictionary<string, int>();
-		// and the other part of the prefab that a field points at: "PREFAB/Component.field" -> its path in PREFAB
+		// the other part of the prefab that a field points at: "PREFAB/Component.field" -> its path in PREFAB,
 		public static readonly Dictionary<string, string> placeholderLinks = new Dictionary<string, string>();
+		// and the scripts that sit on a UI rectangle in their prefabs: a placeholder given one is a RectTransform
+		public static readonly HashSet<Type> placeholderRects = new HashSet<Type>();
 
 		public static Object Load(string path) { return load(path, null); }
 
