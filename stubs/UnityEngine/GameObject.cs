@@ -18,6 +18,9 @@ namespace UnityEngine
 		internal bool m_building;
 		// the root of a copy that Instantiate made
 		internal bool m_copy;
+		// a part of a prefab that Resources.placeholderChildren describes: of the game's scripts it holds only
+		// the one Resources.placeholderScripts names for it
+		internal bool m_described;
 
 		// Stand-in only: this object stands for one that is not in the repo (a prefab or scene object).
 		public bool isPlaceholder;
@@ -99,46 +102,34 @@ namespace UnityEngine
 
 		// ---- components
 
-		// A component that the code adds is a new one, with its defaults (no prefab filled it in).
 		public T AddComponent<T>() where T : Component
 		{
-			return (T)addComponent(typeof(T), true, false);
+			return (T)AddComponent(typeof(T));
 		}
 
+		// A script that the code adds to a copy of a prefab is not the prefab's: Unity leaves its fields blank.
 		public Component AddComponent(Type componentType)
 		{
-			return addComponent(componentType, true, false);
+			bool in_copy = false;
+			for (Transform t = m_transform; t != null && !in_copy; t = t.m_parent)
+				in_copy = t.m_game_object.m_copy;
+			return addComponent(componentType, true, !in_copy);
 		}
 
-		// Stand-in only: a component that the scene or a prefab holds on this object; on a placeholder its unset
-		// object fields are filled with placeholders, as the scene or prefab fills them (the example player builds
-		// the scene's components with it).
-		public T AddHeldComponent<T>() where T : Component
-		{
-			return (T)addComponent(typeof(T), true, true);
-		}
-
-		public Component AddHeldComponent(Type componentType)
-		{
-			return addComponent(componentType, true, true);
-		}
-
-		// wake: its life cycle starts now; filled: a component that a placeholder holds (as its prefab or scene would),
-		// its fields filled in
-		internal Component addComponent(Type componentType, bool wake = true, bool filled = true)
+		internal Component addComponent(Type componentType, bool wake = true, bool fill = true)
 		{
 			if (m_destroyed)
 				return null;
 			foreach (RequireComponent requirement in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 				if (requirement.m_Type0 != null && findComponent(requirement.m_Type0) == null)
-					addComponent(requirement.m_Type0, true, filled);
+					addComponent(requirement.m_Type0);
 			if (componentType == typeof(RectTransform) && !(m_transform is RectTransform))
 				return m_transform.becomeRectTransform();
 			if (typeof(Transform).IsAssignableFrom(componentType))
 				return m_transform;
 			Component component = (Component)Activator.CreateInstance(componentType, true);
 			attach(component);
-			if (filled && isPlaceholder)
+			if (isPlaceholder && fill)
 				Placeholders.fillFields(component);
 			if (wake)
 				EngineLoop.refreshComponent(component);

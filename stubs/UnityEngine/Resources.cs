@@ -37,13 +37,14 @@ namespace UnityEngine
 
 		// Stand-in only: what a prefab that is not in the repo holds where its name does not tell (the example
 		// player, which plays the prefabs' part, fills these in): the script a placeholder of that name carries,
-		// the children (paths) it is made with (a prefab's name, or a script's: the children under the script),
+		// the children (paths) it is made with (the prefab and those children then hold, of the game's scripts, only
+		// the one placeholderScripts names for each; a script's name: the children under the script),
 		public static readonly Dictionary<string, Type> placeholderScripts = new Dictionary<string, Type>();
 		public static readonly Dictionary<string, string[]> placeholderChildren = new Dictionary<string, string[]>();
 		// the scripts its parts carry that no code asks for (child path, "" for the prefab itself; script),
 		public static readonly Dictionary<string, KeyValuePair<string, Type>[]> placeholderComponents = new Dictionary<string, KeyValuePair<string, Type>[]>();
 		// the values its components' fields hold: "PREFAB/PATH/Component.field" -> value (PATH down to the component's
-		// object; the names without "(Clone)"),
+		// object; the names without "(Clone)"; "PREFAB/PATH/Transform.localPosition" places a placeholder child),
 		public static readonly Dictionary<string, object> placeholderValues = new Dictionary<string, object>();
 		// and how many items a list of its components holds where that is not the placeholders' few:
 		// "PREFAB/Component.field" -> count (a list of values too: that many default values), and
@@ -131,8 +132,12 @@ namespace UnityEngine
 				GameObject go = GameObject.createPlaceholder(name, true);
 				string[] children;
 				if (placeholderChildren.TryGetValue(name, out children))
+				{
+					go.m_described = true;
 					foreach (string child in children)
-						go.m_transform.Find(child);
+						for (Transform t = go.m_transform.Find(child); t != go.m_transform; t = t.m_parent)
+							t.m_game_object.m_described = true;
+				}
 				KeyValuePair<string, Type>[] components;
 				if (placeholderComponents.TryGetValue(name, out components))
 					foreach (KeyValuePair<string, Type> component in components)
