@@ -62,6 +62,10 @@ namespace Player
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( ArenaPanelUI ) ),
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( SceneBase ) ),
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/ArenaOffline/ArenaOfflinePartUI", typeof( ArenaOfflinePartUI ) ),
+			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/ArenaOffline/ProtectiveBrigadeUI", typeof( ProtectiveBrigadeUI ) ),
+			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/Arena1x1/Arena1x1PartUI/ContentBase/CountsOfUsers/RateCounts", typeof( tk2dTextMesh ) ),
+			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/Arena1x1/Arena1x1PartUI/ContentBase/CountsOfUsers/GoldCounts", typeof( tk2dTextMesh ) ),
+			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/Arena1x1/Arena1x1PartUI/ContentBase/CountsOfUsers/CrystalCounts", typeof( tk2dTextMesh ) ),
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/Arena1x1/Arena1x1PartUI", typeof( Arena1x1PartUI ) ),
 			new KeyValuePair<string, Type>( "TweenUIResourcesManagerUI", typeof( TweenUIResourcesManagerUI ) ),	// shown in every location (a battle's victory flies its gold too)
 			new KeyValuePair<string, Type>( "heroInfoCont/CharEditBase", typeof( SceneBase ) ),
@@ -131,7 +135,8 @@ namespace Player
 		};
 
 		// How many items the prefabs' lists hold where the code counts on them: "PREFAB/Component.field" (a list
-		// field, of objects or of values), "PREFAB/Component" (the script's items under the prefab).
+		// field, of objects or of values), "PART/Component" (the script's items under the part or the prefab): the
+		// hero info's tabs, inventory places and rows; a team's five places, the tournament's three variants.
 		static readonly KeyValuePair<string, int>[] prefab_lists = {
 			new KeyValuePair<string, int>( "heroInfoCont/CharEditAnimator.buttons", 4 ),
 			new KeyValuePair<string, int>( "heroInfoCont/CharEditAnimator.fluently_list", 4 ),
@@ -140,6 +145,12 @@ namespace Player
 			new KeyValuePair<string, int>( "heroInfoCont/RuneTouchUI", 6 ),
 			new KeyValuePair<string, int>( "heroInfoCont/ParamsUperBySoulUI", 6 ),
 			new KeyValuePair<string, int>( "heroBrigade3dCont/HeroBrigade", 0 ),
+			new KeyValuePair<string, int>( "TeamContent/AvaContentBase", 5 ),
+			new KeyValuePair<string, int>( "TeamContent/AvaContentPrepareBattle", 5 ),
+			new KeyValuePair<string, int>( "TeamContent/AvaContentCrusade", 5 ),
+			new KeyValuePair<string, int>( "ProtectiveBrigadeUI/AvaContentPrepareBattle", 5 ),
+			new KeyValuePair<string, int>( "ContentTeam0/AvaContentPrepareBattle", 5 ),
+			new KeyValuePair<string, int>( "ArenaOfflinePartUI/VariantOfflineArenaUI", 3 ),
 		};
 
 		// The values that the prefabs' parts hold in their scripts' fields ("PREFAB/PATH/Component.field", PATH down to
@@ -176,6 +187,8 @@ namespace Player
 			new KeyValuePair<string, Type>( "DLGNewUnitLit", typeof( DlgNewHero ) ),
 			new KeyValuePair<string, Type>( "DLGPortalEnterLit", typeof( DlgPortalMission ) ),
 			new KeyValuePair<string, Type>( "DLGTaskEnterLit", typeof( DlgTaskMission ) ),
+			new KeyValuePair<string, Type>( "DLGChangeCrusadeBrigade/ContentDlg/TeamContent", typeof( AvaContentCrusade ) ),
+			new KeyValuePair<string, Type>( "DLGChangeCrusadeBrigade/ContentDlg/ReserveContent/contentContainer/reserve_acb_prefab", typeof( AvaContentCrusade ) ),
 			new KeyValuePair<string, Type>( "TooltipHeroBufParams", typeof( TooltipHeroBufParamsUI ) ),
 			new KeyValuePair<string, Type>( "TooltipHeroInfoLit", typeof( TooltipHeroInfoUI ) ),
 			new KeyValuePair<string, Type>( "TooltipInfo", typeof( TooltipDynamicInfoUI ) ),
@@ -191,17 +204,24 @@ namespace Player
 			new KeyValuePair<string, UIMissionTypes[]>( "MapMission_Green", new[] { UIMissionTypes.Big, UIMissionTypes.Small,
 				UIMissionTypes.Big, UIMissionTypes.Quest, UIMissionTypes.Big, UIMissionTypes.Big, UIMissionTypes.Portal } ),
 			new KeyValuePair<string, UIMissionTypes[]>( "MapMission_Village", new[] { UIMissionTypes.Big, UIMissionTypes.Quest } ),
+			new KeyValuePair<string, UIMissionTypes[]>( "MapBosses", marks(UIMissionTypes.PortalInMainMenu, UIMissionTypes.SmallBoss, 18) ),
+			new KeyValuePair<string, UIMissionTypes[]>( "MapCrusade", marks(UIMissionTypes.PortalInMainMenu, UIMissionTypes.CrusadeMission, 20) ),
 		};
 
 		// The children of the prefabs of the marks that the map's missions spawn (the stars, the lights, the quest's
-		// state signs, the portal's light), and those that a script in a prefab finds by name (the hero info's
-		// AvaContentInfo: its button of potions).
+		// state signs, the portals' lights, the prize's closed and open chests), and those that a script in a prefab
+		// finds by name (the hero info's AvaContentInfo: its button of potions).
 		static readonly KeyValuePair<string, string[]>[] prefab_children = {
 			new KeyValuePair<string, string[]>( "AvaContentInfo", new[] { "ButtonUsePotions" } ),
 			new KeyValuePair<string, string[]>( "Big_Mission", new[] { "Stars/Star_1", "Stars/Star_2", "Stars/Star_3", "ActiveMissionLight", "Selected_Particle" } ),
 			new KeyValuePair<string, string[]>( "Little_Mission", new[] { "ActiveMissionLight_littleMission", "Selected_Particle" } ),
 			new KeyValuePair<string, string[]>( "Mission_Quest", new[] { "State/Close", "State/CanGetTask", "State/InProgress", "State/CanComplete", "State/Complete", "Selected_Particle" } ),
 			new KeyValuePair<string, string[]>( "Portal_Mission", new[] { "Portal_active", "SelectedPortal_Particle" } ),
+			new KeyValuePair<string, string[]>( "Boss_Mission", new[] { "ActiveMissionLight", "Selected_Particle" } ),
+			new KeyValuePair<string, string[]>( "Little_Mission_Boss", new[] { "ActiveMissionLight", "Selected_Particle" } ),
+			new KeyValuePair<string, string[]>( "Crusade_Mission", new[] { "ActiveMissionLight", "Selected_Particle" } ),
+			new KeyValuePair<string, string[]>( "Prize_Mission", new[] { "Prize_Mission_Close", "Prize_Mission_Open", "ActiveMissionLight", "Selected_Particle" } ),
+			new KeyValuePair<string, string[]>( "Portal_To_Mainmenu", new[] { "Portal_active", "SelectedPortal_Particle" } ),
 		};
 
 		// The scripts that sit on a UI rectangle (RectTransform) in their prefabs.
@@ -281,6 +301,15 @@ namespace Player
 				describeMap(map.Key, map.Value);
 			Animator.placeholderStates.AddRange(animator_states);
 			Resources.placeholderRects.UnionWith(rect_scripts);
+		}
+
+		// the first mission's mark, then count of another
+		static UIMissionTypes[] marks(UIMissionTypes first, UIMissionTypes others, int count)
+		{
+			UIMissionTypes[] all = new UIMissionTypes[count + 1];
+			for (int i = 0; i <= count; i++)
+				all[i] = i == 0 ? first : others;
+			return all;
 		}
 
 		static void describeMap(string name, UIMissionTypes[] missions)

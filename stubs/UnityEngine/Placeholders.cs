@@ -108,11 +108,20 @@ namespace UnityEngine
 		// The component that a placeholder object asked for a type gets. The prefab would say which script it
 		// carries; without it, the one whose name begins the object's name ("DLGSettingLit" -> DlgSetting) is
 		// taken, else the type itself, else (an abstract class or an interface) its nearest concrete component.
-		internal static Type concreteType(Type type, string object_name)
+		// The prefab's word is Resources.placeholderScripts' for the object's name or, for an object at, for the end of
+		// its path ("PARENT/NAME").
+		internal static Type concreteType(Type type, string object_name, Transform at = null)
 		{
 			Type script;
-			if (Resources.placeholderScripts.TryGetValue(object_name.Replace("(Clone)", ""), out script) && type.IsAssignableFrom(script))
-				return script;
+			string key = object_name.Replace("(Clone)", "");
+			for (Transform t = at; ; t = t.m_parent)
+			{
+				if (Resources.placeholderScripts.TryGetValue(key, out script) && type.IsAssignableFrom(script))
+					return script;
+				if (t == null || t.m_parent == null)
+					break;
+				key = t.m_parent.m_game_object.name.Replace("(Clone)", "") + "/" + key;
+			}
 			Type[] found = candidates(type);
 			string wanted = simpleName(object_name);
 			Type best = null;
@@ -181,7 +190,7 @@ namespace UnityEngine
 		// What a placeholder answers when a component is missing: the component, added to it.
 		internal static Component addMissing(GameObject go, Type type)
 		{
-			Type concrete = concreteType(type, go.name);
+			Type concrete = concreteType(type, go.name, go.m_transform);
 			return concrete == null || !holds(go, concrete) ? null : made(go, concrete);
 		}
 
@@ -189,7 +198,7 @@ namespace UnityEngine
 		// (a prefab keeps it on a part of its own, which the code may hide without hiding the whole).
 		internal static Component addMissingInChild(GameObject go, Type type)
 		{
-			Type concrete = concreteType(type, go.name);
+			Type concrete = concreteType(type, go.name, go.m_transform);
 			if (concrete == null || !holds(go, concrete))
 				return null;
 			GameObject part = (go.m_transform.findExisting(concrete.Name) ?? go.m_transform.addPlaceholderChild(concrete.Name)).m_game_object;
@@ -202,7 +211,7 @@ namespace UnityEngine
 		// (a renderer, a collider, a sprite) is a part, one on a child named after it.
 		internal static void addMissingListInChildren(GameObject go, Type type)
 		{
-			Type concrete = concreteType(type, go.name);
+			Type concrete = concreteType(type, go.name, go.m_transform);
 			if (concrete == null || !holds(go, concrete))
 				return;
 			if (isPart(concrete))

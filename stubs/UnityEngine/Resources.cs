@@ -36,7 +36,8 @@ namespace UnityEngine
 		static readonly Dictionary<string, Object> s_loaded = new Dictionary<string, Object>();
 
 		// Stand-in only: what a prefab that is not in the repo holds where its name does not tell (the example
-		// player, which plays the prefabs' part, fills these in): the script a placeholder of that name carries,
+		// player, which plays the prefabs' part, fills these in): the script a placeholder of that name (or of a path
+		// ending so, "PARENT/NAME") carries,
 		// the children (paths) it is made with (the prefab and those children then hold, of the game's scripts, only
 		// the one placeholderScripts names for each; a script's name: the children under the script),
 		public static readonly Dictionary<string, Type> placeholderScripts = new Dictionary<string, Type>();
@@ -48,7 +49,7 @@ namespace UnityEngine
 		public static readonly Dictionary<string, object> placeholderValues = new Dictionary<string, object>();
 		// and how many items a list of its components holds where that is not the placeholders' few:
 		// "PREFAB/Component.field" -> count (a list of values too: that many default values), and
-		// "PREFAB/Component" -> how many of a script's items the prefab holds (GetComponentsInChildren)
+		// "PART/Component" -> how many of a script's items a part (or the prefab it is in) holds (GetComponentsInChildren)
 		public static readonly Dictionary<string, int> placeholderListCounts = new Dictionary<string, int>();
 		// the other part of the prefab that a field points at: "PREFAB/Component.field" -> its path in PREFAB,
 		public static readonly Dictionary<string, string> placeholderLinks = new Dictionary<string, string>();
