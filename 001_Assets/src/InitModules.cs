@@ -14,6 +14,8 @@ public static class InitModules
 		UnitsModel.initListeners();
 		ShopModel.initListeners();
 		SoulModel.initListeners();
+		RuneModel.initListeners();
+		PotionModel.initListeners();
 		WorkshopModel.initListeners();
 		BankModel.initListeners();
 		PaymentModel.initListeners();

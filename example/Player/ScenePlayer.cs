@@ -13,7 +13,8 @@
 //   step SECONDS      runs the frame loop that long, in step with the clock (the servers answer in real time)
 //   tree [PATH]       prints the active objects under PATH (all roots when none) with their texts
 //   quit              ends
-// A PATH is the names of the GameObjects from a root down, e.g. DialogsCont/DLGPrepareSettingLit/btn_ok.
+// A PATH is the names of the GameObjects from a root down, e.g. DialogsCont/DLGPrepareSettingLit/btn_ok; NAME@N
+// is the N-th (from 0) of the active children named NAME.
 // Blank lines and lines starting with '#' are skipped.
 using System;
 using System.Collections.Generic;
@@ -67,6 +68,7 @@ namespace Player
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/Arena1x1/Arena1x1PartUI/ContentBase/CountsOfUsers/CrystalCounts", typeof( tk2dTextMesh ) ),
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/Arena1x1/Arena1x1PartUI", typeof( Arena1x1PartUI ) ),
 			new KeyValuePair<string, Type>( "TweenUIResourcesManagerUI", typeof( TweenUIResourcesManagerUI ) ),	// shown in every location (a battle's victory flies its gold too)
+			new KeyValuePair<string, Type>( "heroInfoCont/CharEditBase", typeof( SceneBase ) ),
 		};
 
 		// The children that the scene's containers hold where the code finds them by name: the battle panel's 2D fight
@@ -129,17 +131,54 @@ namespace Player
 			new KeyValuePair<string, int>( "DLGHallOfGloryLit", 3 ),
 			new KeyValuePair<string, int>( "DLGViewAnotherPerson", 4 ),
 			new KeyValuePair<string, int>( "DLGTrophies", 4 ),
+			new KeyValuePair<string, int>( "heroInfoCont", 4 ),
 		};
 
-		// The items of a list that a prefab's part holds ("PART/Script": how many of the script its children carry):
-		// a team's five places, the tournament's three variants.
+		// How many items the prefabs' lists hold where the code counts on them: "PREFAB/Component.field" (a list
+		// field, of objects or of values), "PART/Component" (the script's items under the part or the prefab): the
+		// hero info's tabs, inventory places and rows; a team's five places, the tournament's three variants.
 		static readonly KeyValuePair<string, int>[] prefab_lists = {
+			new KeyValuePair<string, int>( "heroInfoCont/CharEditAnimator.buttons", 4 ),
+			new KeyValuePair<string, int>( "heroInfoCont/CharEditAnimator.fluently_list", 4 ),
+			new KeyValuePair<string, int>( "heroInfoCont/InventoryAnimatorUI.start_pos", 8 ),
+			new KeyValuePair<string, int>( "heroInfoCont/AnimatorSlideShopChestUI.tween_obj", 7 ),
+			new KeyValuePair<string, int>( "heroInfoCont/RuneTouchUI", 6 ),
+			new KeyValuePair<string, int>( "heroInfoCont/ParamsUperBySoulUI", 6 ),
+			new KeyValuePair<string, int>( "heroBrigade3dCont/HeroBrigade", 0 ),
 			new KeyValuePair<string, int>( "TeamContent/AvaContentBase", 5 ),
 			new KeyValuePair<string, int>( "TeamContent/AvaContentPrepareBattle", 5 ),
 			new KeyValuePair<string, int>( "TeamContent/AvaContentCrusade", 5 ),
 			new KeyValuePair<string, int>( "ProtectiveBrigadeUI/AvaContentPrepareBattle", 5 ),
 			new KeyValuePair<string, int>( "ContentTeam0/AvaContentPrepareBattle", 5 ),
 			new KeyValuePair<string, int>( "ArenaOfflinePartUI/VariantOfflineArenaUI", 3 ),
+		};
+
+		// The values that the prefabs' parts hold in their scripts' fields ("PREFAB/PATH/Component.field", PATH down to
+		// the script's object): which stat each row of the souls tab raises, which potion each row of the trophies uses.
+		static readonly KeyValuePair<string, object>[] prefab_values = {
+			new KeyValuePair<string, object>( "souls_part/ParamsUperBySoulUI[0]/ParamsUperBySoulUI.stats_type", StatsType.HEALTH ),
+			new KeyValuePair<string, object>( "souls_part/ParamsUperBySoulUI[1]/ParamsUperBySoulUI.stats_type", StatsType.MANA ),
+			new KeyValuePair<string, object>( "souls_part/ParamsUperBySoulUI[2]/ParamsUperBySoulUI.stats_type", StatsType.DAMAGE ),
+			new KeyValuePair<string, object>( "souls_part/ParamsUperBySoulUI[3]/ParamsUperBySoulUI.stats_type", StatsType.ARMOR ),
+			new KeyValuePair<string, object>( "souls_part/ParamsUperBySoulUI[4]/ParamsUperBySoulUI.stats_type", StatsType.ACCURACY ),
+			new KeyValuePair<string, object>( "souls_part/ParamsUperBySoulUI[5]/ParamsUperBySoulUI.stats_type", StatsType.INITIATIVE ),
+			new KeyValuePair<string, object>( "ContentPotions/PotionUseUI[0]/PotionUseUI.potion_type", PotionType.POTION_TYPE_0 ),
+			new KeyValuePair<string, object>( "ContentPotions/PotionUseUI[1]/PotionUseUI.potion_type", PotionType.POTION_TYPE_1 ),
+			new KeyValuePair<string, object>( "ContentPotions/PotionUseUI[2]/PotionUseUI.potion_type", PotionType.POTION_TYPE_2 ),
+		};
+
+		// The scripts that the prefabs' parts carry where no code asks for them (child path; script).
+		static readonly KeyValuePair<string, KeyValuePair<string, Type>[]>[] prefab_components = {
+			new KeyValuePair<string, KeyValuePair<string, Type>[]>( "DLGTrophies", new[] {
+				new KeyValuePair<string, Type>( "ContentDlg/ContentPotions/PotionUseUI[0]", typeof( PotionUseUI ) ),
+				new KeyValuePair<string, Type>( "ContentDlg/ContentPotions/PotionUseUI[1]", typeof( PotionUseUI ) ),
+				new KeyValuePair<string, Type>( "ContentDlg/ContentPotions/PotionUseUI[2]", typeof( PotionUseUI ) ) } ),
+		};
+
+		// The other part of the prefab that a field points at ("PREFAB/Component.field" -> its path in PREFAB).
+		static readonly KeyValuePair<string, string>[] prefab_links = {
+			new KeyValuePair<string, string>( "heroInfoCont/SubTitle.sendMessageTarget", "CharEditBase/animator" ),
+			new KeyValuePair<string, string>( "heroInfoCont/CharEditAnimator.main_script", "CharEditBase" ),
 		};
 
 		// The prefabs whose script their name does not tell.
@@ -170,8 +209,10 @@ namespace Player
 		};
 
 		// The children of the prefabs of the marks that the map's missions spawn (the stars, the lights, the quest's
-		// state signs, the portals' lights, the prize's closed and open chests).
+		// state signs, the portals' lights, the prize's closed and open chests), and those that a script in a prefab
+		// finds by name (the hero info's AvaContentInfo: its button of potions).
 		static readonly KeyValuePair<string, string[]>[] prefab_children = {
+			new KeyValuePair<string, string[]>( "AvaContentInfo", new[] { "ButtonUsePotions" } ),
 			new KeyValuePair<string, string[]>( "Big_Mission", new[] { "Stars/Star_1", "Stars/Star_2", "Stars/Star_3", "ActiveMissionLight", "Selected_Particle" } ),
 			new KeyValuePair<string, string[]>( "Little_Mission", new[] { "ActiveMissionLight_littleMission", "Selected_Particle" } ),
 			new KeyValuePair<string, string[]>( "Mission_Quest", new[] { "State/Close", "State/CanGetTask", "State/InProgress", "State/CanComplete", "State/Complete", "Selected_Particle" } ),
@@ -201,6 +242,15 @@ namespace Player
 		// scene-wide components, and Starter (on Managers, where the language dialog looks for it).
 		public void BuildScene()
 		{
+			// what the prefabs' parts hold, before DlgManager loads the dialogs' prefabs as it wakes
+			foreach (KeyValuePair<string, int> list in prefab_lists)
+				Resources.placeholderListCounts[list.Key] = list.Value;
+			foreach (KeyValuePair<string, object> value in prefab_values)
+				Resources.placeholderValues[value.Key] = value.Value;
+			foreach (KeyValuePair<string, string> link in prefab_links)
+				Resources.placeholderLinks[link.Key] = link.Value;
+			foreach (KeyValuePair<string, KeyValuePair<string, Type>[]> components in prefab_components)
+				Resources.placeholderComponents[components.Key] = components.Value;
 			foreach (string name in new[] { "Root2D", "3D", "DialogsCont", "BlackoutCont", "FlyObjRoot" })
 				new GameObject(name) { isPlaceholder = true };
 			// the UI camera, and under it the one that the dialogs showing 3D over the UI turn on
@@ -247,12 +297,8 @@ namespace Player
 			for (BuildingPositionControllerUI.Buildings building = BuildingPositionControllerUI.Buildings.MainMenu_Missions;
 				building <= BuildingPositionControllerUI.Buildings.MainMenu_Arena; building++)
 				scene.transform.Find("mainMenuCont/Caption_" + building).gameObject.AddComponent<MainMenuBuildingCaptionUI>().building_id = building;
-			// the resources that fly to the up panel (gold, crystals, stones) start from the root of flying objects
-			GameObject.Find("/FlyObjRoot").transform.Find("TweenUIResourcesManagerUI").gameObject.AddComponent<TweenUIResourcesManagerUI>();
 			foreach (KeyValuePair<string, int> tabs in prefab_tabs)
 				Resources.placeholderListCounts[tabs.Key + "/SubTitle.tab_present"] = tabs.Value;
-			foreach (KeyValuePair<string, int> list in prefab_lists)
-				Resources.placeholderListCounts[list.Key] = list.Value;
 			foreach (KeyValuePair<string, Type> script in prefab_scripts)
 				Resources.placeholderScripts[script.Key] = script.Value;
 			foreach (KeyValuePair<string, string[]> parts in prefab_parts)
@@ -319,12 +365,18 @@ namespace Player
 						output.WriteLine("no tk2d control to wire at " + argument);
 					break;
 				case "tap":
+				case "drag":
 					GameObject touched = Find(argument);
 					if (touched == null)
 						output.WriteLine("no active object at " + argument);
+					else if (parts[0] == "tap")
+						touch(touched, null);
 					else
-						foreach (string message in new[] { "OnMouseDown", "OnMouseUpAsButton", "OnMouseUp" })
-							touched.SendMessage(message, SendMessageOptions.DontRequireReceiver);
+					{
+						string[] to = parts.Length > 2 ? parts[2].Split(' ', StringSplitOptions.RemoveEmptyEntries) : new string[0];
+						if (to.Length == 2)
+							touch(touched, new Vector2(float.Parse(to[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(to[1], System.Globalization.CultureInfo.InvariantCulture)));
+					}
 					break;
 				case "touch":
 					Vector3 position = new Vector3(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture),
@@ -363,6 +415,33 @@ namespace Player
 			return !Application.isQuitting;
 		}
 
+		const float DRAG_SECONDS = 0.5f;
+
+		// A finger on the 3D object, at its point on the screen, as Unity sends it: OnMouseDown; with a drag, the
+		// finger moves over the frames to the screen point `to`; lifted: OnMouseUpAsButton (still on the object)
+		// and OnMouseUp.
+		void touch(GameObject touched, Vector2? to)
+		{
+			Camera camera = Camera.main;
+			Vector3 on_screen = camera == null ? Vector3.zero : camera.WorldToScreenPoint(touched.transform.position);
+			Vector2 from = new Vector2(on_screen.x, on_screen.y);
+			Input.SetTouches(new Touch { fingerId = 0, position = from, phase = TouchPhase.Began });
+			touched.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+			if (to != null)
+			{
+				int frames = (int)(DRAG_SECONDS / FRAME_TIME);
+				for (int frame = 1; frame <= frames; frame++)
+				{
+					Input.SetTouches(new Touch { fingerId = 0, position = Vector2.Lerp(from, to.Value, (float)frame / frames), phase = TouchPhase.Moved });
+					Step(FRAME_TIME);
+				}
+			}
+			Input.SetTouches();
+			if (to == null)
+				touched.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
+			touched.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+		}
+
 		// Frames of FRAME_TIME for that many seconds, no faster than the clock.
 		public void Step(float seconds)
 		{
@@ -381,10 +460,45 @@ namespace Player
 			EngineLoop.SendApplicationQuit();
 		}
 
-		// The active object at PATH, or null.
+		// The active object at PATH, or null. A part NAME@N of the path is the N-th (from 0) active one of the
+		// children named NAME (a list's items, copies of one prefab).
 		public static GameObject Find(string path)
 		{
-			return string.IsNullOrEmpty(path) ? null : GameObject.Find("/" + path.Trim('/'));
+			if (string.IsNullOrEmpty(path))
+				return null;
+			if (path.IndexOf('@') < 0)
+				return GameObject.Find("/" + path.Trim('/'));
+			Transform found = null;
+			foreach (string part in path.Trim('/').Split('/'))
+			{
+				int at = part.LastIndexOf('@');
+				string name = at < 0 ? part : part.Substring(0, at);
+				int skip = at < 0 ? 0 : int.Parse(part.Substring(at + 1));
+				Transform next = null;
+				foreach (Transform t in found == null ? rootTransforms() : children(found))
+					if (t.name == name && t.gameObject.activeInHierarchy && skip-- == 0)
+					{
+						next = t;
+						break;
+					}
+				if (next == null)
+					return null;
+				found = next;
+			}
+			return found.gameObject;
+		}
+
+		static IEnumerable<Transform> rootTransforms()
+		{
+			foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+				if (t.parent == null)
+					yield return t;
+		}
+
+		static IEnumerable<Transform> children(Transform parent)
+		{
+			foreach (Transform child in parent)
+				yield return child;
 		}
 
 		T component<T>(string path) where T : Component

@@ -39,15 +39,20 @@ namespace UnityEngine
 		// player, which plays the prefabs' part, fills these in): the script a placeholder of that name (or of a path
 		// ending so, "PARENT/NAME") carries,
 		// the children (paths) it is made with (the prefab and those children then hold, of the game's scripts, only
-		// the one placeholderScripts names for each),
+		// the one placeholderScripts names for each; a script's name: the children under the script),
 		public static readonly Dictionary<string, Type> placeholderScripts = new Dictionary<string, Type>();
 		public static readonly Dictionary<string, string[]> placeholderChildren = new Dictionary<string, string[]>();
+		// the scripts its parts carry that no code asks for (child path, "" for the prefab itself; script),
+		public static readonly Dictionary<string, KeyValuePair<string, Type>[]> placeholderComponents = new Dictionary<string, KeyValuePair<string, Type>[]>();
 		// the values its components' fields hold: "PREFAB/PATH/Component.field" -> value (PATH down to the component's
 		// object; the names without "(Clone)"; "PREFAB/PATH/Transform.localPosition" places a placeholder child),
 		public static readonly Dictionary<string, object> placeholderValues = new Dictionary<string, object>();
 		// and how many items a list of its components holds where that is not the placeholders' few:
-		// "PREFAB/Component.field" -> count, and "OBJECT/Component" -> the count of that script its children carry
+		// "PREFAB/Component.field" -> count (a list of values too: that many default values), and
+		// "PART/Component" -> how many of a script's items a part (or the prefab it is in) holds (GetComponentsInChildren)
 		public static readonly Dictionary<string, int> placeholderListCounts = new Dictionary<string, int>();
+		// the other part of the prefab that a field points at: "PREFAB/Component.field" -> its path in PREFAB,
+		public static readonly Dictionary<string, string> placeholderLinks = new Dictionary<string, string>();
 		// and the scripts that sit on a UI rectangle in their prefabs: a placeholder given one is a RectTransform
 		public static readonly HashSet<Type> placeholderRects = new HashSet<Type>();
 
@@ -134,6 +139,10 @@ namespace UnityEngine
 						for (Transform t = go.m_transform.Find(child); t != go.m_transform; t = t.m_parent)
 							t.m_game_object.m_described = true;
 				}
+				KeyValuePair<string, Type>[] components;
+				if (placeholderComponents.TryGetValue(name, out components))
+					foreach (KeyValuePair<string, Type> component in components)
+						(component.Key.Length == 0 ? go.m_transform : go.m_transform.Find(component.Key)).m_game_object.findOrAddComponent(component.Value);
 				if (type != null && typeof(Component).IsAssignableFrom(type))
 					return go.findOrAddComponent(type);
 				return go;

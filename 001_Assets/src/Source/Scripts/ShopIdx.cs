@@ -9,7 +9,7 @@ public enum ShopIdx : byte
 	SHOP_DEV,
 	SHOP_ALL,
 	COUNT,
-	// the hero info shop's tabs, as CharEditAnimator.chestTabToShopIdx gives them: all, then each shop
+	// the tabs of the hero's shop chest (ShopChestCharEdit), those of its slider (SlideRoyaleUI): all, then each shop
 	chest = SHOP_ALL,
 	glove = SHOP_ATTACK,
 	neck = SHOP_HEALTH,
