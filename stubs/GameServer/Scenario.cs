@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace GameServer{
@@ -103,6 +104,19 @@ namespace GameServer{
 		}
 	}
 
+	// The reply to a client command whose payload holds these bytes at this offset ('on ID [NAME] if OFFSET:HEX').
+	public class PayloadReply{
+		public ushort id;
+		public int offset;
+		public byte[] bytes;
+		public readonly List<Step> steps = new List<Step>();
+
+		public bool matches( ushort id, byte[] payload ){
+			return id == this.id && payload.Length >= this.offset + this.bytes.Length
+				&& new ReadOnlySpan<byte>( payload, this.offset, this.bytes.Length ).SequenceEqual( this.bytes );
+		}
+	}
+
 	// A TCP server of the game (mind, main, chat, battle) as the scenario plays it.
 	public class ServerSection{
 		public string name;
@@ -111,6 +125,7 @@ namespace GameServer{
 		public readonly List<KeyValuePair<int, Step>> every = new List<KeyValuePair<int, Step>>();	// seconds, command
 		public readonly List<Step> on_connect = new List<Step>();
 		public readonly Dictionary<ushort, List<Step>> on_command = new Dictionary<ushort, List<Step>>();
+		public readonly List<PayloadReply> on_payload = new List<PayloadReply>();	// replies to the payloads that hold some bytes
 		public readonly Dictionary<ushort, string> command_names = new Dictionary<ushort, string>();	// client commands
 	}
 
@@ -174,10 +189,16 @@ namespace GameServer{
 							steps = server.on_connect;
 						}else{
 							ushort id = ushort.Parse( t[ 1 ] );
-							if( t.Count > 2 ){
+							int if_at = t.IndexOf( "if" );
+							if( t.Count > 2 && if_at != 2 ){
 								server.command_names[ id ] = t[ 2 ];
 							}
-							if( !server.on_command.TryGetValue( id, out steps ) ){
+							if( if_at > 0 ){
+								string[] at = t[ if_at + 1 ].Split( ':' );
+								var reply = new PayloadReply{ id = id, offset = int.Parse( at[ 0 ] ), bytes = Convert.FromHexString( at[ 1 ] ) };
+								server.on_payload.Add( reply );
+								steps = reply.steps;
+							}else if( !server.on_command.TryGetValue( id, out steps ) ){
 								steps = new List<Step>();
 								server.on_command[ id ] = steps;
 							}
@@ -217,7 +238,7 @@ namespace GameServer{
 				}
 			}
 			foreach( ServerSection s in scenario.servers ){
-				foreach( List<Step> replies in s.on_command.Values ){
+				foreach( List<Step> replies in s.on_command.Values.Concat( s.on_payload.Select( r => r.steps ) ) ){
 					foreach( Step st in replies ){
 						if( st.to != null && scenario.servers.Find( other => other.name == st.to ) == null ){
 							throw new FormatException( string.Format( "{0}: no server {1} to send {2} to", path, st.to, st.id ) );

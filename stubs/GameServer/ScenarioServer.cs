@@ -220,7 +220,10 @@ namespace GameServer{
 					cmd & ~CMD_NO_FLAGS_MASK, debug_idx, len, hex( payload ) );
 
 				List<Step> reply;
-				if( this.section.on_command.TryGetValue( id, out reply ) ){
+				PayloadReply to_payload = this.section.on_payload.Find( r => r.matches( id, payload ) );
+				if( to_payload != null ){
+					sendAll( to_payload.steps, payload );	// the reply to this payload, in place of the command's others
+				}else if( this.section.on_command.TryGetValue( id, out reply ) ){
 					sendAll( reply, payload );
 				}
 				this.earlier[ id ] = payload;
