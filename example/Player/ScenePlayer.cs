@@ -136,7 +136,8 @@ namespace Player
 
 		// How many items the prefabs' lists hold where the code counts on them: "PREFAB/Component.field" (a list
 		// field, of objects or of values), "PART/Component" (the script's items under the part or the prefab): the
-		// hero info's tabs, inventory places and rows; a team's five places, the tournament's three variants.
+		// hero info's tabs, inventory places and rows; a team's five places, the tournament's three variants; the bank's
+		// five basic offers.
 		static readonly KeyValuePair<string, int>[] prefab_lists = {
 			new KeyValuePair<string, int>( "heroInfoCont/CharEditAnimator.buttons", 4 ),
 			new KeyValuePair<string, int>( "heroInfoCont/CharEditAnimator.fluently_list", 4 ),
@@ -151,10 +152,12 @@ namespace Player
 			new KeyValuePair<string, int>( "ProtectiveBrigadeUI/AvaContentPrepareBattle", 5 ),
 			new KeyValuePair<string, int>( "ContentTeam0/AvaContentPrepareBattle", 5 ),
 			new KeyValuePair<string, int>( "ArenaOfflinePartUI/VariantOfflineArenaUI", 3 ),
+			new KeyValuePair<string, int>( "BasicOffers/OfferBasicUI", 5 ),
 		};
 
 		// The values that the prefabs' parts hold in their scripts' fields ("PREFAB/PATH/Component.field", PATH down to
-		// the script's object): which stat each row of the souls tab raises, which potion each row of the trophies uses.
+		// the script's object): which stat each row of the souls tab raises, which potion each row of the trophies uses,
+		// which hot subscription each of the bank's sells.
 		static readonly KeyValuePair<string, object>[] prefab_values = {
 			new KeyValuePair<string, object>( "souls_part/ParamsUperBySoulUI[0]/ParamsUperBySoulUI.stats_type", StatsType.HEALTH ),
 			new KeyValuePair<string, object>( "souls_part/ParamsUperBySoulUI[1]/ParamsUperBySoulUI.stats_type", StatsType.MANA ),
@@ -165,6 +168,10 @@ namespace Player
 			new KeyValuePair<string, object>( "ContentPotions/PotionUseUI[0]/PotionUseUI.potion_type", PotionType.POTION_TYPE_0 ),
 			new KeyValuePair<string, object>( "ContentPotions/PotionUseUI[1]/PotionUseUI.potion_type", PotionType.POTION_TYPE_1 ),
 			new KeyValuePair<string, object>( "ContentPotions/PotionUseUI[2]/PotionUseUI.potion_type", PotionType.POTION_TYPE_2 ),
+			new KeyValuePair<string, object>( "SubscriptionHotOffers/SubscriptionUI[0]/SubscriptionUI.subscription_id", SubscriptionId.SI_HOT_1 ),
+			new KeyValuePair<string, object>( "SubscriptionHotOffers/SubscriptionUI[1]/SubscriptionUI.subscription_id", SubscriptionId.SI_HOT_2 ),
+			new KeyValuePair<string, object>( "SubscriptionHotOffers/SubscriptionUI[2]/SubscriptionUI.subscription_id", SubscriptionId.SI_HOT_3 ),
+			new KeyValuePair<string, object>( "SubscriptionHotOffers/SubscriptionUI[3]/SubscriptionUI.subscription_id", SubscriptionId.SI_HOT_4 ),
 		};
 
 		// The scripts that the prefabs' parts carry where no code asks for them (child path; script).
@@ -173,6 +180,11 @@ namespace Player
 				new KeyValuePair<string, Type>( "ContentDlg/ContentPotions/PotionUseUI[0]", typeof( PotionUseUI ) ),
 				new KeyValuePair<string, Type>( "ContentDlg/ContentPotions/PotionUseUI[1]", typeof( PotionUseUI ) ),
 				new KeyValuePair<string, Type>( "ContentDlg/ContentPotions/PotionUseUI[2]", typeof( PotionUseUI ) ) } ),
+			new KeyValuePair<string, KeyValuePair<string, Type>[]>( "DLGBuyOffersBasic", new[] {
+				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/SubscriptionHotOffers/SubscriptionUI[0]", typeof( SubscriptionUI ) ),
+				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/SubscriptionHotOffers/SubscriptionUI[1]", typeof( SubscriptionUI ) ),
+				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/SubscriptionHotOffers/SubscriptionUI[2]", typeof( SubscriptionUI ) ),
+				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/SubscriptionHotOffers/SubscriptionUI[3]", typeof( SubscriptionUI ) ) } ),
 		};
 
 		// The other part of the prefab that a field points at ("PREFAB/Component.field" -> its path in PREFAB).
