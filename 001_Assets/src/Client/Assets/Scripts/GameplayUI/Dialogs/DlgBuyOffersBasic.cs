@@ -35,9 +35,9 @@ public class DlgBuyOffersBasic : DlgBankBase
 
     public void showTab(BuyOffersTabs tab)
     {
-        // the basic tab's offers, in order: each the disposable one until it is bought, then the basic one
+        // the basic tab's five offers, in order: each the disposable one until it is bought, then the basic one
         OfferBasicUI[] basic_offers = tab_contents[(int)BuyOffersTabs.BasicOffers].GetComponentsInChildren<OfferBasicUI>(true);
-        for (int i = 0; i < basic_offers.Length && i <= BasicDisposableOfferId.BDOI_LAST - BasicDisposableOfferId.BDOI_FIRST; i++)
+        for (int i = 0; i < basic_offers.Length; i++)
         {
             BasicDisposableOfferId offer_id = BasicDisposableOfferId.BDOI_FIRST + (ushort)i;
             basic_offers[i].init(GlobalCache.p_viewer.offers.isBasicDisposableBought(offer_id) ? (ProductId)BankModel.getBasicByBasicDisposable(offer_id) : (ProductId)offer_id);
