@@ -165,7 +165,8 @@ namespace UnityEngine
 		}
 
 		// What a placeholder answers when no child has the components: the game's own scripts are a prefab's list
-		// of items, list_count of them on children named after the component; an engine or UI plug-in component
+		// of items, list_count of them (or the count Resources.placeholderListCounts gives) on children named after
+		// the component; an engine or UI plug-in component
 		// (a renderer, a collider, a sprite) is a part, one on a child named after it.
 		internal static void addMissingListInChildren(GameObject go, Type type)
 		{
@@ -177,7 +178,10 @@ namespace UnityEngine
 				addMissingInChild(go, type);
 				return;
 			}
-			for (int i = 0; i < list_count; i++)
+			int count;
+			if (!Resources.placeholderListCounts.TryGetValue(go.name.Replace("(Clone)", "") + "/" + concrete.Name, out count))
+				count = list_count;
+			for (int i = 0; i < count; i++)
 				made(go.m_transform.addPlaceholderChild(concrete.Name + "[" + i + "]").m_game_object, concrete);
 		}
 

@@ -44,8 +44,10 @@ namespace UnityEngine
 		// the children (paths) it is made with,
 		public static readonly Dictionary<string, Type> placeholderScripts = new Dictionary<string, Type>();
 		public static readonly Dictionary<string, string[]> placeholderChildren = new Dictionary<string, string[]>();
+		// the scripts its parts carry that no code asks for (child path, "" for the prefab itself; script),
+		public static readonly Dictionary<string, KeyValuePair<string, Type>[]> placeholderComponents = new Dictionary<string, KeyValuePair<string, Type>[]>();
 		// and how many items a list of its components holds where that is not the placeholders' few:
-		// "PREFAB/Component.field" -> count
+		// "PREFAB/Component.field" -> count, and "OBJECT/Component" -> the count of that script its children carry
 		public static readonly Dictionary<string, int> placeholderListCounts = new Dictionary<string, int>();
 
 		public static Object Load(string path) { return load(path, null); }
@@ -129,6 +131,10 @@ namespace UnityEngine
 				if (placeholderChildren.TryGetValue(name, out children))
 					foreach (string child in children)
 						go.m_transform.Find(child);
+				KeyValuePair<string, Type>[] components;
+				if (placeholderComponents.TryGetValue(name, out components))
+					foreach (KeyValuePair<string, Type> component in components)
+						(component.Key.Length == 0 ? go.m_transform : go.m_transform.Find(component.Key)).m_game_object.findOrAddComponent(component.Value);
 				if (type != null && typeof(Component).IsAssignableFrom(type))
 					return go.findOrAddComponent(type);
 				return go;
