@@ -93,6 +93,7 @@ namespace GameServer{
 		public readonly List<KeyValuePair<int, Step>> every = new List<KeyValuePair<int, Step>>();	// seconds, command
 		public readonly List<Step> on_connect = new List<Step>();
 		public readonly Dictionary<ushort, List<Step>> on_command = new Dictionary<ushort, List<Step>>();
+		public readonly Dictionary<ushort, List<List<Step>>> on_command_once = new Dictionary<ushort, List<List<Step>>>();	// answers used once each, in order, before on_command's
 		public readonly Dictionary<ushort, string> command_names = new Dictionary<ushort, string>();	// client commands
 	}
 
@@ -103,9 +104,16 @@ namespace GameServer{
 		public readonly List<KeyValuePair<string, string>> answers = new List<KeyValuePair<string, string>>();	// path suffix, body
 	}
 
+	// A UDP port that takes datagrams (the logs server): the stand-in prints each as text.
+	public class UdpSection{
+		public string name;
+		public readonly List<int> ports = new List<int>();
+	}
+
 	public class Scenario{
 		public readonly List<ServerSection> servers = new List<ServerSection>();
 		public readonly List<HttpSection> http_servers = new List<HttpSection>();
+		public readonly List<UdpSection> udp_servers = new List<UdpSection>();
 
 		private static readonly string[] FIELD_TYPES = { "u8", "i8", "u16", "i16", "u32", "i32", "u64", "i64", "f32", "bool", "str", "bytes", "copy" };
 
@@ -123,7 +131,15 @@ namespace GameServer{
 				}
 				try{
 					string word = t[ 0 ];
-					if( word == "server" || word == "http" ){
+					if( word == "udp" ){
+						server = null;
+						http = null;
+						cur = null;
+						steps = null;
+						var udp = new UdpSection{ name = t[ 1 ] };
+						addPorts( udp.ports, t );
+						scenario.udp_servers.Add( udp );
+					}else if( word == "server" || word == "http" ){
 						server = null;
 						http = null;
 						cur = null;
@@ -159,7 +175,13 @@ namespace GameServer{
 							if( t.Count > 2 ){
 								server.command_names[ id ] = t[ 2 ];
 							}
-							if( !server.on_command.TryGetValue( id, out steps ) ){
+							if( t.Count > 3 && t[ 3 ] == "once" ){
+								steps = new List<Step>();
+								if( !server.on_command_once.ContainsKey( id ) ){
+									server.on_command_once[ id ] = new List<List<Step>>();
+								}
+								server.on_command_once[ id ].Add( steps );
+							}else if( !server.on_command.TryGetValue( id, out steps ) ){
 								steps = new List<Step>();
 								server.on_command[ id ] = steps;
 							}

@@ -1,5 +1,6 @@
 // A stand-in for the game's servers (mind, main, chat, battle, and the plain HTTP pages the client
-// reads: the main server's level page, the bundle and statistics servers) that plays a scenario file. It listens on
+// reads: the main server's level page, the bundle and statistics servers, and the logs server's UDP port) that
+// plays a scenario file. It listens on
 // 127.0.0.1 at the scenario's ports, speaks the game's framing (ServerLib.Token, CommandFlagsChecker,
 // HeaderProcessor.generateHeader) in both directions, prints every command it receives with its id,
 // the name the scenario gives it and its payload bytes, and sends what the scenario says: on connect,
@@ -35,6 +36,8 @@ namespace GameServer{
 		private readonly List<TcpListener> listeners = new List<TcpListener>();
 		private readonly List<Connection> connections = new List<Connection>();
 		private readonly List<ReceivedCommand> received = new List<ReceivedCommand>();
+		private readonly List<string> received_requests = new List<string>();
+		private readonly List<UdpClient> udp_clients = new List<UdpClient>();
 		private readonly object sync = new object();
 		private bool stopped;
 
@@ -59,6 +62,11 @@ namespace GameServer{
 					listen( port + this.port_offset, h.name, ( client, label ) => serveHttp( section, client, label ) );
 				}
 			}
+			foreach( UdpSection u in this.scenario.udp_servers ){
+				foreach( int port in u.ports ){
+					listenUdp( port + this.port_offset, u.name + ":" + ( port + this.port_offset ) );
+				}
+			}
 		}
 
 		public void Stop(){
@@ -70,6 +78,9 @@ namespace GameServer{
 			foreach( TcpListener l in this.listeners ){
 				l.Stop();
 			}
+			foreach( UdpClient u in this.udp_clients ){
+				u.Close();
+			}
 			foreach( Connection c in open ){
 				c.close();
 			}
@@ -80,6 +91,50 @@ namespace GameServer{
 			lock( this.sync ){
 				return new List<ReceivedCommand>( this.received );
 			}
+		}
+
+		// The HTTP requests ("[web:80] GET /path -> 200 OK") and the datagrams ("[logs:20600] <- text") the clients
+		// sent so far, as printed, in the order they came.
+		public List<string> ReceivedRequests(){
+			lock( this.sync ){
+				return new List<string>( this.received_requests );
+			}
+		}
+
+		private void printRequest( string format, params object[] args ){
+			lock( this.sync ){
+				this.received_requests.Add( string.Format( format, args ) );
+			}
+			print( format, args );
+		}
+
+		// Prints each datagram that comes to the port, as text, one line each.
+		private void listenUdp( int port, string label ){
+			UdpClient udp;
+			try{
+				udp = new UdpClient( new IPEndPoint( IPAddress.Loopback, port ) );
+			}catch( SocketException e ){
+				print( "[{0}] cannot listen: {1}", label, e.Message );
+				return;
+			}
+			this.udp_clients.Add( udp );
+			print( "[{0}] listening on 127.0.0.1:{1} (udp)", label, port );
+			var thread = new Thread( () => {
+				IPEndPoint from = null;
+				while( true ){
+					byte[] datagram;
+					try{
+						datagram = udp.Receive( ref from );
+					}catch( SocketException ){
+						continue;	// a port unreachable answer to an earlier datagram
+					}catch( ObjectDisposedException ){
+						return;
+					}
+					printRequest( "[{0}] <- {1}", label, Encoding.UTF8.GetString( datagram ).Replace( "\n", "\\n" ) );
+				}
+			} );
+			thread.IsBackground = true;
+			thread.Start();
 		}
 
 		private void print( string format, params object[] args ){
@@ -218,8 +273,15 @@ namespace GameServer{
 				this.owner.print( "[{0}] <- {1} {2}  flags 0x{3:x4}  idx {4}  len {5}: {6}", this.label, id, name ?? "(unnamed)",
 					cmd & ~CMD_NO_FLAGS_MASK, debug_idx, len, hex( payload ) );
 
-				List<Step> reply;
-				if( this.section.on_command.TryGetValue( id, out reply ) ){
+				List<Step> reply = null;
+				lock( this.owner.sync ){
+					List<List<Step>> once;
+					if( this.section.on_command_once.TryGetValue( id, out once ) && once.Count > 0 ){
+						reply = once[ 0 ];
+						once.RemoveAt( 0 );
+					}
+				}
+				if( reply != null || this.section.on_command.TryGetValue( id, out reply ) ){
 					sendAll( reply, payload );
 				}
 				if( this.section.ack != null ){
@@ -300,7 +362,7 @@ namespace GameServer{
 					KeyValuePair<string, string> answer = section.answers.FirstOrDefault( a => a.Key == "*" || plain_path.EndsWith( a.Key ) );
 					byte[] body = Encoding.UTF8.GetBytes( answer.Value ?? "" );
 					string status = answer.Key == null ? "404 Not Found" : "200 OK";
-					print( "[{0}] {1} {2} -> {3}", label, method, path, status );
+					printRequest( "[{0}] {1} {2} -> {3}", label, method, path, status );
 					string header = "HTTP/1.1 " + status + "\r\nContent-Type: application/octet-stream\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n";
 					byte[] header_bytes = Encoding.ASCII.GetBytes( header );
 					stream.Write( header_bytes, 0, header_bytes.Length );
