@@ -15,8 +15,8 @@ public class TutorialBase : MonoBehaviour
     {
         if (is_initialize == false)
         {
-            StartCoroutine(TweenUI.waitAndDo(0f, action));
             is_initialize = true;
+            StartCoroutine(TweenUI.waitAndDo(0f, action));
             return false;
         }
         return true;

@@ -41,6 +41,9 @@ public class MainMenuTutorial : TutorialBase
 
 		Managers.mainMenuSceneryUI().setCameraToBuilding(building);
 		addHelperFinger(string.Empty, null, item.getColliderTransform, TutorialPanel.SIZE_BTN_CASTLE, false, finger_id, "SceneLayer");
+		// in the tutorial only the building the finger points at takes the tap
+		if (Managers.tutorialManager().playTutorial)
+			item.setBlockTap(false);
 	}
 
 	// the building of the castle that leads to the location
