@@ -26,6 +26,7 @@ public static class InitModules
 		TopModel.initListeners();
 		PrizeForTopModel.initListeners();
 		SystemMessagesModel.initListeners();
+		InvictusArmorModel.initListeners();
 
 		ClientEventManagerBattle.initListeners();
 		ClientEventManagerBosses.initListeners();

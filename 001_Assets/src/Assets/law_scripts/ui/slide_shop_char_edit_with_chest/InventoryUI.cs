@@ -89,6 +89,10 @@ public class InventoryUI : MonoBehaviour, ITweenableUserItemUI {
 
     save_item_pos = transform.position;
     save_item_scale = transform.localScale;
+    if (user_item.isInvictusArmor) {
+      Managers.dlgManager().AddDlgInvictusArmor();
+      return;
+    }
     Managers.dlgManager().AddDlgImproveWear(user_item, this);
   }
 

@@ -109,6 +109,8 @@ public class ShopChestUI : MonoBehaviour, ITweenableUserItemUI {
       } else {
         Managers.dlgManager().AddDlgBuyItem(shop_item, false, this);
       }
+    } else if (user_item != null && user_item.isInvictusArmor) {
+      Managers.dlgManager().AddDlgInvictusArmor();
     } else if (user_item != null) {
       Managers.dlgManager().AddDlgImproveWear(user_item, this);
     }
