@@ -138,10 +138,15 @@ namespace UnityEngine
 			}
 		}
 
-		// The folder the game's files are run from (the build output, where Resources/ is copied).
+		// The folder the game's files are run from (the build output, where Resources/ is copied); in the editor, the
+		// project's Assets folder, which UNITY_ASSETS_PATH names when set (the editor's tools work on it).
 		public static string dataPath
 		{
-			get { return AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar); }
+			get
+			{
+				string assets = Environment.GetEnvironmentVariable("UNITY_ASSETS_PATH");
+				return (string.IsNullOrEmpty(assets) ? AppContext.BaseDirectory : assets).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+			}
 		}
 
 		public static string streamingAssetsPath
