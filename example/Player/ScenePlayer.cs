@@ -8,6 +8,12 @@
 //   tap PATH          touches the 3D object at PATH: OnMouseDown, OnMouseUpAsButton, OnMouseUp, as Unity sends them
 //   scroll PATH VALUE drags the tk2dUIScrollbar at PATH to VALUE (0..1)
 //   type PATH TEXT    types TEXT into the tk2dUITextInput at PATH (then the keyboard's "done")
+//   focus true|false  the game gets the focus back or loses it (the player leaves the game): OnApplicationFocus,
+//                     OnApplicationPause, as the device sends them
+//   inspect PATH SCRIPT.FIELD [VALUE]  the Unity editor's inspector (for the editor's tools: the cheat panels): sets the
+//                     field of the script on the object at PATH to VALUE, prints it; an object or script missing from
+//                     a placeholder is added (the editor's scene holds it)
+//   press PATH METHOD presses the inspector's button for METHOD of a script on the object at PATH
 //   step SECONDS      runs the frame loop that long, in step with the clock (the servers answer in real time)
 //   tree [PATH]       prints the active objects under PATH (all roots when none) with their texts
 //   quit              ends
@@ -77,6 +83,28 @@ namespace Player
 			new KeyValuePair<string, Type>( "TooltipStaticInfo", typeof( TooltipStaticInfoUI ) ),
 		};
 
+		// The scripts that parts of a prefab carry and that no code asks for: the prefab, the part's path in it, the script.
+		static readonly Tuple<string, string, Type>[] prefab_components = {
+			Tuple.Create( "DLGSettingLit", "SubTitle", typeof( SubTitle ) ),
+			Tuple.Create( "DLGSettingLit", "SubTitle", typeof( tk2dUIToggleButtonGroup ) ),
+			Tuple.Create( "DLGSettingLit", "SubTitle/content_present[0]/SettingGraphics", typeof( SettingGraphics ) ),
+			Tuple.Create( "DLGSettingLit", "SubTitle/content_present[1]/SettingAudio", typeof( SettingAudio ) ),
+			Tuple.Create( "DLGSettingLit", "SubTitle/content_present[1]/BtnOnOffSound", typeof( BtnOnOffSound ) ),
+			Tuple.Create( "DLGSettingLit", "SubTitle/content_present[2]/SettingMain", typeof( SettingMain ) ),
+			Tuple.Create( "DLGSettingLit", "SubTitle/content_present[2]/BtnSendAllLogsUI", typeof( BtnSendAllLogsUI ) ),
+			Tuple.Create( "DLGSettingLit", "SubTitle/content_present[3]/LangRadioGroupUI", typeof( LangRadioGroupUI ) ),
+			Tuple.Create( "DLGSettingLit", "SubTitle/content_present[3]/LangRadioGroupUI", typeof( tk2dUIToggleButtonGroup ) ),
+			Tuple.Create( "DLGSettingLit", "SubTitle/content_present[4]/SettingServerUI", typeof( SettingServerUI ) ),
+		};
+
+		// How many items a prefab's lists hold where the placeholders' few is not it: "PREFAB/Component.field" for a
+		// list field, "OBJECT/Component" for the items of that script under an object.
+		static readonly KeyValuePair<string, int>[] prefab_list_counts = {
+			new KeyValuePair<string, int>( "DLGSettingLit/SubTitle.content_present", 5 ),
+			new KeyValuePair<string, int>( "DLGHelpChapters/BtnHelpChapterUI", 6 ),
+			new KeyValuePair<string, int>( "IAParts/InvictusArmorPartUI", 15 ),
+		};
+
 		public ScenePlayer(TextWriter output)
 		{
 			this.output = output;
@@ -86,6 +114,20 @@ namespace Player
 		// scene-wide components, and Starter (on Managers, where the language dialog looks for it).
 		public void BuildScene()
 		{
+			// the prefabs' parts first: the managers load the prefabs as they wake
+			foreach (KeyValuePair<string, int> tabs in prefab_tabs)
+				Resources.placeholderListCounts[tabs.Key + "/SubTitle.tab_present"] = tabs.Value;
+			foreach (KeyValuePair<string, int> count in prefab_list_counts)
+				Resources.placeholderListCounts[count.Key] = count.Value;
+			foreach (Tuple<string, string, Type> part in prefab_components)
+			{
+				KeyValuePair<string, Type>[] parts;
+				Resources.placeholderComponents.TryGetValue(part.Item1, out parts);
+				parts = parts ?? new KeyValuePair<string, Type>[0];
+				Array.Resize(ref parts, parts.Length + 1);
+				parts[parts.Length - 1] = new KeyValuePair<string, Type>(part.Item2, part.Item3);
+				Resources.placeholderComponents[part.Item1] = parts;
+			}
 			foreach (string name in new[] { "Root2D", "3D", "DialogsCont", "BlackoutCont", "FlyObjRoot" })
 				new GameObject(name) { isPlaceholder = true };
 			// the UI camera, and under it the one that the dialogs showing 3D over the UI turn on
@@ -113,6 +155,8 @@ namespace Player
 			managers.AddComponent<ClientEventManagerBase>();
 			managers.AddComponent<NetworkErrorProcessor>();
 			managers.AddComponent<Starter>();
+			// the resources that fly over the UI (and the new hero's avatar): their manager is on the fly objects' root
+			GameObject.Find("FlyObjRoot").transform.Find("TweenUIResourcesManagerUI").gameObject.AddComponent<TweenUIResourcesManagerUI>();
 			// the up panel is on its container from the start: it listens for the player's data; the fast menu's
 			// button is in it
 			SceneManager scene = Managers.scnManager();
@@ -128,8 +172,6 @@ namespace Player
 			for (BuildingPositionControllerUI.Buildings building = BuildingPositionControllerUI.Buildings.MainMenu_Missions;
 				building <= BuildingPositionControllerUI.Buildings.MainMenu_Arena; building++)
 				scene.transform.Find("mainMenuCont/Caption_" + building).gameObject.AddComponent<MainMenuBuildingCaptionUI>().building_id = building;
-			foreach (KeyValuePair<string, int> tabs in prefab_tabs)
-				Resources.placeholderListCounts[tabs.Key + "/SubTitle.tab_present"] = tabs.Value;
 			foreach (KeyValuePair<string, Type> script in prefab_scripts)
 				Resources.placeholderScripts[script.Key] = script.Value;
 		}
@@ -179,6 +221,20 @@ namespace Player
 						input.SetFocus(false);
 					}
 					break;
+				case "focus":
+					EngineLoop.SendApplicationFocus(argument == "true");
+					EngineLoop.SendApplicationPause(argument != "true");
+					break;
+				case "inspect":
+					inspect(editorObject(argument), parts.Length > 2 ? parts[2] : "");
+					break;
+				case "press":
+					GameObject pressed = editorObject(argument);
+					if (pressed == null || parts.Length < 3)
+						output.WriteLine("no object at " + argument);
+					else
+						pressed.SendMessage(parts[2], SendMessageOptions.RequireReceiver);
+					break;
 				case "step":
 					Step(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture));
 					break;
@@ -216,6 +272,41 @@ namespace Player
 		public static GameObject Find(string path)
 		{
 			return string.IsNullOrEmpty(path) ? null : GameObject.Find("/" + path.Trim('/'));
+		}
+
+		// The object at PATH; under a placeholder root, made when missing (an object the editor's scene holds).
+		static GameObject editorObject(string path)
+		{
+			GameObject go = Find(path);
+			string[] names = (path ?? "").Trim('/').Split(new[] { '/' }, 2);
+			GameObject root = go == null && names.Length == 2 ? Find(names[0]) : null;
+			return go ?? (root != null && root.isPlaceholder ? root.transform.Find(names[1]).gameObject : null);
+		}
+
+		// SCRIPT.FIELD [VALUE]: sets the field (a number, an enum's name, a text) and prints it.
+		void inspect(GameObject go, string field_and_value)
+		{
+			string[] words = field_and_value.Split(new[] { ' ' }, 2);
+			string[] names = words[0].Split('.');
+			Type type = null;
+			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+				type = type ?? assembly.GetType(names[0]);
+			FieldInfo field = names.Length == 2 && type != null ? type.GetField(names[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
+			if (go == null || field == null || !typeof(Component).IsAssignableFrom(type))
+			{
+				output.WriteLine("no field " + words[0] + " to inspect");
+				return;
+			}
+			Component script = Array.Find(go.GetComponents<Component>(), c => type.IsInstanceOfType(c)) ?? (go.isPlaceholder ? go.AddComponent(type) : null);
+			if (script == null)
+			{
+				output.WriteLine("no " + names[0] + " at " + go.name);
+				return;
+			}
+			if (words.Length > 1)
+				field.SetValue(script, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, words[1])
+					: Convert.ChangeType(words[1], field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+			output.WriteLine(words[0] + " = " + field.GetValue(script));
 		}
 
 		T component<T>(string path) where T : Component
