@@ -28,10 +28,10 @@ public static class InitModules
 		SystemMessagesModel.initListeners();
 		InvictusArmorModel.initListeners();
 
-		ClientEventManagerBattle.initListeners();
-		ClientEventManagerBosses.initListeners();
-		ClientEventManagerInventory.initListeners();
-		ClientEventManagerDailyQuest.initListeners();
+		BattleModel.initListeners();
+		BossesModel.initListeners();
+		InventoryModel.initListeners();
+		DailyQuestModel.initListeners();
 	} // end initAllModules()
 
 } // end class InitModules
