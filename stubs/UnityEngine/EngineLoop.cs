@@ -116,6 +116,17 @@ namespace UnityEngine
 			Time.reset();
 		}
 
+		// the device's messages when the player leaves the game or comes back
+		public static void SendApplicationPause(bool pause) { sendToAll("OnApplicationPause", pause); }
+		public static void SendApplicationFocus(bool focus) { sendToAll("OnApplicationFocus", focus); }
+
+		static void sendToAll(string method_name, bool argument)
+		{
+			foreach (MonoBehaviour behaviour in behavioursSnapshot())
+				if (behaviour.m_on && !behaviour.m_destroyed)
+					sendMessage(behaviour, method_name, argument, true);
+		}
+
 		public static void SendApplicationQuit()
 		{
 			foreach (MonoBehaviour behaviour in behavioursSnapshot())
