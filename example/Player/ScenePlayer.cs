@@ -63,6 +63,7 @@ namespace Player
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI", typeof( SceneBase ) ),
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/ArenaOffline/ArenaOfflinePartUI", typeof( ArenaOfflinePartUI ) ),
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/Arena1x1/Arena1x1PartUI", typeof( Arena1x1PartUI ) ),
+			new KeyValuePair<string, Type>( "upContAva/TweenUIResourcesManagerUI", typeof( TweenUIResourcesManagerUI ) ),
 		};
 
 		// The tabs of the prefabs' tab bars (SubTitle.tab_present), as many as the dialog names.
@@ -85,6 +86,7 @@ namespace Player
 			new KeyValuePair<string, Type>( "TooltipInfo", typeof( TooltipDynamicInfoUI ) ),
 			new KeyValuePair<string, Type>( "TooltipMessage", typeof( TooltipMessageUI ) ),
 			new KeyValuePair<string, Type>( "TooltipStaticInfo", typeof( TooltipStaticInfoUI ) ),
+			new KeyValuePair<string, Type>( "RATING_ITEM_UI", typeof( RatingItemUIV2 ) ),
 		};
 
 		// The scripts that parts of a prefab carry and that no code asks for: the prefab, the part's path in it, the script.
@@ -159,8 +161,6 @@ namespace Player
 			managers.AddComponent<ClientEventManagerBase>();
 			managers.AddComponent<NetworkErrorProcessor>();
 			managers.AddComponent<Starter>();
-			// the resources that fly over the UI (and the new hero's avatar): their manager is on the fly objects' root
-			GameObject.Find("FlyObjRoot").transform.Find("TweenUIResourcesManagerUI").gameObject.AddComponent<TweenUIResourcesManagerUI>();
 			// the up panel is on its container from the start: it listens for the player's data; the fast menu's
 			// button is in it
 			SceneManager scene = Managers.scnManager();
