@@ -10,10 +10,14 @@ using Xunit;
 
 public class PlayedGame : IDisposable{
 	public readonly ScenarioServer server;
-	readonly string data_path = Path.Combine( Path.GetTempPath(), "game-start-" + Guid.NewGuid().ToString( "N" ) );
+	readonly string data_path;
+	readonly bool own_data;
 	readonly Process player;
 
-	public PlayedGame( string scenario ){
+	// data_path: the player's data folder, to start again on the data of an earlier game (kept); a fresh one when null
+	public PlayedGame( string scenario, string data_path = null ){
+		this.data_path = data_path ?? Path.Combine( Path.GetTempPath(), "game-start-" + Guid.NewGuid().ToString( "N" ) );
+		own_data = data_path == null;
 		server = new ScenarioServer( Path.Combine( AppContext.BaseDirectory, scenario ), 0, TextWriter.Null );
 		server.Start();
 		ProcessStartInfo start = new ProcessStartInfo( Environment.GetEnvironmentVariable( "DOTNET_HOST_PATH" ) ?? "dotnet" ){
@@ -22,7 +26,7 @@ public class PlayedGame : IDisposable{
 		start.ArgumentList.Add( "exec" );
 		start.ArgumentList.Add( Path.Combine( AppContext.BaseDirectory, "Player.dll" ) );
 		start.Environment[ "GAME_SERVER_HOST" ] = "127.0.0.1";	// every server address at this machine
-		start.Environment[ "UNITY_DATA_PATH" ] = data_path;	// a first start
+		start.Environment[ "UNITY_DATA_PATH" ] = this.data_path;	// a first start, unless data_path is given
 		player = Process.Start( start );
 		player.ErrorDataReceived += ( sender, e ) => { if( e.Data != null ){ lock( errors ){ errors.Append( e.Data ).Append( '\n' ); } } };
 		player.BeginErrorReadLine();
@@ -35,7 +39,9 @@ public class PlayedGame : IDisposable{
 		player.StandardInput.WriteLine( "quit" );
 		if( !player.WaitForExit( 10000 ) ){ player.Kill(); }
 		server.Stop();
-		try{ Directory.Delete( data_path, true ); }catch( IOException ){}
+		if( own_data ){
+			try{ Directory.Delete( data_path, true ); }catch( IOException ){}
+		}
 	}
 
 	// The start, as a new player takes it: the language (the system's, English), the one server, then the main
