@@ -6,6 +6,8 @@
 //                     scroll) the method its prefab names: its message goes to the nearest object from PATH up
 //                     that has METHOD
 //   tap PATH          touches the 3D object at PATH: OnMouseDown, OnMouseUpAsButton, OnMouseUp, as Unity sends them
+//   touch X Y         touches the screen at pixel X, Y (from the lower left) for one frame: a finger down there
+//                     (the mouse moves there with it), then up
 //   scroll PATH VALUE drags the tk2dUIScrollbar at PATH to VALUE (0..1)
 //   type PATH TEXT    types TEXT into the tk2dUITextInput at PATH (then the keyboard's "done")
 //   focus true|false  the game gets the focus back or loses it (the player leaves the game): OnApplicationFocus,
@@ -111,6 +113,9 @@ namespace Player
 			new KeyValuePair<string, int>( "IAParts/InvictusArmorPartUI", 15 ),
 		};
 
+		// The scripts that sit on a UI rectangle (RectTransform) in their prefabs.
+		static readonly Type[] rect_scripts = { typeof(ChatMessageElementUI), typeof(ChatMentionedPersonElementUI) };
+
 		public ScenePlayer(TextWriter output)
 		{
 			this.output = output;
@@ -178,6 +183,7 @@ namespace Player
 				scene.transform.Find("mainMenuCont/Caption_" + building).gameObject.AddComponent<MainMenuBuildingCaptionUI>().building_id = building;
 			foreach (KeyValuePair<string, Type> script in prefab_scripts)
 				Resources.placeholderScripts[script.Key] = script.Value;
+			Resources.placeholderRects.UnionWith(rect_scripts);
 		}
 
 		// Runs one command; false after quit.
@@ -210,6 +216,14 @@ namespace Player
 					else
 						foreach (string message in new[] { "OnMouseDown", "OnMouseUpAsButton", "OnMouseUp" })
 							touched.SendMessage(message, SendMessageOptions.DontRequireReceiver);
+					break;
+				case "touch":
+					Vector3 position = new Vector3(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture),
+						float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture), 0f);
+					Input.SetTouches(new Touch { position = position, phase = TouchPhase.Began });
+					EngineLoop.Step(FRAME_TIME);
+					Input.SetTouches();
+					EngineLoop.Step(FRAME_TIME);
 					break;
 				case "scroll":
 					tk2dUIScrollbar scrollbar = component<tk2dUIScrollbar>(argument);

@@ -136,6 +136,8 @@ namespace UnityEngine
 		// while the copy is being woken, it wakes in its turn, after the one whose Awake asked for it.
 		static Component made(GameObject go, Type type)
 		{
+			if (Resources.placeholderRects.Contains(type))
+				go.addComponent(typeof(RectTransform));
 			Component component = EngineLoop.addWhileWaking(go, type);
 			if (component == null)
 				EngineLoop.wake(go, () => awakenInCopy(component = go.addComponent(type)));
