@@ -36,7 +36,8 @@ namespace UnityEngine
 		static readonly Dictionary<string, Object> s_loaded = new Dictionary<string, Object>();
 
 		// Stand-in only: what a prefab that is not in the repo holds where its name does not tell (the example
-		// player, which plays the prefabs' part, fills these in): the script a placeholder of that name carries,
+		// player, which plays the prefabs' part, fills these in): the script a placeholder of that name (or of a path
+		// ending so, "PARENT/NAME") carries,
 		// the children (paths) it is made with (the prefab and those children then hold, of the game's scripts, only
 		// the one placeholderScripts names for each),
 		public static readonly Dictionary<string, Type> placeholderScripts = new Dictionary<string, Type>();
