@@ -39,7 +39,7 @@ namespace UnityEngine
 		// player, which plays the prefabs' part, fills these in): the script a placeholder of that name (or of a path
 		// ending so, "PARENT/NAME") carries,
 		// the children (paths) it is made with (the prefab and those children then hold, of the game's scripts, only
-		// the one placeholderScripts names for each),
+		// the one placeholderScripts names for each; a script's name: the children under the script),
 		public static readonly Dictionary<string, Type> placeholderScripts = new Dictionary<string, Type>();
 		public static readonly Dictionary<string, string[]> placeholderChildren = new Dictionary<string, string[]>();
 		// the scripts its parts carry that no code asks for (child path, "" for the prefab itself; script),
@@ -48,8 +48,11 @@ namespace UnityEngine
 		// object; the names without "(Clone)"; "PREFAB/PATH/Transform.localPosition" places a placeholder child),
 		public static readonly Dictionary<string, object> placeholderValues = new Dictionary<string, object>();
 		// and how many items a list of its components holds where that is not the placeholders' few:
-		// "PREFAB/Component.field" -> count, and "OBJECT/Component" -> the count of that script its children carry
+		// "PREFAB/Component.field" -> count (a list of values too: that many default values), and
+		// "PART/Component" -> how many of a script's items a part (or the prefab it is in) holds (GetComponentsInChildren)
 		public static readonly Dictionary<string, int> placeholderListCounts = new Dictionary<string, int>();
+		// the other part of the prefab that a field points at: "PREFAB/Component.field" -> its path in PREFAB,
+		public static readonly Dictionary<string, string> placeholderLinks = new Dictionary<string, string>();
 		// and the scripts that sit on a UI rectangle in their prefabs: a placeholder given one is a RectTransform
 		public static readonly HashSet<Type> placeholderRects = new HashSet<Type>();
 
