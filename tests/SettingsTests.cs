@@ -1,6 +1,7 @@
-// Settings through the start (see PlayedGame): the graphics quality and the language changed in the settings
-// dialog, the nickname refused then taken, the server chosen again; after a restart on the same data the game
-// starts in the chosen language and the dialog shows the values chosen.
+// Settings through the start (see PlayedGame): the graphics quality, the notifications (planned when the player
+// leaves the game) and the language changed in the settings dialog, the nickname refused then taken, the server
+// chosen again; after a restart on the same data the game starts in the chosen language and the dialog shows the
+// values chosen.
 using System;
 using System.IO;
 using System.Linq;
@@ -9,6 +10,7 @@ using Xunit;
 public class SettingsTests{
 	const string DLG = "DialogsCont/DLGSettingLit";
 	const string QUALITY = DLG + "/SubTitle/content_present[0]/SettingGraphics/slider_quality_mode";
+	const string NOTIFICATIONS = DLG + "/SubTitle/content_present[2]/SettingMain/slider_notifications_mode";
 
 	[ Fact ]
 	public void settingsChangeTheGameAndStayAfterARestart(){
@@ -25,6 +27,14 @@ public class SettingsTests{
 				game.run( "wire " + QUALITY + "/scrollbar OnEndScroll" );
 				game.run( "scroll " + QUALITY + "/scrollbar 0" );
 				Assert.Equal( "txt_value \"Низкое\"\n", game.tree( QUALITY + "/txt_value" ) );
+
+				// notifications for all events: planned when the player leaves the game (the log lines say so)
+				game.run( "wire " + NOTIFICATIONS + "/scrollbar OnEndScroll" );
+				game.run( "scroll " + NOTIFICATIONS + "/scrollbar 1" );
+				Assert.Equal( "txt_value \"Все\"\n", game.tree( NOTIFICATIONS + "/txt_value" ) );
+				game.run( "focus false" );
+				game.waitFor( () => game.server.ReceivedRequests().Any( r => r.Contains( "HOGNotifications.scheduleLocalNotification()" ) ) );
+				game.run( "focus true" );
 
 				// language: Russian, the dialog's texts at once, the others when it closes
 				game.run( "click " + DLG + "/SubTitle/toggleBtns[3]" );
