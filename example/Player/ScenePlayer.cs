@@ -10,6 +10,12 @@
 //                     (the mouse moves there with it), then up
 //   scroll PATH VALUE drags the tk2dUIScrollbar at PATH to VALUE (0..1)
 //   type PATH TEXT    types TEXT into the tk2dUITextInput at PATH (then the keyboard's "done")
+//   focus true|false  the game gets the focus back or loses it (the player leaves the game): OnApplicationFocus,
+//                     OnApplicationPause, as the device sends them
+//   inspect PATH SCRIPT.FIELD [VALUE]  the Unity editor's inspector (for the editor's tools: the cheat panels): sets the
+//                     field of the script on the object at PATH to VALUE, prints it; an object or script missing from
+//                     a placeholder is added (the editor's scene holds it)
+//   press PATH METHOD presses the inspector's button for METHOD of a script on the object at PATH
 //   step SECONDS      runs the frame loop that long, in step with the clock (the servers answer in real time)
 //   tree [PATH]       prints the active objects under PATH (all roots when none) with their texts
 //   quit              ends
@@ -137,7 +143,7 @@ namespace Player
 		// How many items the prefabs' lists hold where the code counts on them: "PREFAB/Component.field" (a list
 		// field, of objects or of values), "PART/Component" (the script's items under the part or the prefab): the
 		// hero info's tabs, inventory places and rows; a team's five places, the tournament's three variants; the bank's
-		// five basic offers.
+		// five basic offers; the settings' five tabs, the help's six chapters, the invictus armor's fifteen parts.
 		static readonly KeyValuePair<string, int>[] prefab_lists = {
 			new KeyValuePair<string, int>( "heroInfoCont/CharEditAnimator.buttons", 4 ),
 			new KeyValuePair<string, int>( "heroInfoCont/CharEditAnimator.fluently_list", 4 ),
@@ -153,6 +159,9 @@ namespace Player
 			new KeyValuePair<string, int>( "ContentTeam0/AvaContentPrepareBattle", 5 ),
 			new KeyValuePair<string, int>( "ArenaOfflinePartUI/VariantOfflineArenaUI", 3 ),
 			new KeyValuePair<string, int>( "BasicOffers/OfferBasicUI", 5 ),
+			new KeyValuePair<string, int>( "DLGSettingLit/SubTitle.content_present", 5 ),
+			new KeyValuePair<string, int>( "DLGHelpChapters/BtnHelpChapterUI", 6 ),
+			new KeyValuePair<string, int>( "IAParts/InvictusArmorPartUI", 15 ),
 		};
 
 		// The values that the prefabs' parts hold in their scripts' fields ("PREFAB/PATH/Component.field", PATH down to
@@ -185,6 +194,17 @@ namespace Player
 				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/SubscriptionHotOffers/SubscriptionUI[1]", typeof( SubscriptionUI ) ),
 				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/SubscriptionHotOffers/SubscriptionUI[2]", typeof( SubscriptionUI ) ),
 				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/SubscriptionHotOffers/SubscriptionUI[3]", typeof( SubscriptionUI ) ) } ),
+			new KeyValuePair<string, KeyValuePair<string, Type>[]>( "DLGSettingLit", new[] {
+				new KeyValuePair<string, Type>( "SubTitle", typeof( SubTitle ) ),
+				new KeyValuePair<string, Type>( "SubTitle", typeof( tk2dUIToggleButtonGroup ) ),
+				new KeyValuePair<string, Type>( "SubTitle/content_present[0]/SettingGraphics", typeof( SettingGraphics ) ),
+				new KeyValuePair<string, Type>( "SubTitle/content_present[1]/SettingAudio", typeof( SettingAudio ) ),
+				new KeyValuePair<string, Type>( "SubTitle/content_present[1]/BtnOnOffSound", typeof( BtnOnOffSound ) ),
+				new KeyValuePair<string, Type>( "SubTitle/content_present[2]/SettingMain", typeof( SettingMain ) ),
+				new KeyValuePair<string, Type>( "SubTitle/content_present[2]/BtnSendAllLogsUI", typeof( BtnSendAllLogsUI ) ),
+				new KeyValuePair<string, Type>( "SubTitle/content_present[3]/LangRadioGroupUI", typeof( LangRadioGroupUI ) ),
+				new KeyValuePair<string, Type>( "SubTitle/content_present[3]/LangRadioGroupUI", typeof( tk2dUIToggleButtonGroup ) ),
+				new KeyValuePair<string, Type>( "SubTitle/content_present[4]/SettingServerUI", typeof( SettingServerUI ) ) } ),
 		};
 
 		// The other part of the prefab that a field points at ("PREFAB/Component.field" -> its path in PREFAB).
@@ -255,6 +275,8 @@ namespace Player
 		public void BuildScene()
 		{
 			// what the prefabs' parts hold, before DlgManager loads the dialogs' prefabs as it wakes
+			foreach (KeyValuePair<string, int> tabs in prefab_tabs)
+				Resources.placeholderListCounts[tabs.Key + "/SubTitle.tab_present"] = tabs.Value;
 			foreach (KeyValuePair<string, int> list in prefab_lists)
 				Resources.placeholderListCounts[list.Key] = list.Value;
 			foreach (KeyValuePair<string, object> value in prefab_values)
@@ -309,8 +331,6 @@ namespace Player
 			for (BuildingPositionControllerUI.Buildings building = BuildingPositionControllerUI.Buildings.MainMenu_Missions;
 				building <= BuildingPositionControllerUI.Buildings.MainMenu_Arena; building++)
 				scene.transform.Find("mainMenuCont/Caption_" + building).gameObject.AddComponent<MainMenuBuildingCaptionUI>().building_id = building;
-			foreach (KeyValuePair<string, int> tabs in prefab_tabs)
-				Resources.placeholderListCounts[tabs.Key + "/SubTitle.tab_present"] = tabs.Value;
 			foreach (KeyValuePair<string, Type> script in prefab_scripts)
 				Resources.placeholderScripts[script.Key] = script.Value;
 			foreach (KeyValuePair<string, string[]> parts in prefab_parts)
@@ -412,6 +432,20 @@ namespace Player
 						input.SetFocus(false);
 					}
 					break;
+				case "focus":
+					EngineLoop.SendApplicationFocus(argument == "true");
+					EngineLoop.SendApplicationPause(argument != "true");
+					break;
+				case "inspect":
+					inspect(editorObject(argument), parts.Length > 2 ? parts[2] : "");
+					break;
+				case "press":
+					GameObject pressed = editorObject(argument);
+					if (pressed == null || parts.Length < 3)
+						output.WriteLine("no object at " + argument);
+					else
+						pressed.SendMessage(parts[2], SendMessageOptions.RequireReceiver);
+					break;
 				case "step":
 					Step(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture));
 					break;
@@ -511,6 +545,41 @@ namespace Player
 		{
 			foreach (Transform child in parent)
 				yield return child;
+		}
+
+		// The object at PATH; under a placeholder root, made when missing (an object the editor's scene holds).
+		static GameObject editorObject(string path)
+		{
+			GameObject go = Find(path);
+			string[] names = (path ?? "").Trim('/').Split(new[] { '/' }, 2);
+			GameObject root = go == null && names.Length == 2 ? Find(names[0]) : null;
+			return go ?? (root != null && root.isPlaceholder ? root.transform.Find(names[1]).gameObject : null);
+		}
+
+		// SCRIPT.FIELD [VALUE]: sets the field (a number, an enum's name, a text) and prints it.
+		void inspect(GameObject go, string field_and_value)
+		{
+			string[] words = field_and_value.Split(new[] { ' ' }, 2);
+			string[] names = words[0].Split('.');
+			Type type = null;
+			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+				type = type ?? assembly.GetType(names[0]);
+			FieldInfo field = names.Length == 2 && type != null ? type.GetField(names[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
+			if (go == null || field == null || !typeof(Component).IsAssignableFrom(type))
+			{
+				output.WriteLine("no field " + words[0] + " to inspect");
+				return;
+			}
+			Component script = Array.Find(go.GetComponents<Component>(), c => type.IsInstanceOfType(c)) ?? (go.isPlaceholder ? go.AddComponent(type) : null);
+			if (script == null)
+			{
+				output.WriteLine("no " + names[0] + " at " + go.name);
+				return;
+			}
+			if (words.Length > 1)
+				field.SetValue(script, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, words[1])
+					: Convert.ChangeType(words[1], field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+			output.WriteLine(words[0] + " = " + field.GetValue(script));
 		}
 
 		T component<T>(string path) where T : Component
