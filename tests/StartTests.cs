@@ -14,6 +14,10 @@ public class StartTests{
 		Assert.Contains( "txt_money_crystal \"67\"", up_panel );
 		Assert.Contains( "LevelInfoUI\n    tk2dTextMesh \"7\"", up_panel );
 		Assert.Equal( "DialogsCont\n", game.tree( "DialogsCont" ) );	// no error dialog
+
+		// a building the player's level does not open yet only says from which level it opens
+		game.run( "tap Managers/mainMenuCont3d/MainMenuSceneryUI/Main_Castle_Arena(Clone)/BoxCollider" );
+		game.waitFor( () => game.tree( "DialogsCont/TooltipMessage" ).Contains( string.Format( BaseS.AVAILABLE_FROM_LVL_SQUAD, 9 ) ) );
 		Assert.Equal( "", game.errors.ToString() );
 
 		var received = game.server.ReceivedCommands();

@@ -51,6 +51,7 @@ namespace Player
 			new KeyValuePair<string, Type>( "mainMenuCont/BankMenuUI", typeof( BankMenuUI ) ),
 			new KeyValuePair<string, Type>( "missionCont/MissionContUI", typeof( MissionContUI ) ),
 			new KeyValuePair<string, Type>( "mainMapCont/MapOfMapsController", typeof( MapOfMapsController ) ),
+			new KeyValuePair<string, Type>( "mainMapCont/MapOfMapsController", typeof( SceneBase ) ),
 			new KeyValuePair<string, Type>( "workShopCont/WorkshopPanelUI", typeof( WorkshopPanelUI ) ),
 			new KeyValuePair<string, Type>( "workShopCont/WorkshopPanelUI", typeof( SceneBase ) ),
 			new KeyValuePair<string, Type>( "brigadeCont/BrigadePanelUI", typeof( SceneBase ) ),
