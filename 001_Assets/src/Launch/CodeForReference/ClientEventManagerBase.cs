@@ -16,7 +16,9 @@ public class ClientEventManagerBase : MonoBehaviour {
 				return;
 			}
 			try {
-				invoke_list.ForEach( x => x.dl.DynamicInvoke( x.param ) );
+				for ( int i = 0; i < invoke_list.Count; ++i ) {	// the events a handler adds run in this frame too
+					invoke_list[i].dl.DynamicInvoke( invoke_list[i].param );
+				}
 			} catch (System.Reflection.TargetParameterCountException ex) {
 				printError (ex);
 			} catch (System.ArgumentException ex) {
