@@ -130,4 +130,16 @@ public class ProtocolTests : IDisposable{
 			ClientEventManagerMain.onViewerMoney -= listener;
 		}
 	}
+
+	// an event that a handler raises (a command sent raises onOutCommand) runs in the same frame, and so do the rest
+	[ Fact ]
+	public void eventRaisedByAHandlerRunsWithTheRestOfTheFrame(){
+		new GameObject( "Events" ).AddComponent<ClientEventManagerBase>();
+		System.Collections.Generic.List<int> ran = new System.Collections.Generic.List<int>();
+		Action<int> record = i => ran.Add( i );
+		ClientEventManagerBase.invoke( (Action)( () => { ran.Add( 1 ); ClientEventManagerBase.invoke( record, 3 ); } ) );
+		ClientEventManagerBase.invoke( record, 2 );
+		EngineLoop.Step( 0.02f );
+		Assert.Equal( new[]{ 1, 2, 3 }, ran );
+	}
 }
