@@ -1,5 +1,5 @@
 // Tasks, awards, the prize calendar and the daily quest through the start (see PlayedGame): the calendar's day
-// taken, the task the server then reports done taken from the tasks, the daily quest's prize taken.
+// taken, the task the server then reports done taken from the tasks (their list refreshed), the daily quest's prize taken.
 using System.Linq;
 using Xunit;
 
@@ -27,6 +27,7 @@ public class TasksTests{
 		game.run( "step 1" );
 		game.clickWhenShown( "DialogsCont/DLGAwardCommon/btn_ok" );
 		game.waitFor( () => game.tree( "Managers/upCont" ).Contains( "txt_money_crystal \"5005\"" ) );
+		game.waitFor( () => game.tree( "DialogsCont/DLGTasksLit/TasksContent/contentContainer" ).Contains( "tk2dTextMesh \"7/14\"" ) );	// the tasks under it: the next level
 		game.clickWhenShown( "DialogsCont/DLGTasksLit/btn_close" );
 
 		// the daily quest's points from the server: its prize taken

@@ -167,7 +167,7 @@ namespace Player
 
 		// The values that the prefabs' parts hold in their scripts' fields ("PREFAB/PATH/Component.field", PATH down to
 		// the script's object): which stat each row of the souls tab raises, which potion each row of the trophies uses,
-		// which hot subscription each of the bank's sells.
+		// which hot subscription each of the bank's sells, the tasks dialog staying under an award.
 		static readonly KeyValuePair<string, object>[] prefab_values = {
 			new KeyValuePair<string, object>( "souls_part/ParamsUperBySoulUI[0]/ParamsUperBySoulUI.stats_type", StatsType.HEALTH ),
 			new KeyValuePair<string, object>( "souls_part/ParamsUperBySoulUI[1]/ParamsUperBySoulUI.stats_type", StatsType.MANA ),
@@ -182,6 +182,8 @@ namespace Player
 			new KeyValuePair<string, object>( "SubscriptionHotOffers/SubscriptionUI[1]/SubscriptionUI.subscription_id", SubscriptionId.SI_HOT_2 ),
 			new KeyValuePair<string, object>( "SubscriptionHotOffers/SubscriptionUI[2]/SubscriptionUI.subscription_id", SubscriptionId.SI_HOT_3 ),
 			new KeyValuePair<string, object>( "SubscriptionHotOffers/SubscriptionUI[3]/SubscriptionUI.subscription_id", SubscriptionId.SI_HOT_4 ),
+			// the tasks stay under the award dialog of a task (hidden, their rows would go)
+			new KeyValuePair<string, object>( "DLGTasksLit/DlgTasks.hide_of_another_dlg_open", false ),
 		};
 
 		// The scripts that the prefabs' parts carry where no code asks for them (child path; script).
