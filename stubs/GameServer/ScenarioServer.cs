@@ -4,8 +4,8 @@
 // 127.0.0.1 at the scenario's ports, speaks the game's framing (ServerLib.Token, CommandFlagsChecker,
 // HeaderProcessor.generateHeader) in both directions, prints every command it receives with its id,
 // the name the scenario gives it and its payload bytes, and sends what the scenario says: on connect,
-// in answer to each client command, an ack after each command and timed commands (the pings). It
-// computes no game rules.
+// in answer to each client command (as late as across a network), an ack after each command and timed commands
+// (the pings). It computes no game rules.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -29,6 +29,9 @@ namespace GameServer{
 		private const ushort CMD_CONST_LONG_COMMAND = 0x8000;
 		private const ushort CMD_CONST_DONT_HAVE_DEBUG_IDX = 0x4000;
 		private const ushort CMD_NO_FLAGS_MASK = 0x1000 - 1;
+		// the time an answer takes across the network: the game's socket thread reads it once the game is out of the call
+		// that sent the command (a dialog that starts listening after its command is sent hears the answer)
+		private const int LATENCY_MS = 50;
 
 		private readonly Scenario scenario;
 		private readonly int port_offset;
@@ -283,9 +286,12 @@ namespace GameServer{
 						once.RemoveAt( 0 );
 					}
 				}
+				if( to_payload != null || reply != null || this.section.on_command.TryGetValue( id, out reply ) ){
+					Thread.Sleep( LATENCY_MS );
+				}
 				if( to_payload != null ){
 					sendAll( to_payload.steps, payload );	// the reply to this payload, in place of the command's others
-				}else if( reply != null || this.section.on_command.TryGetValue( id, out reply ) ){
+				}else if( reply != null ){
 					sendAll( reply, payload );
 				}
 				this.earlier[ id ] = payload;
