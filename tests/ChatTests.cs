@@ -13,8 +13,7 @@ public class ChatTests{
 			game.run( "touch " + corner );
 		}
 		game.clickWhenShown( "DialogsCont/DLGConfirmToChooseServer/btn_ok" );
-		game.clickWhenShown( "DialogsCont/DLGChooseServer/ContentDlg/Content/ScrollContent/contentContainer/CHOOSE_SERVER(Clone)" );
-		game.clickWhenShown( "DialogsCont/DLGChooseServer/btn_ok" );
+		game.chooseServer();
 		game.clickWhenShown( "DialogsCont/DLGDailyQuestInfo/btn_close" );
 	}
 

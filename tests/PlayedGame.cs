@@ -48,9 +48,16 @@ public class PlayedGame : IDisposable{
 	// menu's scenery loaded, nothing loading or waiting for the server.
 	public void toMainMenu(){
 		clickWhenShown( "DialogsCont/DLGPrepareSettingLit/btn_ok" );
-		clickWhenShown( "DialogsCont/DLGChooseServer/ContentDlg/Content/ScrollContent/contentContainer/CHOOSE_SERVER(Clone)" );
-		clickWhenShown( "DialogsCont/DLGChooseServer/btn_ok" );
+		chooseServer();
 		waitFor( () => tree( "Managers/mainMenuCont3d" ).Contains( "MainMenuSceneryUI" ) && !tree( "Managers/loadingCont" ).Contains( "TextLoading" ) );
+	}
+
+	// The one server of the list, once its level page has answered (the game then recommends it), and "OK".
+	public void chooseServer(){
+		const string ROW = "DialogsCont/DLGChooseServer/ContentDlg/Content/ScrollContent/contentContainer/CHOOSE_SERVER(Clone)";
+		waitFor( () => tree( ROW ).Contains( "GlowRecommended" ) );
+		Assert.Equal( "", run( "click " + ROW ) );
+		clickWhenShown( "DialogsCont/DLGChooseServer/btn_ok" );
 	}
 
 	public void clickWhenShown( string path ){

@@ -65,8 +65,7 @@ public class SettingsTests{
 				game.run( "wire " + DLG + "/SubTitle onChange" );
 				game.run( "click " + DLG + "/SubTitle/toggleBtns[4]" );
 				game.run( "click " + DLG + "/SubTitle/content_present[4]/SettingServerUI/SelectServer" );
-				game.clickWhenShown( "DialogsCont/DLGChooseServer/ContentDlg/Content/ScrollContent/contentContainer/CHOOSE_SERVER(Clone)" );
-				game.clickWhenShown( "DialogsCont/DLGChooseServer/btn_ok" );
+				game.chooseServer();
 				game.waitFor( () => game.server.ReceivedCommands().Count( c => c.server == "main" && c.id == 1 ) == 2 );
 				game.waitFor( () => game.tree( "DialogsCont" ) == "DialogsCont\n" && game.tree( "Managers/upCont" ).Contains( "VipTitle" ) );
 				Assert.Equal( "", game.errors.ToString() );
@@ -74,8 +73,7 @@ public class SettingsTests{
 
 			// a restart on the same data: no language choice, the texts Russian, the quality as chosen
 			using( PlayedGame again = new PlayedGame( "player.scenario", data_path ) ){
-				again.clickWhenShown( "DialogsCont/DLGChooseServer/ContentDlg/Content/ScrollContent/contentContainer/CHOOSE_SERVER(Clone)" );
-				again.clickWhenShown( "DialogsCont/DLGChooseServer/btn_ok" );
+				again.chooseServer();
 				again.waitFor( () => again.tree( "Managers/upCont/upContButtonFastMenu/TxtName" ) == "TxtName \"Меню\"\n" );
 				openSettings( again );
 				Assert.Equal( "txt_title \"Настройки\"\n", again.tree( DLG + "/txt_title" ) );
