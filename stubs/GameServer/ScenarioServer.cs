@@ -286,12 +286,13 @@ namespace GameServer{
 						once.RemoveAt( 0 );
 					}
 				}
-				if( to_payload != null || reply != null || this.section.on_command.TryGetValue( id, out reply ) ){
-					Thread.Sleep( LATENCY_MS );
-				}
 				if( to_payload != null ){
-					sendAll( to_payload.steps, payload );	// the reply to this payload, in place of the command's others
-				}else if( reply != null ){
+					reply = to_payload.steps;	// the reply to this payload, in place of the command's others
+				}else if( reply == null ){
+					this.section.on_command.TryGetValue( id, out reply );
+				}
+				if( reply != null ){
+					Thread.Sleep( LATENCY_MS );
 					sendAll( reply, payload );
 				}
 				this.earlier[ id ] = payload;
