@@ -1,11 +1,11 @@
 // The tops and another player through the start (see PlayedGame): the hall of glory's tops, a row's player shown
-// and the viewing ended on closing.
+// and closed.
 using System.Linq;
 using Xunit;
 
 public class TopsTests{
 	[ Fact ]
-	public void topRowShowsAnotherPlayerAndClosingEndsTheViewing(){
+	public void topRowShowsAnotherPlayerThenClosed(){
 		using PlayedGame game = new PlayedGame( "player.scenario" );
 		game.toMainMenu();
 		game.clickWhenShown( "DialogsCont/DLGDailyQuestInfo/btn_close" );
@@ -21,7 +21,7 @@ public class TopsTests{
 		game.waitFor( () => game.tree( "DialogsCont/DLGViewAnotherPerson" ).Contains( "txt_title \"Valkyrie\"" ) );
 		Assert.Contains( "TextValue \"600000\"", game.tree( "DialogsCont/DLGViewAnotherPerson" ) );
 		game.run( "click DialogsCont/DLGViewAnotherPerson/btn_close" );
-		game.waitFor( () => game.server.ReceivedCommands().Any( c => c.id == 11 ) );
+		game.waitFor( () => !game.tree( "DialogsCont" ).Contains( "DLGViewAnotherPerson" ) );
 		Assert.Equal( "", game.errors.ToString() );
 
 		var asked = game.server.ReceivedCommands().First( c => c.id == 10 );

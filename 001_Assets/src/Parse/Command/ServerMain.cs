@@ -77,12 +77,6 @@ public static class ServerMain
    }
 
    //////////////////////////////////////////////////////////////////////
-   public static bool finishUserInfoViewing ()
-   {
-      return Send.call_nodata (CommandFromClient.FINISH_USER_INFO_VIEWING, 0);
-   }
-
-   //////////////////////////////////////////////////////////////////////
    public static bool buyEnergyFull ()
    {
       return Send.call_nodata (CommandFromClient.BUY_ENERGY_FULL, 0);

@@ -446,7 +446,6 @@ public struct DialogsS
 	
 	
 	public static string TOOLTIP_GO_TO_PERSON_INFO = "Показать информацию об игроке";
-	public static string TOOLTIP_PERSON_NOT_FOUND = "Игрок не найден";
 	public static string TOOLTIP_GO_TO_SETTING = "Открыть Настройки";
 		
 	public static string TOOLTIP_SPEED_BATTLE = "Изменить скорость анимации";

@@ -56,13 +56,6 @@ public class DlgViewAnotherPerson : DlgBase
         tm_game_time.gameObject.SetActive(is_my_uid);
     }
 
-    public override void closeDlg()
-    {
-        if (!is_my_uid)
-            MainModel.finishUserInfoViewing();
-        base.closeDlg();
-    }
-
     void onNameChanged()
     {
         setTitle(MainModel.getPersonName(another_person));

@@ -584,11 +584,6 @@ public static class MainModel
         return ServerMain.getAnotherPersonInfo(uid);
     }
 
-    public static bool finishUserInfoViewing()
-    {
-        return ServerMain.finishUserInfoViewing();
-    }
-
     public static bool getAnotherPersonInfo(ulong uid)
     {
         return getAnotherPersonInfo(new BigUid(uid, 0));

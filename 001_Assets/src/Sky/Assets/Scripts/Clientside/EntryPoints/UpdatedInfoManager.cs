@@ -95,7 +95,6 @@ public class UpdatedInfoManager : MonoBehaviour
 
 		// Share link
 		ClientEventManagerMain.onAnotherPersonInfo += onAnotherUserInfo;
-		ClientEventManagerMain.onPersonNotFound += onPersonNotFound;
 
 		// BankModel
 		ClientEventManagerBank.onOffers += onOffers;
@@ -143,7 +142,6 @@ public class UpdatedInfoManager : MonoBehaviour
 
 		// Share link
 		ClientEventManagerMain.onAnotherPersonInfo -= onAnotherUserInfo;
-		ClientEventManagerMain.onPersonNotFound -= onPersonNotFound;
 
 		// BankModel
 		ClientEventManagerBank.onOffers -= onOffers;
@@ -201,10 +199,6 @@ public class UpdatedInfoManager : MonoBehaviour
 	void onAnotherUserInfo(HumanPerson another_user)
 	{
 		Managers.dlgManager().addDlgViewAnotherPerson(another_user);
-	}
-	void onPersonNotFound(BigUid big_uid)
-	{
-		Managers.tipManager().AddTooltipMessage(DialogsS.TOOLTIP_PERSON_NOT_FOUND);
 	}
 
 	// On Awards got ///////////////////////
