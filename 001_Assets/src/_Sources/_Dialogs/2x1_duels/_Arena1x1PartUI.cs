@@ -122,8 +122,6 @@ public class Arena1x1PartUI : MonoBehaviour
     ClientEventManagerArena.onArena1x1_Counts        += onArena1x1_Counts;
     ClientEventManagerArena.onArena1x1_StatusChanged += onArena1X1StatusChanged;
     ClientEventManagerArena.onArena1x1_BattleFound   += onArena1x1_BattleFound;
-    ClientEventManagerArena.onArena1x1_AreYouReady   += onArena1x1_BattleFound;
-    ClientEventManagerArena.onArena1x1_NoBattle      += onArena1x1_NoBattle;
     ClientEventManagerArena.onArena1x1_AllWeights    += onArena1x1_AllWeights;
 
     showSearchContent(false);
@@ -142,8 +140,6 @@ public class Arena1x1PartUI : MonoBehaviour
     ClientEventManagerArena.onArena1x1_Counts -= onArena1x1_Counts;
     ClientEventManagerArena.onArena1x1_StatusChanged -= onArena1X1StatusChanged;
     ClientEventManagerArena.onArena1x1_BattleFound   -= onArena1x1_BattleFound;
-    ClientEventManagerArena.onArena1x1_AreYouReady   -= onArena1x1_BattleFound;
-    ClientEventManagerArena.onArena1x1_NoBattle      -= onArena1x1_NoBattle;
     ClientEventManagerArena.onArena1x1_AllWeights -= onArena1x1_AllWeights;
 
     MonoBehaviourExpands.myStopCoroutine(this, ref timer_coroutine);
@@ -198,11 +194,6 @@ public class Arena1x1PartUI : MonoBehaviour
     Dbg.logFormat("Arena1x1PartUI.onArena1x1_BattleFound()");
     Arena1x1.search_wager_type = BattleArena1x1WagerType.A1X1_NONE;
     Managers.blockedGUI().blockClient(ArenaS.ARENA_ONLINE_WAITING_FOR_BATTLE);
-  }
-
-  private void onArena1x1_NoBattle()
-  {
-    onArena1X1StatusChanged(BattleArena1x1WagerType.A1X1_NONE);
   }
 
   private void onArena1x1_AllWeights(InSearchInfo weights)

@@ -278,7 +278,6 @@ public class AddingHandlers
 		hh.addHandler(83										, ArenaHandlers.arenaOfflineFreeInfo			);
 		hh.addHandler(84										, ArenaHandlers.arenaOfflineReflectedAttacks	);
 		hh.addHandler(85										, ArenaHandlers.arenaOfflineWonYouCount			);
-		hh.addHandler(86										, ArenaHandlers.arenaOfflineYouWinFast			);
 		hh.addHandler(87										, ArenaHandlers.arenaOfflinePaidBattlesPerDay	);
 		hh.addHandler(16										, ArenaHandlers.onViewerPlaceInTop				);
 
