@@ -22,7 +22,7 @@ public class PotionsTests{
 		Assert.Contains( " 5\"", game.tree( POTIONS + "/PotionUseUI[0]/TextCont/CountText" ) );
 		Assert.Contains( " 1\"", game.tree( POTIONS + "/PotionUseUI[2]/TextCont/CountText" ) );
 
-		// a small elixir for the Samurai, the hero of the hero info, listed first: the counts and the experience the server gives
+		// a small elixir for the Samurai, the hero of the hero info, listed first: the counts and the experience the potion gives
 		game.clickWhenShown( POTIONS + "/PotionUseUI[0]/ButtonScript" );
 		game.waitFor( () => game.tree( SAMURAI_ROW ).Contains( "\"10000/23000\"" ) );
 		Assert.Equal( "", game.run( "click " + SAMURAI_ROW + "/ButtonPlus" ) );

@@ -15,7 +15,6 @@ public static class InitModules
 		ShopModel.initListeners();
 		SoulModel.initListeners();
 		RuneModel.initListeners();
-		PotionModel.initListeners();
 		WorkshopModel.initListeners();
 		BankModel.initListeners();
 		PaymentModel.initListeners();

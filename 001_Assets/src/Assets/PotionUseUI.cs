@@ -22,19 +22,12 @@ public class PotionUseUI : MonoBehaviour {
 
     btn_script.action_click += onUpClick;
     UIEventManager.heroExpUpByPotion += heroExpUpByPotion;
-    ClientEventManagerInventory.onUserPotions += onUserPotions;
 
     SkyViewEventManager.onChangeLanguage += onChangeLanguage;
     onChangeLanguage();
   }
 
   void heroExpUpByPotion(BarrackItemId barrack_item_id) {
-    if (gameObject.activeInHierarchy) {
-      setPotionUse(potion_type);
-    }
-  }
-
-  void onUserPotions() {
     if (gameObject.activeInHierarchy) {
       setPotionUse(potion_type);
     }

@@ -26,9 +26,6 @@ public class ClientEventManagerInventory : ClientEventManagerBase {
 	public static OnRuneIsAssembled onRuneIsAssembled = delegate {};
 	public delegate void OnRuneIsAssembled ( short rune_id, int cnt );
 
-	public static OnUserPotions onUserPotions = delegate {};
-	public delegate void OnUserPotions ();
-
 	public static OnGotSoulsAday onGotSoulsAday = delegate {};
 	public delegate void OnGotSoulsAday ( byte got_souls_aday );
 

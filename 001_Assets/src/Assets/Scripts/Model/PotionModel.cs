@@ -1,22 +1,5 @@
 public class PotionModel
 {
-	// the potions the server adds or counts: the player's potions changed
-	public static void initListeners()
-	{
-		ServerEventManagerInventory.onAddedPotions += onAddedPotions;
-		ServerEventManagerInventory.onUserPotions += onUserPotions;
-	}
-
-	static void onAddedPotions( PotionType potion_type, short added_count )
-	{
-		onUserPotions();
-	}
-
-	static void onUserPotions()
-	{
-		ClientEventManagerBase.invoke( ClientEventManagerInventory.onUserPotions );
-	}
-
 	public static int getExpByPotion( PotionType potion_type )
 	{
 		switch ( potion_type )

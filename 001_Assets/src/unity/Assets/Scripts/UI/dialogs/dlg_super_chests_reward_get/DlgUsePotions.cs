@@ -24,7 +24,6 @@ public class DlgUsePotions : DlgBase {
 
     UIEventManager.heroExpUpByPotion += heroExpUpByPotion;
     UIEventManager.onDownNoInteractiveUpByPotion += onDownToNoInteractiveUpByPotion;
-    ClientEventManagerInventory.onUserPotions += setPotionsCount;
     base.Awake();
   }
 
