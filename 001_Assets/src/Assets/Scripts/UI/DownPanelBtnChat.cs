@@ -46,7 +46,7 @@ public class DownPanelBtnChat : DownPanelBtnBase {
         if(Managers.mainCameraManager().isBlockedTap) {
             return;
         }
-        if(MyTesting.isChatAvailable() && GlobalCache.chat_person != null) {
+        if(MyTesting.isChatAvailable()) {
             Managers.dlgManager().addDlgChat();
         } else {
             Managers.tipManager().AddTooltipMessage(BaseS.DEVELOP);
