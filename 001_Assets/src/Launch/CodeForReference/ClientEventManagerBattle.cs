@@ -48,7 +48,7 @@ public class ClientEventManagerBattle : ClientEventManagerBase {
 	public delegate void OnBattleFinished ();
 
 	public static OnBattleIsTerminated onBattleIsTerminated = delegate {};
-	public delegate void OnBattleIsTerminated ( int reason );
+	public delegate void OnBattleIsTerminated ();
 
 	public static OnNoConnectedBattleServers onNoConnectedBattleServers = delegate {};
 	public delegate void OnNoConnectedBattleServers ();

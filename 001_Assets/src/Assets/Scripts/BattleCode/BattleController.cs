@@ -401,7 +401,7 @@ public class BattleController : MonoBehaviour
         onBattleIsTerminated();
     }
 
-    void onBattleIsTerminated( int reason = 0 )
+    void onBattleIsTerminated()
     {
         if (CurState.cur_battle_base != null && !CurState.cur_battle_base.isTutorialBattle && !GlobalCache.p_viewer.tutorial_info.isTaskNoTask)
         {

@@ -57,7 +57,7 @@ public static class BattleModel
 
 	static void relayBattleIsTerminated ( int reason )
 	{
-		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleIsTerminated, reason );
+		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleIsTerminated );
 	}
 
 	static void relayNoConnectedBattleServers ()

@@ -369,10 +369,9 @@ public class AddingHandlers
 		hh.addHandler(QConst.COMMAND_ENABLE_GUI			, MainHandlers.onEnableGui);
 		
 		// common errors
-		hh.addHandler((ushort)BattleCommandFromServer.Z_ERROR_MSG	, BattleHandlers.onErrorMsg				);
+		hh.addHandler(QConst.ERROR_MSG					, BattleHandlers.onErrorMsg				);
 		hh.addHandler(QConst.INCORRECT_PARAMS			, BattleHandlers.onIncorrectParams		);
-		hh.addHandler((ushort)BattleCommandFromServer.Z_LOGGED_FROM_ANOTHER_PLACE	, BattleHandlers.onLoggedFromAnotherPlace);
-		hh.addHandler((ushort)BattleCommandFromServer.BAD_Z_HANDSHAKE	, MainHandlers.onBadHandshake);
+		hh.addHandler(QConst.LOGGED_FROM_ANOTHER_PLACE	, BattleHandlers.onLoggedFromAnotherPlace);
 		
 		// when logged into the battle processor
 		hh.addHandler(QConst.CMD_BPM_BPR_IAM						, BattleHandlers.onBattleProcessorInfo);
