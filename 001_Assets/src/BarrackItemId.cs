@@ -61,5 +61,5 @@ public enum BarrackItemId {
         empty = NO_HERO_ID,
         WRONG = NO_HERO_ID,
         HERO = 208,
-        HERO_HUNTER = 28
+        HERO_HUNTER = LAST_HERO_ID
 }

@@ -1,5 +1,6 @@
 // Steps of the tutorial, in the order they follow each other (TutorialManager.changeTutorialTaskToNext adds 1).
 // TT_APPEAR_USER_BRIGADE..TT_BASE_FINISHED (2..82) are the first stage; a task over 200 ends the tutorial.
+// A server task X_CALLED is the step that the server sets when X is called: the move of X that follows.
 public enum TutorialTask : ushort {
         TT_DEFAULT = 0,
         TT_BEGIN = 1,
@@ -135,6 +136,6 @@ public enum TutorialTask : ushort {
         TT_CRUSADE = 131,
         TT_CRUSADE_DONE = 132,
         TT_NO_TASK = 133,
-        TT_LIFESTEALER_GIRL_CALLED = 134,
-        TT_SKELETON_CALLED = 135
+        TT_LIFESTEALER_GIRL_CALLED = TT_MOVE_LIFESTEALER_GIRL,
+        TT_SKELETON_CALLED = TT_MOVE_SKELETON
 }

@@ -4,6 +4,6 @@ public enum SkillSoundStates
     collision,
     spawn2,
     collision2,
-    on_cast,
-    on_transfer
+    on_cast = spawn,
+    on_transfer = spawn2
 }

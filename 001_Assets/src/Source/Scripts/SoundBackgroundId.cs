@@ -8,5 +8,5 @@ public enum SoundBackgroundId : int
     TRIUMPH,
     DEFEAT,
     VICTORY_PLAYER_TEAM = TRIUMPH,
-    VICTORY_PLAYER_IDLE = 7
+    VICTORY_PLAYER_IDLE = DEFEAT
 }
