@@ -1,5 +1,7 @@
-// The brigade job through the start, as example/Player/brigade.script plays it against player.scenario (see PlayedGame).
+// The brigade job through the start, as example/Player/brigade.script plays it against player.scenario (see PlayedGame);
+// the hero info's stats in the test's own process.
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public class BrigadeTests{
@@ -39,5 +41,24 @@ public class BrigadeTests{
 		Assert.Contains( received, c => c.id == 230 && c.payload.SequenceEqual( new byte[]{ 106, 0, 0, 0, 0 } ) );	// the Samurai's health
 		Assert.Contains( received, c => c.id == 161 && c.payload.SequenceEqual( new byte[]{ 101, 0, 0, 0, 0xff } ) );	// the War Master to the reserve
 		Assert.Contains( received, c => c.id == 160 && c.payload.SequenceEqual( new byte[]{ 14, 0 } ) );	// HERO_PUGNA
+	}
+
+	// the hero info's stats: the power and the main stats, a zero one written as 0, the added ones only when the hero
+	// has them; the souls put into health (a byte a stat), five health a soul
+	[ Fact ]
+	public void heroInfoShowsTheMainStatsWithTheSoulsPutIntoThem(){
+		Game.reset();
+		GlobalCache.reCreateNeededRunes();
+		GlobalCache.addNeededRune( new NeededRunesForLevel() );	// runes set 0, none inserted
+		UnitHero unit = Game.hero( 1, Game.barrackItem( BarrackItemId.HERO_SAMURAI ) );
+		unit.totalPower = 700;
+		ByteArray souls = new ByteArray();
+		souls.writeUnsignedLong( 11 );
+		unit.souls_in_stats.fromBytes( Game.reader( souls ) );
+
+		ParamsPart part = new GameObject( "params_part" ){ isPlaceholder = true }.AddComponent<ParamsPart>();
+		part.setUnit( unit, 0f );
+		Assert.Equal( 8, StatsController.getUnit_PowerAndStats( unit ).Count );
+		Assert.Equal( new[]{ "700", "55", "0", "0", "0", "0%", "0", "0" }, part.GetComponentsInChildren<StatItemUI>().Select( row => row.tkValue.text ) );
 	}
 }
