@@ -15,7 +15,7 @@ public class BankTests{
 		string offer = "DialogsCont/DLGBuyOffersBasic/ContentDlg/Content/Tabs/BasicOffers/OfferBasicUI[0]";
 		game.waitFor( () => game.tree( offer ).Contains( "cost_text \"$5\"" ) );
 		Assert.Contains( "description_text \"2150\"", game.tree( offer ) );	// crystals, the first purchase's bonus and VIP 3's with them
-		Assert.Equal( "", game.run( "click " + offer + " onClick" ) );
+		Assert.Equal( "", game.run( "click " + offer ) );
 		game.clickWhenShown( "DialogsCont/DLGConfirmPayments/btn_ok" );
 		game.waitFor( () => game.server.ReceivedCommands().Any( c => c.id == 320 ) );
 		game.run( "step 3" );	// past the blocked screen's delay: its text would show now

@@ -9,8 +9,8 @@ public class HelpTests{
 		game.toMainMenu();
 		game.clickWhenShown( "DialogsCont/DLGDailyQuestInfo/btn_close" );
 
-		game.run( "click Managers/upCont/upContButtonFastMenu onDownFastBtn" );
-		game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/help_pass_btn onHelp" );
+		game.run( "click Managers/upCont/upContButtonFastMenu" );
+		game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/help_pass_btn" );
 		game.waitFor( () => game.tree( "DialogsCont/DLGHelpChapters" ).Contains( "Title \"Предметы\"" ) );
 		Assert.Equal( "", game.tree( "DialogsCont/DLGHelpChapters/BtnHelpChapterUI[6]" ) );	// six chapters
 

@@ -12,13 +12,13 @@ public class InventoryJobTests{
 		using PlayedGame game = new PlayedGame( "player.scenario" );
 		game.toMainMenu();
 		game.clickWhenShown( "DialogsCont/DLGDailyQuestInfo/btn_close" );
-		game.run( "click Managers/upCont/upContButtonFastMenu onDownFastBtn" );
-		game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/brigade_pass_btn onBrigade" );
+		game.run( "click Managers/upCont/upContButtonFastMenu" );
+		game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/brigade_pass_btn" );
 		game.waitFor( () => game.tree( "Managers/heroBrigade3dCont/BrigadeController/POS_N2/InnerObj/root_obj" ).Contains( "(Clone)" ) );	// the Axe there
 		game.run( "step 0.5" );
 		Assert.Equal( "", game.run( "tap Managers/heroBrigade3dCont/BrigadeController/POS_N2/InnerObj" ) );
 		game.waitFor( () => game.tree( HERO_INFO + "/hero_name" ).Contains( HeroStrings.getHeroInfo( BarrackItemId.HERO_AXE ).name ) );
-		Assert.Equal( "", game.run( "click " + INVENTORY + "/inventory_cont onAnimateActiveShopChest" ) );
+		Assert.Equal( "", game.run( "click " + INVENTORY + "/inventory_cont" ) );
 		game.waitFor( () => game.tree( INVENTORY + "/inventory_obj[1]" ).Contains( "tk2dTextMesh \"5\"" ) );	// the ring
 
 		// the ring improved: the level the server gives

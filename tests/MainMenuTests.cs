@@ -32,11 +32,11 @@ public class MainMenuTests{
 		}
 
 		foreach( var (button, dialog) in new[]{
-			( "runes_pass_btn onChestRunes", "DLGTrophies" ), ( "tasks_pass_btn onTasks", "DLGTasksLit" ),
-			( "quests_pass_btn onTasksQuest", "DLGTasksQuestLit" ), ( "settings_pass_btn onSetting", "DLGSettingLit" ),
-			( "help_pass_btn onHelp", "DLGHelpChapters" ),
+			( "runes_pass_btn", "DLGTrophies" ), ( "tasks_pass_btn", "DLGTasksLit" ),
+			( "quests_pass_btn", "DLGTasksQuestLit" ), ( "settings_pass_btn", "DLGSettingLit" ),
+			( "help_pass_btn", "DLGHelpChapters" ),
 		} ){
-			game.run( "click " + FAST_MENU + " onDownFastBtn" );
+			game.run( "click " + FAST_MENU );
 			game.clickWhenShown( FAST_MENU + "/fast_menu_content/FastMenu/" + button );
 			game.clickWhenShown( "DialogsCont/" + dialog + "/btn_close" );
 			game.waitFor( () => game.tree( "DialogsCont" ) == "DialogsCont\n" );

@@ -48,7 +48,7 @@ public class MissionsTests{
 
 		// map 1 has all its stars: entered again, its award
 		game.waitFor( () => game.tree( "DialogsCont" ) == "DialogsCont\n" );
-		game.run( "click Managers/missionCont/MissionContUI/ButtonScenePassingUI returnToCustomScene" );
+		game.run( "click Managers/missionCont/MissionContUI/ButtonScenePassingUI" );
 		game.waitFor( () => game.tree( MAPS + "[1]" ).Contains( "iconCrown" ) );
 		game.run( "step 0.1" );
 		game.run( "click " + MAPS + "[1]" );

@@ -18,12 +18,12 @@ public class PostTests{
 		Assert.Contains( "tm_count \"30\"", rows );	// the subscription's crystals
 		Assert.Contains( "^3120^0", rows );	// the tournament's place
 
-		game.run( "click " + ROW + " click" );
+		game.run( "click " + ROW );
 		game.run( "step 1" );
 		game.clickWhenShown( "DialogsCont/DLGAwardCommon/btn_ok" );
 		game.waitFor( () => game.tree( "Managers/upCont" ).Contains( "txt_money_crystal \"5030\"" ) );
 		game.waitFor( () => game.tree( ROW ).Contains( "^3120^0" ) );
-		game.run( "click " + ROW + " click" );
+		game.run( "click " + ROW );
 		game.run( "step 1" );
 		game.clickWhenShown( "DialogsCont/DLGAwardCommon/btn_ok" );
 		game.waitFor( () => game.tree( "Managers/upCont" ).Contains( "txt_money_gold \"252000\"" ) );

@@ -23,13 +23,11 @@ public class SettingsTests{
 				Assert.Equal( "txt_title \"Settings\"\n", game.tree( DLG + "/txt_title" ) );
 
 				// graphics: the quality's lowest step
-				game.run( "wire " + DLG + "/SubTitle onChange" );
-				game.run( "wire " + QUALITY + "/scrollbar OnEndScroll" );
 				game.run( "scroll " + QUALITY + "/scrollbar 0" );
 				Assert.Equal( "txt_value \"Низкое\"\n", game.tree( QUALITY + "/txt_value" ) );
 
 				// notifications for all events: planned when the player leaves the game (the log lines say so)
-				game.run( "wire " + NOTIFICATIONS + "/scrollbar OnEndScroll" );
+				game.run( "click " + DLG + "/SubTitle/toggleBtns[2]" );
 				game.run( "scroll " + NOTIFICATIONS + "/scrollbar 1" );
 				Assert.Equal( "txt_value \"Все\"\n", game.tree( NOTIFICATIONS + "/txt_value" ) );
 				game.run( "focus false" );
@@ -38,7 +36,6 @@ public class SettingsTests{
 
 				// language: Russian, the dialog's texts at once, the others when it closes
 				game.run( "click " + DLG + "/SubTitle/toggleBtns[3]" );
-				game.run( "wire " + DLG + "/SubTitle/content_present[3]/LangRadioGroupUI onChange" );
 				game.run( "click " + DLG + "/SubTitle/content_present[3]/LangRadioGroupUI/toggleBtns[1]" );
 				Assert.Equal( "txt_title \"Настройки\"\n", game.tree( DLG + "/txt_title" ) );
 				game.run( "click " + DLG + "/btn_close" );
@@ -62,7 +59,6 @@ public class SettingsTests{
 
 				// the server: chosen again from the settings, the game reconnects
 				openSettings( game );
-				game.run( "wire " + DLG + "/SubTitle onChange" );
 				game.run( "click " + DLG + "/SubTitle/toggleBtns[4]" );
 				game.run( "click " + DLG + "/SubTitle/content_present[4]/SettingServerUI/SelectServer" );
 				game.chooseServer();
@@ -86,8 +82,8 @@ public class SettingsTests{
 	}
 
 	static void openSettings( PlayedGame game ){
-		game.run( "click Managers/upCont/upContButtonFastMenu onDownFastBtn" );
-		game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/settings_pass_btn onSetting" );
+		game.run( "click Managers/upCont/upContButtonFastMenu" );
+		game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/settings_pass_btn" );
 		game.waitFor( () => game.tree( DLG + "/txt_title" ).Length > 0 );
 		game.run( "step 0.2" );
 	}

@@ -28,16 +28,15 @@ public class ShopTests{
 		game.clickWhenShown( "DialogsCont/DLGChestPrizeOrderLit/btn_close" );
 		game.clickWhenShown( "DialogsCont/DLGChestPrizeLit/btn_close" );
 		game.waitFor( () => game.tree( "Managers/upCont" ).Contains( "upContButtonFastMenu" ) );
-		Assert.Equal( "", game.run( "click Managers/upCont/upContButtonFastMenu onDownFastBtn" ) );
-		Assert.Equal( "", game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/brigade_pass_btn onBrigade" ) );
+		Assert.Equal( "", game.run( "click Managers/upCont/upContButtonFastMenu" ) );
+		Assert.Equal( "", game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/brigade_pass_btn" ) );
 		string samurai = "Managers/brigadeCont/BrigadePanelUI/scroll/contentContainer/ava_prefab(Clone)@0/CharAvaUI";
 		game.waitFor( () => game.tree( samurai ).Length > 0 );
 		Assert.Equal( "", game.run( "tap " + samurai ) );
 		string hero = "Managers/heroInfoCont/CharEditBase/";
 		game.waitFor( () => game.tree( hero + "SubTitle" ).Length > 0 );
-		Assert.Equal( "", game.run( "wire " + hero + "SubTitle onChange" ) );
 		game.clickWhenShown( hero + "SubTitle/toggleBtns[2]" );
-		Assert.Equal( "", game.run( "click " + hero + "animator/inventory_animator/inventory_cont onAnimateActiveShopChest" ) );
+		Assert.Equal( "", game.run( "click " + hero + "animator/inventory_animator/inventory_cont" ) );
 		string axe = hero + "chest_chop/scroll_rect_content[0]/contentContainer/prefab_shop_chest(Clone)@3";
 		game.waitFor( () => game.tree( axe ).Contains( "tk2dTextMesh \"1200\"" ) );	// the shop's items after the hero's
 		game.clickWhenShown( axe );

@@ -17,7 +17,7 @@ public class TopsTests{
 		Assert.Contains( "Param_2_LVL \"45\"\n", level_top );
 		Assert.Contains( "MyRateInListFon", level_top );	// the player's own row marked
 
-		game.run( "click DialogsCont/DLGHallOfGloryLit/ContentDlg/Content/Content0/tk2dUIScrollableArea/contentContainer/RATING_ITEM_UI(Clone) click" );
+		game.run( "click DialogsCont/DLGHallOfGloryLit/ContentDlg/Content/Content0/tk2dUIScrollableArea/contentContainer/RATING_ITEM_UI(Clone)" );
 		game.waitFor( () => game.tree( "DialogsCont/DLGViewAnotherPerson" ).Contains( "txt_title \"Valkyrie\"" ) );
 		Assert.Contains( "TextValue \"600000\"", game.tree( "DialogsCont/DLGViewAnotherPerson" ) );
 		game.run( "click DialogsCont/DLGViewAnotherPerson/btn_close" );

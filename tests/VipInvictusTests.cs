@@ -32,15 +32,14 @@ public class VipInvictusTests{
 
 		// the invictus armor in the War Master's chest: level 5, five parts of fifteen; 40 dark energy of 100
 		game.waitFor( () => game.tree( "DialogsCont" ) == "DialogsCont\n" );
-		game.run( "click Managers/upCont/upContButtonFastMenu onDownFastBtn" );
-		game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/brigade_pass_btn onBrigade" );
+		game.run( "click Managers/upCont/upContButtonFastMenu" );
+		game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/brigade_pass_btn" );
 		game.waitFor( () => game.tree( "Managers/brigadeCont/BrigadePanelUI/scroll" ).Contains( "CharAvaUI" ) );
 		game.run( "step 1" );
 		Assert.Equal( "", game.run( "tap Managers/heroBrigade3dCont/BrigadeController/POS_N1/InnerObj" ) );
 		game.waitFor( () => game.tree( "Managers/heroInfoCont/CharEditBase/SubTitle" ).Length > 0 );
-		game.run( "wire Managers/heroInfoCont/CharEditBase/SubTitle onChange" );
 		game.run( "click Managers/heroInfoCont/CharEditBase/SubTitle/toggleBtns[2]" );
-		game.run( "click Managers/heroInfoCont/CharEditBase/animator/inventory_animator/inventory_cont onAnimateActiveShopChest" );
+		game.run( "click Managers/heroInfoCont/CharEditBase/animator/inventory_animator/inventory_cont" );
 		game.clickWhenShown( "Managers/heroInfoCont/CharEditBase/chest_chop/scroll_rect_content[0]/contentContainer/prefab_shop_chest(Clone)@0" );
 		game.waitFor( () => game.tree( ARMOR ).Contains( "TextTitle \"Доспехи 5/15\"" ) );
 		Assert.Contains( "DarkEnergy [click]\n      TextTitle \"40\"", game.tree( ARMOR ) );

@@ -1,10 +1,7 @@
 // The example player: plays the Unity player's part for the game. BuildScene makes the first scene (the root
 // objects the game looks up by name, as blank placeholders, the scene-wide components and Starter); Run takes
 // one plain command:
-//   click PATH [METHOD]  taps the tk2dUIItem at PATH (first wiring it to METHOD, as with wire)
-//   wire PATH METHOD  gives the tk2d control at PATH (button: on click, toggle group: on change, scrollbar: on
-//                     scroll) the method its prefab names: its message goes to the nearest object from PATH up
-//                     that has METHOD
+//   click PATH        taps the tk2dUIItem at PATH
 //   tap PATH          touches the 3D object at PATH: OnMouseDown, OnMouseUpAsButton, OnMouseUp, as Unity sends them
 //   touch X Y         touches the screen at pixel X, Y (from the lower left) for one frame: a finger down there
 //                     (the mouse moves there with it), then up
@@ -43,6 +40,7 @@ namespace Player
 		// wire their buttons from the start: the object (a child named after its script under its container)
 		// and the component. A location's panel carries SceneBase, whose close button returns from it.
 		static readonly KeyValuePair<string, Type>[] scene_components = {
+			new KeyValuePair<string, Type>( "upCont/upContButtonFastMenu", typeof( tk2dUIItem ) ),
 			new KeyValuePair<string, Type>( "upCont/upContButtonFastMenu/fast_menu_content/FastMenu", typeof( FastMenu ) ),
 			new KeyValuePair<string, Type>( "mainMenuCont/DownPanelBtnPost", typeof( DownPanelBtnPost ) ),
 			new KeyValuePair<string, Type>( "mainMenuCont/DownPanelBtnChat", typeof( DownPanelBtnChat ) ),
@@ -76,6 +74,7 @@ namespace Player
 			new KeyValuePair<string, Type>( "arenaCont/ArenaPanelUI/Arena1x1/Arena1x1PartUI", typeof( Arena1x1PartUI ) ),
 			new KeyValuePair<string, Type>( "TweenUIResourcesManagerUI", typeof( TweenUIResourcesManagerUI ) ),	// shown in every location (a battle's victory flies its gold too)
 			new KeyValuePair<string, Type>( "heroInfoCont/CharEditBase", typeof( SceneBase ) ),
+			new KeyValuePair<string, Type>( "heroInfoCont/CharEditBase/animator/inventory_animator/inventory_cont", typeof( tk2dUIItem ) ),	// the chest's button
 		};
 
 		// The children that the scene's containers hold where the code finds them by name: the battle panel's 2D fight
@@ -143,8 +142,8 @@ namespace Player
 
 		// How many items the prefabs' lists hold where the code counts on them: "PREFAB/Component.field" (a list
 		// field, of objects or of values), "PART/Component" (the script's items under the part or the prefab): the
-		// hero info's tabs, inventory places and rows; a team's five places, the tournament's three variants; the bank's
-		// five basic offers; the settings' five tabs, the help's six chapters, the invictus armor's fifteen parts.
+		// hero info's tabs, inventory places and rows; a team's five places, the tournament's three variants; the
+		// settings' five tabs, the help's six chapters, the invictus armor's fifteen parts.
 		static readonly KeyValuePair<string, int>[] prefab_lists = {
 			new KeyValuePair<string, int>( "heroInfoCont/CharEditAnimator.buttons", 4 ),
 			new KeyValuePair<string, int>( "heroInfoCont/CharEditAnimator.fluently_list", 4 ),
@@ -159,7 +158,6 @@ namespace Player
 			new KeyValuePair<string, int>( "ProtectiveBrigadeUI/AvaContentPrepareBattle", 5 ),
 			new KeyValuePair<string, int>( "ContentTeam0/AvaContentPrepareBattle", 5 ),
 			new KeyValuePair<string, int>( "ArenaOfflinePartUI/VariantOfflineArenaUI", 3 ),
-			new KeyValuePair<string, int>( "BasicOffers/OfferBasicUI", 5 ),
 			new KeyValuePair<string, int>( "DLGSettingLit/SubTitle.content_present", 5 ),
 			new KeyValuePair<string, int>( "DLGHelpChapters/BtnHelpChapterUI", 6 ),
 			new KeyValuePair<string, int>( "IAParts/InvictusArmorPartUI", 15 ),
@@ -186,7 +184,8 @@ namespace Player
 			new KeyValuePair<string, object>( "DLGTasksLit/DlgTasks.hide_of_another_dlg_open", false ),
 		};
 
-		// The scripts that the prefabs' parts carry where no code asks for them (child path; script).
+		// The scripts that the prefabs' parts carry where no code asks for them (child path; script): the buttons the
+		// prefab wires (prefab_messages), a list's rows' ClickScrollComponent (a row's tap, unless it scrolled, clicks it).
 		static readonly KeyValuePair<string, KeyValuePair<string, Type>[]>[] prefab_components = {
 			new KeyValuePair<string, KeyValuePair<string, Type>[]>( "DLGTrophies", new[] {
 				new KeyValuePair<string, Type>( "ContentDlg/ContentPotions/PotionUseUI[0]", typeof( PotionUseUI ) ),
@@ -196,7 +195,21 @@ namespace Player
 				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/SubscriptionHotOffers/SubscriptionUI[0]", typeof( SubscriptionUI ) ),
 				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/SubscriptionHotOffers/SubscriptionUI[1]", typeof( SubscriptionUI ) ),
 				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/SubscriptionHotOffers/SubscriptionUI[2]", typeof( SubscriptionUI ) ),
-				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/SubscriptionHotOffers/SubscriptionUI[3]", typeof( SubscriptionUI ) ) } ),
+				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/SubscriptionHotOffers/SubscriptionUI[3]", typeof( SubscriptionUI ) ),
+				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/SubscriptionHotOffers/SubscriptionUI[0]", typeof( tk2dUIItem ) ),
+				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/SubscriptionHotOffers/SubscriptionUI[1]", typeof( tk2dUIItem ) ),
+				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/SubscriptionHotOffers/SubscriptionUI[2]", typeof( tk2dUIItem ) ),
+				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/SubscriptionHotOffers/SubscriptionUI[3]", typeof( tk2dUIItem ) ),
+				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/BasicOffers/OfferBasicUI[0]", typeof( OfferBasicUI ) ),
+				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/BasicOffers/OfferBasicUI[1]", typeof( OfferBasicUI ) ),
+				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/BasicOffers/OfferBasicUI[2]", typeof( OfferBasicUI ) ),
+				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/BasicOffers/OfferBasicUI[3]", typeof( OfferBasicUI ) ),
+				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/BasicOffers/OfferBasicUI[4]", typeof( OfferBasicUI ) ),
+				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/BasicOffers/OfferBasicUI[0]", typeof( tk2dUIItem ) ),
+				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/BasicOffers/OfferBasicUI[1]", typeof( tk2dUIItem ) ),
+				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/BasicOffers/OfferBasicUI[2]", typeof( tk2dUIItem ) ),
+				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/BasicOffers/OfferBasicUI[3]", typeof( tk2dUIItem ) ),
+				new KeyValuePair<string, Type>( "ContentDlg/Content/Tabs/BasicOffers/OfferBasicUI[4]", typeof( tk2dUIItem ) ) } ),
 			new KeyValuePair<string, KeyValuePair<string, Type>[]>( "DLGSettingLit", new[] {
 				new KeyValuePair<string, Type>( "SubTitle", typeof( SubTitle ) ),
 				new KeyValuePair<string, Type>( "SubTitle", typeof( tk2dUIToggleButtonGroup ) ),
@@ -208,12 +221,54 @@ namespace Player
 				new KeyValuePair<string, Type>( "SubTitle/content_present[3]/LangRadioGroupUI", typeof( LangRadioGroupUI ) ),
 				new KeyValuePair<string, Type>( "SubTitle/content_present[3]/LangRadioGroupUI", typeof( tk2dUIToggleButtonGroup ) ),
 				new KeyValuePair<string, Type>( "SubTitle/content_present[4]/SettingServerUI", typeof( SettingServerUI ) ) } ),
+			new KeyValuePair<string, KeyValuePair<string, Type>[]>( "POST_INFO", new[] {
+				new KeyValuePair<string, Type>( "", typeof( PostInfoUI ) ), new KeyValuePair<string, Type>( "", typeof( ClickScrollComponent ) ) } ),
+			new KeyValuePair<string, KeyValuePair<string, Type>[]>( "TASK_ITEM", new[] {
+				new KeyValuePair<string, Type>( "", typeof( TaskItemUI ) ), new KeyValuePair<string, Type>( "", typeof( ClickScrollComponent ) ) } ),
+			new KeyValuePair<string, KeyValuePair<string, Type>[]>( "RATING_ITEM_UI", new[] {
+				new KeyValuePair<string, Type>( "", typeof( RatingItemUIV2 ) ), new KeyValuePair<string, Type>( "", typeof( ClickScrollComponent ) ) } ),
+			new KeyValuePair<string, KeyValuePair<string, Type>[]>( "CHEST_RUNE_ITEM", new[] {
+				new KeyValuePair<string, Type>( "", typeof( RunesChestItemUI ) ), new KeyValuePair<string, Type>( "", typeof( ClickScrollComponent ) ) } ),
 		};
 
-		// The other part of the prefab that a field points at ("PREFAB/Component.field" -> its path in PREFAB).
+		// The messages that the tk2d controls of the scene's parts and of the prefabs send, as the prefab wires them
+		// (the control's sendMessageTarget and method name, there before its scripts wake): ( PART, CONTROL, METHOD ):
+		// the control at CONTROL, its path under PART ending in the control (a button's tk2dUIItem sends on a click, a
+		// tab bar's tk2dUIToggleButtonGroup on a change, a tk2dUIScrollbar on a scroll), calls METHOD of a script on
+		// PART ("PREFAB/PATH", as the values' keys).
+		static readonly (string part, string control, string method)[] prefab_messages = {
+			( "upContButtonFastMenu", "tk2dUIItem", "onDownFastBtn" ),
+			( "FastMenu", "brigade_pass_btn/tk2dUIItem", "onBrigade" ),
+			( "FastMenu", "runes_pass_btn/tk2dUIItem", "onChestRunes" ),
+			( "FastMenu", "tasks_pass_btn/tk2dUIItem", "onTasks" ),
+			( "FastMenu", "quests_pass_btn/tk2dUIItem", "onTasksQuest" ),
+			( "FastMenu", "settings_pass_btn/tk2dUIItem", "onSetting" ),
+			( "FastMenu", "help_pass_btn/tk2dUIItem", "onHelp" ),
+			( "MissionContUI", "ButtonScenePassingUI/tk2dUIItem", "returnToCustomScene" ),
+			( "heroInfoCont/CharEditBase/SubTitle", "tk2dUIToggleButtonGroup", "onChange" ),
+			( "heroInfoCont/CharEditBase/animator", "inventory_animator/inventory_cont/tk2dUIItem", "onAnimateActiveShopChest" ),
+			( "DLGTrophies/SubTitle", "tk2dUIToggleButtonGroup", "onChange" ),
+			( "DLGTasksQuestLit/SubTitle", "tk2dUIToggleButtonGroup", "onChange" ),
+			( "DLGSettingLit/SubTitle", "tk2dUIToggleButtonGroup", "onChange" ),
+			( "SettingGraphics/slider_quality_mode", "scrollbar/tk2dUIScrollbar", "OnEndScroll" ),
+			( "SettingAudio", "sliderVolume/tk2dUIScrollbar", "onChanceVolume" ),
+			( "SettingMain/slider_notifications_mode", "scrollbar/tk2dUIScrollbar", "OnEndScroll" ),
+			( "LangRadioGroupUI", "tk2dUIToggleButtonGroup", "onChange" ),
+			( "SubscriptionHotOffers/SubscriptionUI[0]", "tk2dUIItem", "onClick" ),
+			( "SubscriptionHotOffers/SubscriptionUI[1]", "tk2dUIItem", "onClick" ),
+			( "SubscriptionHotOffers/SubscriptionUI[2]", "tk2dUIItem", "onClick" ),
+			( "SubscriptionHotOffers/SubscriptionUI[3]", "tk2dUIItem", "onClick" ),
+			( "BasicOffers/OfferBasicUI[0]", "tk2dUIItem", "onClick" ),
+			( "BasicOffers/OfferBasicUI[1]", "tk2dUIItem", "onClick" ),
+			( "BasicOffers/OfferBasicUI[2]", "tk2dUIItem", "onClick" ),
+			( "BasicOffers/OfferBasicUI[3]", "tk2dUIItem", "onClick" ),
+			( "BasicOffers/OfferBasicUI[4]", "tk2dUIItem", "onClick" ),
+		};
+
+		// The other part of the prefab that a field points at ("PREFAB/PATH/Component.field" -> its path in PREFAB).
 		static readonly KeyValuePair<string, string>[] prefab_links = {
-			new KeyValuePair<string, string>( "heroInfoCont/SubTitle.sendMessageTarget", "CharEditBase/animator" ),
-			new KeyValuePair<string, string>( "heroInfoCont/CharEditAnimator.main_script", "CharEditBase" ),
+			new KeyValuePair<string, string>( "heroInfoCont/CharEditBase/SubTitle/SubTitle.sendMessageTarget", "CharEditBase/animator" ),
+			new KeyValuePair<string, string>( "heroInfoCont/CharEditBase/animator/CharEditAnimator.main_script", "CharEditBase" ),
 		};
 
 		// The prefabs whose script their name does not tell.
@@ -286,6 +341,15 @@ namespace Player
 				Resources.placeholderValues[value.Key] = value.Value;
 			foreach (KeyValuePair<string, string> link in prefab_links)
 				Resources.placeholderLinks[link.Key] = link.Value;
+			foreach ((string part, string control, string method) message in prefab_messages)
+			{
+				string control = message.part + "/" + message.control;
+				string type = control.Substring(control.LastIndexOf('/') + 1);
+				Resources.placeholderValues[control + "." + (type == "tk2dUIItem" ? "SendMessageOnClickMethodName"
+					: type == "tk2dUIScrollbar" ? "SendMessageOnScrollMethodName" : "SendMessageOnChangeMethodName")] = message.method;
+				int prefab_end = message.part.IndexOf('/');
+				Resources.placeholderLinks[control + ".sendMessageTarget"] = prefab_end < 0 ? "" : message.part.Substring(prefab_end + 1);
+			}
 			foreach (KeyValuePair<string, KeyValuePair<string, Type>[]> components in prefab_components)
 				Resources.placeholderComponents[components.Key] = components.Value;
 			foreach (string name in new[] { "Root2D", "3D", "DialogsCont", "BlackoutCont", "FlyObjRoot" })
@@ -388,16 +452,9 @@ namespace Player
 			switch (parts[0])
 			{
 				case "click":
-					// a button the prefab wires is there (a placeholder gets it)
-					GameObject clicked = parts.Length > 2 ? Find(argument) : null;
-					tk2dUIItem item = clicked != null && clicked.isPlaceholder ? clicked.GetComponent<tk2dUIItem>() : component<tk2dUIItem>(argument);
-					if (item != null && (parts.Length < 3 || wire(item, parts[2])))
+					tk2dUIItem item = component<tk2dUIItem>(argument);
+					if (item != null)
 						item.SimulateClick();
-					break;
-				case "wire":
-					GameObject control = Find(argument);
-					if (control == null || parts.Length < 3 || !wire(tk2dControl(control), parts[2]))
-						output.WriteLine("no tk2d control to wire at " + argument);
 					break;
 				case "tap":
 				case "drag":
@@ -592,47 +649,6 @@ namespace Player
 			if (found == null)
 				output.WriteLine("no active " + typeof(T).Name + " at " + path);
 			return found;
-		}
-
-		// The tk2d control that sends its prefab-wired message: a button, a toggle group or a scrollbar.
-		static MonoBehaviour tk2dControl(GameObject go)
-		{
-			return (MonoBehaviour)existing<tk2dUIToggleButtonGroup>(go) ?? (MonoBehaviour)existing<tk2dUIScrollbar>(go) ?? existing<tk2dUIItem>(go);
-		}
-
-		// Wires the control's message to METHOD on the nearest object from it up that has the method.
-		bool wire(MonoBehaviour control, string method)
-		{
-			if (control == null)
-				return false;
-			GameObject target = null;
-			for (Transform t = control.transform; t != null && target == null; t = t.parent)
-				foreach (MonoBehaviour behaviour in t.GetComponents<MonoBehaviour>())
-					foreach (MethodInfo m in behaviour.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-						if (m.Name == method)
-							target = t.gameObject;
-			if (target == null)
-			{
-				output.WriteLine("no object with " + method + " above " + control.name);
-				return false;
-			}
-			if (control is tk2dUIToggleButtonGroup group)
-			{
-				group.sendMessageTarget = target;
-				group.SendMessageOnChangeMethodName = method;
-			}
-			else if (control is tk2dUIScrollbar scrollbar)
-			{
-				scrollbar.sendMessageTarget = target;
-				scrollbar.SendMessageOnScrollMethodName = method;
-			}
-			else
-			{
-				tk2dUIItem item = (tk2dUIItem)control;
-				item.sendMessageTarget = target;
-				item.SendMessageOnClickMethodName = method;
-			}
-			return true;
 		}
 
 		// The component the object has (GetComponent would add it to a placeholder).

@@ -35,9 +35,12 @@ namespace UnityEngine
 			clone.name = source.name + "(Clone)";
 			clone.m_copy = true;
 			// a copy of an empty object (no component but its Transform, no child) stands for a prefab not in the repo
-			clone.isPlaceholder |= source.m_components.Count == 1 && source.m_transform.m_children.Count == 0;
+			bool of_placeholder = source.m_components.Count == 1 && source.m_transform.m_children.Count == 0;
+			clone.isPlaceholder |= of_placeholder;
 			foreach (KeyValuePair<Component, Component> pair in pairs)
 				copyFields(pair.Key, pair.Value, map);
+			if (of_placeholder)
+				Resources.addComponents(clone, source.name);
 
 			Transform clone_transform = clone.m_transform;
 			if (parent == null || world_space)

@@ -269,7 +269,7 @@ namespace UnityEngine
 			{
 				if ((Object)value != null)
 					return;
-				object made = linked(component, type, field.Name) ?? placeholder(component, type, field.Name);
+				object made = isLink(component, field.Name) ? linked(component, type, field.Name) : placeholder(component, type, field.Name);
 				if (made != null)
 					field.SetValue(component, made);
 				return;
@@ -309,13 +309,21 @@ namespace UnityEngine
 		// the value of "Component.member" of the object at t in the prefab it is in
 		internal static bool prefabValue(Transform start, string key, out object value)
 		{
-			for (Transform t = start; t != null; t = t.m_parent)
+			Transform prefab;
+			return pathEntry(Resources.placeholderValues, start, key, out value, out prefab);
+		}
+
+		// The entry of a Resources table for "PREFAB/PATH/" + key, PATH down from PREFAB (the prefab or scene part
+		// that the object at start is in) to that object, and the object PREFAB names.
+		static bool pathEntry<T>(Dictionary<string, T> table, Transform start, string key, out T value, out Transform prefab)
+		{
+			for (prefab = start; prefab != null; prefab = prefab.m_parent)
 			{
-				key = t.m_game_object.name.Replace("(Clone)", "") + "/" + key;
-				if (Resources.placeholderValues.TryGetValue(key, out value))
+				key = prefab.m_game_object.name.Replace("(Clone)", "") + "/" + key;
+				if (table.TryGetValue(key, out value))
 					return true;
 			}
-			value = null;
+			value = default(T);
 			return false;
 		}
 
@@ -330,17 +338,22 @@ namespace UnityEngine
 		// prefab or scene part it is in).
 		static bool tableEntry<T>(Dictionary<string, T> table, Transform from, string what, out T value)
 		{
-			Transform found;
-			return tableEntry(table, from, what, out value, out found);
-		}
-
-		static bool tableEntry<T>(Dictionary<string, T> table, Transform from, string what, out T value, out Transform found)
-		{
 			string key = "/" + what;
-			for (found = from; found != null; found = found.m_parent)
+			for (Transform found = from; found != null; found = found.m_parent)
 				if (table.TryGetValue(found.m_game_object.name.Replace("(Clone)", "") + key, out value))
 					return true;
 			value = default(T);
+			return false;
+		}
+
+		// Whether Resources.placeholderLinks names the field for some part: a field that the prefabs set only where
+		// they link it (a control's message target), empty elsewhere.
+		static bool isLink(Component component, string field_name)
+		{
+			string what = "/" + component.GetType().Name + "." + field_name;
+			foreach (string key in Resources.placeholderLinks.Keys)
+				if (key.EndsWith(what, StringComparison.Ordinal))
+					return true;
 			return false;
 		}
 
@@ -350,7 +363,7 @@ namespace UnityEngine
 		{
 			string path;
 			Transform prefab;
-			if (!tableEntry(Resources.placeholderLinks, component.transform, component.GetType().Name + "." + field_name, out path, out prefab))
+			if (!pathEntry(Resources.placeholderLinks, component.transform, component.GetType().Name + "." + field_name, out path, out prefab))
 				return null;
 			GameObject go = prefab.Find(path).gameObject;
 			return type == typeof(GameObject) ? go : (object)go.findOrAddComponent(type);

@@ -42,7 +42,8 @@ namespace UnityEngine
 		// the one placeholderScripts names for each; a script's name: the children under the script),
 		public static readonly Dictionary<string, Type> placeholderScripts = new Dictionary<string, Type>();
 		public static readonly Dictionary<string, string[]> placeholderChildren = new Dictionary<string, string[]>();
-		// the scripts its parts carry that no code asks for (child path, "" for the prefab itself; script),
+		// the scripts its parts carry that no code asks for (child path, "" for the prefab itself; script; also on a copy
+		// of an empty object of that name, a prefab not in the repo),
 		public static readonly Dictionary<string, KeyValuePair<string, Type>[]> placeholderComponents = new Dictionary<string, KeyValuePair<string, Type>[]>();
 		// the values its components' fields hold: "PREFAB/PATH/Component.field" -> value (PATH down to the component's
 		// object; the names without "(Clone)"; "PREFAB/PATH/Transform.localPosition" places a placeholder child),
@@ -51,7 +52,8 @@ namespace UnityEngine
 		// "PREFAB/Component.field" -> count (a list of values too: that many default values), and
 		// "PART/Component" -> how many of a script's items a part (or the prefab it is in) holds (GetComponentsInChildren)
 		public static readonly Dictionary<string, int> placeholderListCounts = new Dictionary<string, int>();
-		// the other part of the prefab that a field points at: "PREFAB/Component.field" -> its path in PREFAB,
+		// the other part of the prefab that a field points at: "PREFAB/PATH/Component.field" -> its path in PREFAB
+		// (a field named here for some part points nowhere where it is not: a control's message target),
 		public static readonly Dictionary<string, string> placeholderLinks = new Dictionary<string, string>();
 		// and the scripts that sit on a UI rectangle in their prefabs: a placeholder given one is a RectTransform
 		public static readonly HashSet<Type> placeholderRects = new HashSet<Type>();
@@ -139,10 +141,7 @@ namespace UnityEngine
 						for (Transform t = go.m_transform.Find(child); t != go.m_transform; t = t.m_parent)
 							t.m_game_object.m_described = true;
 				}
-				KeyValuePair<string, Type>[] components;
-				if (placeholderComponents.TryGetValue(name, out components))
-					foreach (KeyValuePair<string, Type> component in components)
-						(component.Key.Length == 0 ? go.m_transform : go.m_transform.Find(component.Key)).m_game_object.findOrAddComponent(component.Value);
+				addComponents(go, name);
 				if (type != null && typeof(Component).IsAssignableFrom(type))
 					return go.findOrAddComponent(type);
 				return go;
@@ -154,6 +153,15 @@ namespace UnityEngine
 				blank = (Object)RuntimeHelpers.GetUninitializedObject(type);
 			blank.name = name;
 			return blank;
+		}
+
+		// The scripts that placeholderComponents names for the parts of the prefab of that name, added to go.
+		internal static void addComponents(GameObject go, string name)
+		{
+			KeyValuePair<string, Type>[] components;
+			if (placeholderComponents.TryGetValue(name, out components))
+				foreach (KeyValuePair<string, Type> component in components)
+					(component.Key.Length == 0 ? go.m_transform : go.m_transform.Find(component.Key)).m_game_object.findOrAddComponent(component.Value);
 		}
 
 		internal static void reset()

@@ -1,6 +1,6 @@
 // Stand-in for 2D Toolkit (tk2d): a UI button. There is no screen to touch, so SimulateClick() presses and
 // releases it: it raises the events the game subscribes to, in the order a real tap does, and sends the
-// messages its prefab wires (sendMessageTarget and the method names) after each.
+// click message its prefab wires (sendMessageTarget and the method's name) after the click.
 using System;
 using UnityEngine;
 
@@ -13,13 +13,9 @@ public class tk2dUIItem : MonoBehaviour
 	public event Action<tk2dUIItem> OnDownUIItem;
 	public event Action<tk2dUIItem> OnUpUIItem;
 
-	// the prefab's wiring: the object the messages go to and the method each one calls (none when empty);
-	// set from code, not filled with a placeholder
-	[NonSerialized] public GameObject sendMessageTarget;
-	public string SendMessageOnDownMethodName = "";
-	public string SendMessageOnUpMethodName = "";
+	// the prefab's wiring: the object the click message goes to and the method it calls (none when empty)
+	public GameObject sendMessageTarget;
 	public string SendMessageOnClickMethodName = "";
-	public string SendMessageOnReleaseMethodName = "";
 
 	bool is_pressed;
 	tk2dUITouch touch;
@@ -52,26 +48,18 @@ public class tk2dUIItem : MonoBehaviour
 		is_pressed = true;
 		if (OnDown != null) { OnDown(); }
 		if (OnDownUIItem != null) { OnDownUIItem(this); }
-		sendMessage(SendMessageOnDownMethodName);
 
 		is_pressed = false;
 		if (OnUp != null) { OnUp(); }
 		if (OnUpUIItem != null) { OnUpUIItem(this); }
-		sendMessage(SendMessageOnUpMethodName);
 
 		if (OnClick != null) { OnClick(); }
-		sendMessage(SendMessageOnClickMethodName);
+		if (sendMessageTarget != null && !string.IsNullOrEmpty(SendMessageOnClickMethodName))
+		{
+			sendMessageTarget.SendMessage(SendMessageOnClickMethodName, this, SendMessageOptions.RequireReceiver);
+		}
 
 		if (OnRelease != null) { OnRelease(); }
-		sendMessage(SendMessageOnReleaseMethodName);
-	}
-
-	void sendMessage(string method_name)
-	{
-		if (sendMessageTarget != null && !string.IsNullOrEmpty(method_name))
-		{
-			sendMessageTarget.SendMessage(method_name, this, SendMessageOptions.RequireReceiver);
-		}
 	}
 
 	Vector2 screenPosition()

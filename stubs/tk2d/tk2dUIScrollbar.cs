@@ -22,7 +22,7 @@ public class tk2dUIScrollbar : MonoBehaviour
 	public event Action<tk2dUIScrollbar> OnScroll;
 
 	// the prefab's wiring of the scroll message (none when the method name is empty)
-	[NonSerialized] public GameObject sendMessageTarget;
+	public GameObject sendMessageTarget;
 	public string SendMessageOnScrollMethodName = "";
 
 	public float Value

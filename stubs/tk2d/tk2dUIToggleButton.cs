@@ -9,7 +9,6 @@ public class tk2dUIToggleButton : tk2dUIBaseItemControl
 	bool is_in_toggle_group;
 	bool is_locked;
 
-	public bool activateOnPress = false;
 	public string SendMessageOnToggleMethodName = "";
 
 	// While set, clicks leave the button as it is.
@@ -63,7 +62,6 @@ public class tk2dUIToggleButton : tk2dUIBaseItemControl
 		if (uiItem != null)
 		{
 			uiItem.OnClick += ButtonClick;
-			uiItem.OnDown += ButtonDown;
 		}
 	}
 
@@ -72,21 +70,12 @@ public class tk2dUIToggleButton : tk2dUIBaseItemControl
 		if (uiItem != null)
 		{
 			uiItem.OnClick -= ButtonClick;
-			uiItem.OnDown -= ButtonDown;
 		}
 	}
 
 	void ButtonClick()
 	{
-		if (!activateOnPress && canToggleByClick())
-		{
-			ButtonToggle();
-		}
-	}
-
-	void ButtonDown()
-	{
-		if (activateOnPress && canToggleByClick())
+		if (canToggleByClick())
 		{
 			ButtonToggle();
 		}

@@ -1,5 +1,5 @@
 // Stand-in for 2D Toolkit (tk2d): a group of toggle buttons of which one at most is on. Turning one on turns
-// the others off, keeps its index in SelectedIndex, raises OnChange and sends the change message its prefab wires.
+// the others off, keeps its index in SelectedIndex and sends the change message its prefab wires.
 using System;
 using UnityEngine;
 
@@ -8,11 +8,9 @@ public class tk2dUIToggleButtonGroup : MonoBehaviour
 	[SerializeField] tk2dUIToggleButton[] toggleBtns;
 	[SerializeField] int selectedIndex;
 	// the prefab's wiring of the change message (none when the method name is empty)
-	[NonSerialized] public GameObject sendMessageTarget;
+	public GameObject sendMessageTarget;
 	public string SendMessageOnChangeMethodName = "";
 	tk2dUIToggleButton selected_toggle_button;
-
-	public event Action<tk2dUIToggleButtonGroup> OnChange;
 
 	public tk2dUIToggleButton[] ToggleBtns
 	{
@@ -106,10 +104,6 @@ public class tk2dUIToggleButtonGroup : MonoBehaviour
 			{
 				selected_toggle_button = toggle_button;
 				selectedIndex = toggle_button == null ? -1 : Array.IndexOf(toggleBtns, toggle_button);
-				if (OnChange != null)
-				{
-					OnChange(this);
-				}
 				if (sendMessageTarget != null && !string.IsNullOrEmpty(SendMessageOnChangeMethodName))
 				{
 					sendMessageTarget.SendMessage(SendMessageOnChangeMethodName, this, SendMessageOptions.RequireReceiver);
