@@ -60,7 +60,6 @@ public class DlgTrophies : DlgBase {
 
     public void setTabTo(TrophiesTab selected_id){
         tb_group.SelectedIndex = (int)selected_id;
-        onChange((int)selected_id);
     }
 
     protected void onChange(int selected_id) {
