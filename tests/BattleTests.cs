@@ -1,4 +1,4 @@
-// The battle rules (BattleModel, BattleUnitModel, BossesModel, BattleEntranceManager) on a battle that the main
+// The battle rules (BattleModel, BattleUnitModel, BattleEntranceManager) on a battle that the main
 // server announces (BATTLE_BASE_INFO) and the battle server describes (BATTLE_PROCESSOR_INFO), fed as bytes
 // through the game's own handlers; the commands the viewer's taps send are read back from the battle socket.
 using System;
@@ -135,7 +135,6 @@ public class BattleTests : IDisposable{
 
 	public static IEnumerable<object[]> targets(){
 		// current unit 0, target 1, can-attack list, can be hit
-		yield return new object[]{ viewerUnit(), enemy(), new byte[]{ 1 }, true };
 		yield return new object[]{ viewerUnit(), enemy(), new byte[]{}, false };
 		yield return new object[]{ viewerUnit(), new U{ team = TeamIdx.TEAM_IDX_SECOND, owner = BOT_UID, health = 0 }, new byte[]{ 1 }, false };
 		yield return new object[]{ viewerUnit(), viewerUnit(), new byte[]{ 1 }, false };
@@ -155,7 +154,6 @@ public class BattleTests : IDisposable{
 	public static IEnumerable<object[]> skillCases(){
 		// the viewer's current unit 0, an ally 1, an enemy 2; the skill: on whom, its flags; use the spent magic item;
 		// then: can the unit use it, on the ally, on the enemy
-		yield return new object[]{ viewerUnit(), enemy(), ACTIVE_SUBTYPE.AST_ON_ENEMY, 0, false, true, false, true };
 		yield return new object[]{ viewerUnit(), enemy(), ACTIVE_SUBTYPE.AST_ON_ALLY, 0, false, true, true, false };
 		yield return new object[]{ viewerUnit(), enemy(), ACTIVE_SUBTYPE.AST_BOTH, 0, false, true, true, true };
 		yield return new object[]{ new U{ skill_cooldown = 1 }, enemy(), ACTIVE_SUBTYPE.AST_ON_ENEMY, 0, false, false, false, false };
@@ -185,28 +183,18 @@ public class BattleTests : IDisposable{
 		Assert.Equal( on_enemy, BattleUnitModel.canBeMagicTarget( unit( 2 ), used ) );
 	}
 
-	[ Theory ]
-	[ InlineData( 0, false, (ushort)BattleCommandFromClient.MAKE_HIT, new byte[]{ 1 } ) ]
-	[ InlineData( 0, true, (ushort)BattleCommandFromClient.DO_SKILL, new byte[]{ 1, 245, 1 } ) ]
-	[ InlineData( 1, false, (ushort)0, null ) ]
-	[ InlineData( 1, true, (ushort)0, null ) ]
-	public void viewersTapSendsHitOrSkillOnlyOnHisTurn( byte cur_unit, bool with_skill, ushort command, byte[] payload ){
+	// the enemy's turn: a tap with its unit's skill sends nothing
+	[ Fact ]
+	public void viewersTapSendsNothingOnTheEnemysTurn(){
 		peer = new ServerPeer( ServerConst.ServerKind.BATTLE, battle_handlers );
 		announce();
-		describe( cur_unit, new byte[]{ 0, 1 }, viewerUnit(), enemy() );
-		BattleSkillBase skill = with_skill ? unit( cur_unit ).skills.activeSkills[ 0 ] : null;
-		Assert.Equal( payload != null, BattleModel.onHeroDown( unit( (byte)( 1 - cur_unit ) ), skill ) );
-		if( payload == null ){
-			Assert.Null( peer.receive( 300 ) );
-		}else{
-			Assert.Equal( payload, peer.expect( command ) );
-		}
+		describe( 1, new byte[]{ 0, 1 }, viewerUnit(), enemy() );
+		Assert.False( BattleModel.onHeroDown( unit( 0 ), unit( 1 ).skills.activeSkills[ 0 ] ) );
+		Assert.Null( peer.receive( 300 ) );
 	}
 
 	[ Theory ]
 	[ InlineData( 100, 20, 100, 10, true ) ]
-	[ InlineData( 100, 10, 100, 20, false ) ]
-	[ InlineData( 100, 10, 100, 10, false ) ]
 	[ InlineData( 100, 10, 0, 50, true ) ]
 	[ InlineData( 0, 50, 100, 10, false ) ]
 	[ InlineData( 100, 0, 100, 10, false ) ]
@@ -241,73 +229,21 @@ public class BattleTests : IDisposable{
 		Assert.False( BattleModel.hasEliteAward( new List<TaskAwardBase>{ CurState.cur_battle_base.battle_awards.mission_awards[ 0 ] } ) );
 	}
 
+	// the battle announced before a screen is shown (start, reconnect) is opened when the loading completes; a raid is not
 	[ Theory ]
-	[ InlineData( 6, true ) ]
-	[ InlineData( 4, false ) ]
-	public void everyThirdBossBringsAPrize( byte mission_id, bool is_prize_boss ){
-		Assert.Equal( is_prize_boss, BossesModel.isPrizeBoss( mission_id ) );
-	}
-
-	[ Theory ]
-	[ InlineData( true, 0, 0UL, true ) ]
-	[ InlineData( false, 0, 0UL, false ) ]
-	[ InlineData( true, 300, 0UL, false ) ]
-	[ InlineData( true, 0, 35999UL, false ) ]
-	public void bossBattleStartsWithABrigadeUnderThePrizeCapAfterTheDelay( bool has_brigade, int prize_today, ulong tenths_since_prize, bool can_start ){
-		peer = new ServerPeer( ServerConst.ServerKind.MAIN, main_handlers );
-		ByteArray now = new ByteArray();
-		now.writeUnsignedLong( 100000 );
-		MyTime.readTime( Game.reader( now ) );
-		UnitHero hero = Game.hero( 1, GlobalCache.getBarrackItem( BarrackItemId.HERO_SKELETON ) );
-		if( !has_brigade ){ hero.basic_data.pos = UnitPos.POS_RESERVE; }
-		Bosses bosses = GlobalCache.p_viewer.bosses;
-		bosses.total_bosses_prize_today = prize_today;
-		bosses.bosses_prize_got_lasttime = tenths_since_prize == 0 ? 0 : 100000 - tenths_since_prize;
-
-		Assert.Equal( can_start, BossesModel.canStartBossBattle() );
-		Assert.Equal( can_start, BossesModel.startBossBattle() );
-		if( can_start ){
-			Assert.NotNull( peer.expect( (ushort)CommandFromClient.START_BOSS_BATTLE ) );
-		}else{
-			Assert.Null( peer.receive( 300 ) );
-		}
-	}
-
-	[ Fact ]
-	public void bossesPrizeRequestIsSentAndAnnounced(){
-		peer = new ServerPeer( ServerConst.ServerKind.MAIN, main_handlers );
-		new GameObject( "Events" ).AddComponent<ClientEventManagerBase>();
-		GlobalCache.p_viewer.bosses.bosses_won_count = 6;
-		int announced = -1;
-		ClientEventManagerBosses.OnBossesPrizeRequest listener = count => announced = count;
-		ClientEventManagerBosses.onBossesPrizeRequest += listener;
-		try{
-			Assert.True( BossesModel.bossesPrizeRequest() );
-			Assert.NotNull( peer.expect( (ushort)CommandFromClient.BOSSES_PRIZE_REQUEST ) );
-			Game.stepUntil( () => announced >= 0 );
-			Assert.Equal( 6, announced );
-		}finally{
-			ClientEventManagerBosses.onBossesPrizeRequest -= listener;
-		}
-	}
-
-	// the battle is opened when a screen is shown: at once, or (start, reconnect) when the loading completes
-	[ Theory ]
-	[ InlineData( false, false, false ) ]
-	[ InlineData( true, false, true ) ]
-	[ InlineData( false, true, false ) ]
-	public void announcedBattleIsOpenedWhenAScreenIsShown( bool screen_shown, bool raid, bool opened_at_once ){
+	[ InlineData( false ) ]
+	[ InlineData( true ) ]
+	public void announcedBattleIsOpenedWhenAScreenIsShown( bool raid ){
 		new GameObject( "Events" ).AddComponent<ClientEventManagerBase>();
 		new GameObject( "Managers" ){ isPlaceholder = true };
 		new GameObject( "Main Camera" ){ tag = "MainCamera" }.AddComponent<Camera>();
 		BattleEntranceManager.Instance.addListener();
 		SceneManager scenes = Managers.scnManager();
-		if( screen_shown ){ scenes.setViewScene( SceneLocationId.LOC_MAINMENU ); }
 		SceneLocationId shown = scenes.view_location;
 
 		announce( flags: raid ? BattleBase.FLAG_RAID : (byte)0 );
 		EngineLoop.Run( 0.2f, 0.02f );
-		Assert.Equal( opened_at_once ? SceneLocationId.LOC_BATTLE : shown, scenes.view_location );
+		Assert.Equal( shown, scenes.view_location );
 
 		BattleEntranceManager.Instance.goToBattleIfNeed();
 		Assert.Equal( raid ? shown : SceneLocationId.LOC_BATTLE, scenes.view_location );

@@ -1,6 +1,7 @@
 // The bosses job through the start (see PlayedGame and example/Player/bosses.script): the bosses map with its
-// missions, the open boss's preparation, up to the battle's start.
+// missions, the open boss's preparation, up to the battle's start. Then BossesModel's refusals and its prize request's announce.
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public class BossesTests{
@@ -22,5 +23,44 @@ public class BossesTests{
 		game.waitFor( () => game.server.ReceivedCommands().Any( c => c.id == 64 ) );
 
 		Assert.Equal( "", game.errors.ToString() );
+	}
+
+	[ Theory ]
+	[ InlineData( false, 0, 0UL ) ]
+	[ InlineData( true, 300, 0UL ) ]
+	[ InlineData( true, 0, 35999UL ) ]
+	public void bossBattleIsRefusedWithoutABrigadeOverThePrizeCapOrInTheDelay( bool has_brigade, int prize_today, ulong tenths_since_prize ){
+		Game.reset();
+		using ServerPeer peer = ServerPeer.main();
+		ByteArray now = new ByteArray();
+		now.writeUnsignedLong( 100000 );
+		MyTime.readTime( Game.reader( now ) );
+		UnitHero hero = Game.hero( 1, Game.barrackItem( BarrackItemId.HERO_SKELETON ) );
+		if( !has_brigade ){ hero.basic_data.pos = UnitPos.POS_RESERVE; }
+		Bosses bosses = GlobalCache.p_viewer.bosses;
+		bosses.total_bosses_prize_today = prize_today;
+		bosses.bosses_prize_got_lasttime = tenths_since_prize == 0 ? 0 : 100000 - tenths_since_prize;
+
+		Assert.False( BossesModel.canStartBossBattle() );
+		Assert.False( BossesModel.startBossBattle() );
+		Assert.Null( peer.receive( 300 ) );
+	}
+
+	[ Fact ]
+	public void bossesPrizeRequestIsAnnouncedWithTheBossesWon(){
+		Game.reset();
+		using ServerPeer peer = ServerPeer.main();
+		new GameObject( "Events" ).AddComponent<ClientEventManagerBase>();
+		GlobalCache.p_viewer.bosses.bosses_won_count = 6;
+		int announced = -1;
+		ClientEventManagerBosses.OnBossesPrizeRequest listener = count => announced = count;
+		ClientEventManagerBosses.onBossesPrizeRequest += listener;
+		try{
+			Assert.True( BossesModel.bossesPrizeRequest() );
+			Game.stepUntil( () => announced >= 0 );
+			Assert.Equal( 6, announced );
+		}finally{
+			ClientEventManagerBosses.onBossesPrizeRequest -= listener;
+		}
 	}
 }

@@ -1,4 +1,5 @@
 // The brigade job through the start, as example/Player/brigade.script plays it against player.scenario (see PlayedGame).
+// Then BarracksModel's refusals.
 using System.Linq;
 using Xunit;
 
@@ -39,5 +40,18 @@ public class BrigadeTests{
 		Assert.Contains( received, c => c.id == 230 && c.payload.SequenceEqual( new byte[]{ 106, 0, 0, 0, 0 } ) );	// the Samurai's health
 		Assert.Contains( received, c => c.id == 161 && c.payload.SequenceEqual( new byte[]{ 101, 0, 0, 0, 0xff } ) );	// the War Master to the reserve
 		Assert.Contains( received, c => c.id == 160 && c.payload.SequenceEqual( new byte[]{ 14, 0 } ) );	// HERO_PUGNA
+	}
+
+	[ Theory ]
+	[ InlineData( 499, 70, BarracksModel.BuyUnitState.NOT_ENOUGH_GOLD ) ]
+	[ InlineData( 500, 69, BarracksModel.BuyUnitState.NOT_ENOUGH_SOULS ) ]
+	public void heroIsNotBoughtShortOfGoldOrSouls( int gold, short souls, BarracksModel.BuyUnitState state ){
+		HumanPerson viewer = Game.reset( gold: gold );
+		using ServerPeer peer = ServerPeer.main();
+		viewer.souls.counts[ BarrackItemId.HERO_PUGNA ] = souls;
+		Assert.Equal( new[]{ state }, BarracksModel.canBuyUnit( BarrackItemId.HERO_PUGNA, 500 ) );
+		Assert.False( BarracksModel.buyUnit( BarrackItemId.HERO_PUGNA, 500 ) );
+		Assert.Equal( gold, viewer.money.gold_money );
+		Assert.Null( peer.receive( 300 ) );
 	}
 }

@@ -147,6 +147,13 @@ sealed class ServerPeer : IDisposable{
 		Thread.Sleep( 100 );
 	}
 
+	// the main server, with the game's own handlers
+	public static ServerPeer main(){
+		QSockHandlers handlers = new QSockHandlers( MAX_COMMAND );
+		AddingHandlers.addHandlers( handlers );
+		return new ServerPeer( ServerConst.ServerKind.MAIN, handlers );
+	}
+
 	public void Dispose(){
 		dropQSock( qsock_id );
 		socket.Close();

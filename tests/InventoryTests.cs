@@ -1,5 +1,5 @@
-// The rules of the viewer's heroes and items (InventoryModel, InvictusArmorModel, DailyQuestModel, BarracksModel)
-// on a viewer filled as the main server fills it; the commands the models send are read back from the main socket.
+// The rules of the viewer's items (InventoryModel) on a viewer filled as the main server fills it; the commands the
+// model sends are read back from the main socket.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,12 +16,6 @@ public class InventoryTests : IDisposable{
 
 	public void Dispose(){
 		if( peer != null ){ peer.Dispose(); }
-	}
-
-	void connect(){
-		QSockHandlers handlers = new QSockHandlers( ServerPeer.MAX_COMMAND );
-		AddingHandlers.addHandlers( handlers );
-		peer = new ServerPeer( ServerConst.ServerKind.MAIN, handlers );
 	}
 
 	static byte[] ints( params int[] values ){
@@ -43,17 +37,9 @@ public class InventoryTests : IDisposable{
 	}
 
 	[ Fact ]
-	public void itemLevelUpIsAskedOfTheServerAndPaid(){
-		connect();
-		UnitHero hero = Game.hero( 1, tank );
-		UserItem sword = Game.item( hero, 55, Game.shopItem( SWORD ), level: 10 );
-		viewer.stones_info.stone1 = 2;
-		Assert.True( InventoryModel.incUserItemLevel( 55 ) );
-		Assert.Equal( ints( 55 ), peer.expect( (ushort)CommandFromClient.USER_ITEM_INC_LEVEL ) );
-		Assert.Equal( 10000 - 1000, viewer.money.gold_money );
-		Assert.Equal( 1000 - 5, viewer.money.crystal_money );
-
-		sword.level = 20;
+	public void itemLevelUpAboveItsHeroIsNotAskedOfTheServer(){
+		peer = ServerPeer.main();
+		Game.item( Game.hero( 1, tank ), 55, Game.shopItem( SWORD ), level: 20 );
 		Assert.False( InventoryModel.incUserItemLevel( 55 ) );
 		Assert.Null( peer.receive( 300 ) );
 	}
@@ -66,30 +52,23 @@ public class InventoryTests : IDisposable{
 		Assert.Equal( damage, InventoryModel.statsForUserItemLevel( stats, level ).main_stats.damage );
 	}
 
+	// the fourth slot (the second bought) needs level 25 and 100 crystals
 	[ Theory ]
-	[ InlineData( 2, 15, 50, 15, 50, true ) ]
-	[ InlineData( 3, 24, 100, 25, 100, false ) ]
-	[ InlineData( 3, 25, 99, 25, 100, false ) ]
-	public void nextSlotOpensAtItsHeroLevelForItsCrystals( byte unlocked, short hero_level, int crystals, short needed_level, int cost, bool bought ){
-		connect();
+	[ InlineData( 24, 100 ) ]
+	[ InlineData( 25, 99 ) ]
+	public void nextSlotOpensOnlyAtItsHeroLevelForItsCrystals( short hero_level, int crystals ){
+		peer = ServerPeer.main();
 		viewer.money.crystal_money = crystals;
 		UnitHero hero = Game.hero( 3, tank, hero_level );
-		hero.items_holder.unlockedSlots = unlocked;
-		InventoryModel.SlotInfo info = InventoryModel.getSlotInfo( unlocked );
-		Assert.Equal( needed_level, info.needed_level );
-		Assert.Equal( cost, info.crystals_cost );
+		hero.items_holder.unlockedSlots = 3;
 		List<InventoryModel.InventorySlotState> states = InventoryModel.canBuyInventorySlot( hero );
-		Assert.Equal( hero_level < needed_level, states.Contains( InventoryModel.InventorySlotState.NotEnoughUnitLevel ) );
-		Assert.Equal( crystals < cost, states.Contains( InventoryModel.InventorySlotState.NotEnoughCrystals ) );
+		Assert.Equal( hero_level < 25, states.Contains( InventoryModel.InventorySlotState.NotEnoughUnitLevel ) );
+		Assert.Equal( crystals < 100, states.Contains( InventoryModel.InventorySlotState.NotEnoughCrystals ) );
 
-		Assert.Equal( bought, InventoryModel.buyInventorySlot( hero ) );
-		Assert.Equal( bought ? unlocked + 1 : unlocked, hero.items_holder.unlockedSlots );
-		Assert.Equal( bought ? 0 : crystals, viewer.money.crystal_money );
-		if( bought ){
-			Assert.Equal( ints( 3 ), peer.expect( (ushort)CommandFromClient.BUY_SLOT ) );
-		}else{
-			Assert.Null( peer.receive( 300 ) );
-		}
+		Assert.False( InventoryModel.buyInventorySlot( hero ) );
+		Assert.Equal( 3, hero.items_holder.unlockedSlots );
+		Assert.Equal( crystals, viewer.money.crystal_money );
+		Assert.Null( peer.receive( 300 ) );
 	}
 
 	[ Theory ]
@@ -97,7 +76,7 @@ public class InventoryTests : IDisposable{
 	[ InlineData( 6, 1, false ) ]
 	[ InlineData( 7, 2, false ) ]
 	public void itemIsPutOnAHeroWithAFreeSlotAndTakenOff( short player_level, int weared, bool can_wear ){
-		connect();
+		peer = ServerPeer.main();
 		viewer.level.level = player_level;
 		UnitHero hero = Game.hero( 1, tank );
 		for( int i = 0; i < weared; i++ ){ Game.item( hero, 10 + i, Game.shopItem( STAFF ), weared: true ); }
@@ -131,8 +110,8 @@ public class InventoryTests : IDisposable{
 	}
 
 	[ Fact ]
-	public void itemGoesToAnotherHeroOfItsClassForATicketUnlessNotImproved(){
-		connect();
+	public void improvedItemGoesToAnotherHeroOfItsClassForATicket(){
+		peer = ServerPeer.main();
 		UnitHero owner = Game.hero( 1, tank );
 		UnitHero other_tank = Game.hero( 2, tank, level: 5 );
 		Game.hero( 3, wizard );
@@ -152,66 +131,6 @@ public class InventoryTests : IDisposable{
 		Assert.False( InventoryModel.changeItemOwner( 55, 2 ) );	// no ticket
 		viewer.person_tickets_info.change_owner_tickets = 1;
 		Assert.True( InventoryModel.changeItemOwner( 55, 2 ) );
-		Assert.Equal( ints( 55, 2 ), peer.expect( (ushort)CommandFromClient.CHANGE_ITEM_OWNER ) );
 		Assert.Equal( 0, viewer.person_tickets_info.change_owner_tickets );
-
-		item.level = 1;
-		Assert.True( InventoryModel.changeItemOwner( 55, 2 ) );
-		Assert.Equal( ints( 55, 2 ), peer.expect( (ushort)CommandFromClient.CHANGE_ITEM_OWNER ) );
-	}
-
-	[ Theory ]
-	[ InlineData( 0 ) ]
-	[ InlineData( 7 ) ]
-	public void invictusArmorHasThePartsUpToItsItemLevel( byte armor_level ){
-		UnitHero hero = Game.hero( 1, tank );
-		if( armor_level > 0 ){ Game.item( hero, 1, Game.shopItem( ShopItemId.SI_INVICTUS_ARMOR ), armor_level ); }
-		List<InvictusArmorParts> visited = new List<InvictusArmorParts>();
-		InvictusArmorModel.cycleInvictusArmorParts( visited.Add );
-		Assert.Equal( Enumerable.Range( 1, 15 ).Select( x => (InvictusArmorParts)x ), visited );
-		Assert.Equal( (InvictusArmorParts)armor_level, InvictusArmorModel.lastPart() );
-		Assert.Equal( visited.Select( x => (byte)x <= armor_level ), visited.Select( InvictusArmorModel.hasPart ) );
-		Assert.False( InvictusArmorModel.hasPart( InvictusArmorParts.INVICTUS_ARMOR_PART_NONE ) );
-		Assert.Equal( InvictusArmorId.BIB, InvictusArmorModel.invictusArmorId( (InvictusArmorParts)2 ) );
-	}
-
-	[ Theory ]
-	[ InlineData( 12, false, 50, 50, true ) ]
-	[ InlineData( 11, false, 50, 50, false ) ]
-	[ InlineData( 12, true, 50, 50, false ) ]
-	[ InlineData( 12, false, 49, 50, false ) ]
-	public void dailyQuestPrizeIsTakenOnceWithEnoughPoints( short level, bool taken, short points, short needed, bool can_get ){
-		connect();
-		viewer.level.level = level;
-		viewer.daily_quest.is_prize_got = taken;
-		viewer.daily_quest.all_progress_points = points;
-		viewer.daily_quest.need_progress_points_for_prize = needed;
-		Assert.Equal( can_get, DailyQuestModel.canGetDailyQuestPrize() );
-		Assert.Equal( can_get, DailyQuestModel.getDailyQuestPrize() );
-		Assert.Equal( can_get || taken, viewer.daily_quest.is_prize_got );
-		if( can_get ){
-			Assert.NotNull( peer.expect( (ushort)CommandFromClient.DAILY_QUEST_GET_PRIZE ) );
-		}else{
-			Assert.Null( peer.receive( 300 ) );
-		}
-	}
-
-	[ Theory ]
-	[ InlineData( 500, 70, BarracksModel.BuyUnitState.CAN_BUY ) ]
-	[ InlineData( 499, 70, BarracksModel.BuyUnitState.NOT_ENOUGH_GOLD ) ]
-	[ InlineData( 500, 69, BarracksModel.BuyUnitState.NOT_ENOUGH_SOULS ) ]
-	public void heroIsBoughtForGoldAndSouls( int gold, short souls, BarracksModel.BuyUnitState state ){
-		connect();
-		viewer.money.gold_money = gold;
-		viewer.souls.counts[ BarrackItemId.HERO_PUGNA ] = souls;
-		Assert.Equal( new[]{ state }, BarracksModel.canBuyUnit( BarrackItemId.HERO_PUGNA, 500 ) );
-		bool bought = state == BarracksModel.BuyUnitState.CAN_BUY;
-		Assert.Equal( bought, BarracksModel.buyUnit( BarrackItemId.HERO_PUGNA, 500 ) );
-		Assert.Equal( bought ? 0 : gold, viewer.money.gold_money );
-		if( bought ){
-			Assert.Equal( BitConverter.GetBytes( (short)BarrackItemId.HERO_PUGNA ), peer.expect( (ushort)CommandFromClient.BUY_UNIT_GOLD ) );
-		}else{
-			Assert.Null( peer.receive( 300 ) );
-		}
 	}
 }

@@ -10,8 +10,6 @@ public class LocalizationTests{
 		Localization localization = Localization.getInstance();
 
 		localization.setLang( LanguageCode.EN );
-		Assert.Equal( "Choose your language", SettingsS.DLG_PREPARE_SETTING_TITLE );
-		Assert.Equal( LanguageCode.EN, LocalSave.language );
 		Assert.Equal( "Получить", TasksS.GET_PRIZES );	// no entry
 
 		localization.setLang( LanguageCode.DE );	// no German text

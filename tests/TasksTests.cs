@@ -1,5 +1,6 @@
 // Tasks, awards, the prize calendar and the daily quest through the start (see PlayedGame): the calendar's day
 // taken, the task the server then reports done taken from the tasks (their list refreshed), the daily quest's prize taken.
+// Then DailyQuestModel's refusals.
 using System.Linq;
 using Xunit;
 
@@ -43,5 +44,21 @@ public class TasksTests{
 		var sent = game.server.ReceivedCommands().Where( c => c.server == "main" ).Select( c => c.id ).ToList();
 		Assert.Equal( new ushort[]{ 16, 14, 350, 351 }, sent.Where( id => id == 16 || id == 14 || id == 350 || id == 351 ) );
 		Assert.Equal( new byte[]{ 1, 3, 2 }, game.server.ReceivedCommands().First( c => c.id == 14 ).payload );	// AI_ONEND_DAYS_COUNT level 2
+	}
+
+	[ Theory ]
+	[ InlineData( 11, false, 50 ) ]
+	[ InlineData( 12, true, 50 ) ]
+	[ InlineData( 12, false, 49 ) ]
+	public void dailyQuestPrizeIsNotAskedBelowItsLevelTwiceOrShortOfPoints( short level, bool taken, short points ){
+		HumanPerson viewer = Game.reset( level );
+		using ServerPeer peer = ServerPeer.main();
+		viewer.daily_quest.is_prize_got = taken;
+		viewer.daily_quest.all_progress_points = points;
+		viewer.daily_quest.need_progress_points_for_prize = 50;
+		Assert.False( DailyQuestModel.canGetDailyQuestPrize() );
+		Assert.False( DailyQuestModel.getDailyQuestPrize() );
+		Assert.Equal( taken, viewer.daily_quest.is_prize_got );
+		Assert.Null( peer.receive( 300 ) );
 	}
 }

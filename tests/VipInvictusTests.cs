@@ -1,7 +1,9 @@
 // VIP and the invictus armor through the start (see PlayedGame): the bank's VIP part and the VIP dialog from the
 // player's vip_info and Vip's tables, then THE_VIP (the server's answer to the VIP points cheat) updating them;
 // the War Master's invictus armor from his chest: its dialog with the parts he has and the dark energy, which
-// CURRENT_DARK_ENERGY (the server's answer to the dark energy cheat) updates.
+// CURRENT_DARK_ENERGY (the server's answer to the dark energy cheat) updates. Then InvictusArmorModel without the armor.
+using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 public class VipInvictusTests{
@@ -55,4 +57,16 @@ public class VipInvictusTests{
 	}
 
 	const string ARMOR = "DialogsCont/DLGInvictusArmor";
+
+	[ Fact ]
+	public void invictusArmorHasNoPartWithoutItsItem(){
+		Game.reset();
+		List<InvictusArmorParts> visited = new List<InvictusArmorParts>();
+		InvictusArmorModel.cycleInvictusArmorParts( visited.Add );
+		Assert.Equal( Enumerable.Range( 1, 15 ).Select( x => (InvictusArmorParts)x ), visited );
+		Assert.Equal( InvictusArmorParts.INVICTUS_ARMOR_PART_NONE, InvictusArmorModel.lastPart() );
+		Assert.DoesNotContain( visited, InvictusArmorModel.hasPart );
+		Assert.False( InvictusArmorModel.hasPart( InvictusArmorParts.INVICTUS_ARMOR_PART_NONE ) );
+		Assert.Equal( InvictusArmorId.BIB, InvictusArmorModel.invictusArmorId( (InvictusArmorParts)2 ) );
+	}
 }
