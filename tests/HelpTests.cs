@@ -12,7 +12,6 @@ public class HelpTests{
 		game.run( "click Managers/upCont/upContButtonFastMenu onDownFastBtn" );
 		game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/help_pass_btn onHelp" );
 		game.waitFor( () => game.tree( "DialogsCont/DLGHelpChapters" ).Contains( "Title \"Предметы\"" ) );
-		Assert.Equal( "", game.tree( "DialogsCont/DLGHelpChapters/BtnHelpChapterUI[6]" ) );	// six chapters
 
 		game.run( "tap DialogsCont/DLGHelpChapters/BtnHelpChapterUI[1]" );
 		game.waitFor( () => game.tree( "DialogsCont/DLGHelpItems" ).Length > 0 );

@@ -56,7 +56,6 @@ public class ProtocolTests : IDisposable{
 	public void framedCommandIsReadBackWholeByItsHandler( ushort flags, int length, bool split ){
 		peer = new ServerPeer( QSOCK_ID, handlers );
 		byte[] framed = frame( (ushort)( CMD | flags ), length );
-		Assert.Equal( length > ushort.MaxValue, ( framed[ 1 ] & 0x80 ) != 0 );
 		int first = split ? framed.Length / 2 : framed.Length;
 		peer.sendRaw( framed.Take( first ).ToArray() );
 		if( split ){

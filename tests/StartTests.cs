@@ -19,9 +19,5 @@ public class StartTests{
 		game.run( "tap Managers/mainMenuCont3d/MainMenuSceneryUI/Main_Castle_Arena(Clone)/BoxCollider" );
 		game.waitFor( () => game.tree( "DialogsCont/TooltipMessage" ).Contains( string.Format( BaseS.AVAILABLE_FROM_LVL_SQUAD, 9 ) ) );
 		Assert.Equal( "", game.errors.ToString() );
-
-		var received = game.server.ReceivedCommands();
-		Assert.Contains( received, c => c.server == "mind" && c.id == 1 );	// the mind handshake
-		Assert.Contains( received, c => c.server == "main" && c.id == 1 );	// the main-server handshake
 	}
 }

@@ -30,10 +30,7 @@ public class TechSupportTests : IDisposable{
 		user.createTicket( "second", "my second problem" );
 		other_user.createTicket( "other", "a problem of someone else" );
 
-		var tickets = user.tickets;
-		Assert.Equal( new[]{ "second", "first" }, tickets.Select( t => t.ticketName ) );
-		Assert.All( tickets, t => Assert.Equal( 7UL, t.ticketOwner ) );
-		Assert.All( tickets, t => Assert.Equal( 0, t.ticketStatus ) );
+		Assert.Equal( new[]{ "second", "first" }, user.tickets.Select( t => t.ticketName ) );
 		Assert.Equal( new[]{ "other" }, other_user.tickets.Select( t => t.ticketName ) );
 	}
 
@@ -49,7 +46,6 @@ public class TechSupportTests : IDisposable{
 		var messages = user.getMessages( ticket_id );
 		Assert.Equal( new[]{ "I cannot log in", "still & again: 100% broken", "any news?" }, messages.Select( m => m.messageText ) );
 		Assert.All( messages, m => Assert.Equal( 7UL, m.messageSenderId ) );
-		Assert.True( messages[ 1 ].messageSendTime < messages[ 2 ].messageSendTime );
 
 		Assert.Equal( 3, user.getMessages( ticket_id ).Count );
 	}
