@@ -1,6 +1,5 @@
-// The bosses job through the start (see PlayedGame and example/Player/bosses.script): the bosses map with its
-// missions, the open boss's preparation, up to the battle's start. Then BossesModel's refusals and its prize request's announce.
-using System.Linq;
+// The bosses job through the start (see PlayedGame and example/Player/bosses.script): the bosses map, the open boss's
+// battle ended fast, the prize dialog and the prize got. Then BossesModel's refusals and its prize request's announce.
 using UnityEngine;
 using Xunit;
 
@@ -8,7 +7,7 @@ public class BossesTests{
 	const string MAP = "Managers/bossCont3d/BossRootUI/MapBosses(Clone)";
 
 	[ Fact ]
-	public void theOpenBossOfTheMapIsPreparedAndFought(){
+	public void theOpenBossOfTheMapIsFoughtAndItsPrizeGot(){
 		using PlayedGame game = new PlayedGame( "player.scenario" );
 		game.toMainMenu();
 		game.clickWhenShown( "DialogsCont/DLGDailyQuestInfo/btn_close" );
@@ -16,12 +15,22 @@ public class BossesTests{
 		game.waitFor( () => game.tree( MAP + "/Mission__03" ).Contains( "ActiveMissionLight" ) );	// two won: the third open
 		Assert.DoesNotContain( "ActiveMissionLight", game.tree( MAP + "/Mission__02" ) );
 		Assert.Contains( "Boss_Mission(Clone)", game.tree( MAP + "/Mission__03" ) );	// a prize boss
+		Assert.Contains( "Little_Mission_Boss(Clone)", game.tree( MAP + "/Mission__04" ) );
 
 		Assert.Equal( "", game.run( "tap " + MAP + "/Mission__03" ) );
 		game.waitFor( () => game.tree( "DialogsCont/DLGPrepareBossBattleLit/ContentDlg" ).Contains( "txt_value \"10041\"" ) );
 		game.clickWhenShown( "DialogsCont/DLGPrepareBossBattleLit/btn_ok" );
-		game.waitFor( () => game.server.ReceivedCommands().Any( c => c.id == 64 ) );
 
+		// the battle ended fast from its menu: the third boss won, its prize
+		game.endBattleFromMenu();
+		game.waitFor( () => game.tree( "DialogsCont/DLGBossPrizeLit" ).Contains( "txt_subtitle \"У Вас 3 победы над боссами подряд.\"" ) );
+		Assert.Contains( "TextGetPrizeDescr \"3 раза - 3 кристалла и 200 золота", game.tree( "DialogsCont/DLGBossPrizeLit/ContentDlg" ) );
+
+		// the prize got: the money, the map's timer to the next fight, the count anew (the first boss open)
+		game.clickWhenShown( "DialogsCont/DLGBossPrizeLit/btn_ok" );
+		game.waitFor( () => game.tree( MAP + "/Mission__01" ).Contains( "ActiveMissionLight" ) );
+		game.waitFor( () => game.tree( "Managers/bossCont/BossContUI/MapName" ).Contains( "TimerToNextFreeBattle \"00 : 59 : " ) );	// an hour, running
+		game.waitFor( () => game.tree( "Managers/upCont" ).Contains( "txt_money_crystal \"5003\"" ) );	// counted up
 		Assert.Equal( "", game.errors.ToString() );
 	}
 

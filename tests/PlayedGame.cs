@@ -90,4 +90,11 @@ public class PlayedGame : IDisposable{
 		}
 		return printed.ToString();
 	}
+
+	// Once the battle has begun (the game ready on the battle server, nothing loading): its menu, "end".
+	public void endBattleFromMenu(){
+		waitFor( () => server.ReceivedCommands().Exists( c => c.server == "battle" && c.id == 502 ) && !tree( "Managers/loadingCont" ).Contains( "TextLoading" ) );
+		clickWhenShown( "Managers/battleCont/BattlePanelUI/ContentBtn/BtnMenuBattle" );
+		clickWhenShown( "DialogsCont/DLGBattleMenuLit/btn_ok" );
+	}
 }
