@@ -1,5 +1,5 @@
 // The brigade job through the start, as example/Player/brigade.script plays it against player.scenario (see PlayedGame);
-// the hero info's stats in the test's own process.
+// then, in the test's own process, the hero info's stats and BarracksModel's refusals.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -60,5 +60,18 @@ public class BrigadeTests{
 		part.setUnit( unit, 0f );
 		Assert.Equal( 8, StatsController.getUnit_PowerAndStats( unit ).Count );
 		Assert.Equal( new[]{ "700", "55", "0", "0", "0", "0%", "0", "0" }, part.GetComponentsInChildren<StatItemUI>().Select( row => row.tkValue.text ) );
+	}
+
+	[ Theory ]
+	[ InlineData( 499, 70, BarracksModel.BuyUnitState.NOT_ENOUGH_GOLD ) ]
+	[ InlineData( 500, 69, BarracksModel.BuyUnitState.NOT_ENOUGH_SOULS ) ]
+	public void heroIsNotBoughtShortOfGoldOrSouls( int gold, short souls, BarracksModel.BuyUnitState state ){
+		HumanPerson viewer = Game.reset( gold: gold );
+		using ServerPeer peer = ServerPeer.main();
+		viewer.souls.counts[ BarrackItemId.HERO_PUGNA ] = souls;
+		Assert.Equal( new[]{ state }, BarracksModel.canBuyUnit( BarrackItemId.HERO_PUGNA, 500 ) );
+		Assert.False( BarracksModel.buyUnit( BarrackItemId.HERO_PUGNA, 500 ) );
+		Assert.Equal( gold, viewer.money.gold_money );
+		Assert.Null( peer.receive( 300 ) );
 	}
 }
