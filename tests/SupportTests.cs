@@ -36,6 +36,7 @@ public class SupportTests{
 			game.run( "type DialogsCont/DLGChat/message_input I paid 5 dollars" );
 			Assert.Contains( "I paid 5 dollars", game.tree( thread ) );
 
+			game.run( "step 1" );	// the supporter answers a while after the player's visit
 			TechSupport supporter = new TechSupport( ServerConst.supportIP(), "anna", "secret" );
 			supporter.registerNewSupporter();
 			int ticket_id = supporter.tickets.Single().ticketId;
@@ -44,6 +45,7 @@ public class SupportTests{
 			supporter.sendMessage( ticket_id, "We have sent your gems" );
 
 			game.run( "click DialogsCont/DLGChat/channel_tab_control/StateButton[3]" );
+			game.waitFor( () => game.tree( ticket ).Contains( "SpriteIconSign" ) );	// the answer is new
 			game.clickWhenShown( ticket );
 			game.waitFor( () => game.tree( thread ).Contains( "tm_msg_text \"We have sent your gems\"" ) );
 			Assert.Contains( "tm_button_name \"Supporter\"", game.tree( thread ) );

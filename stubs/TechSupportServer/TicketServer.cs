@@ -226,10 +226,11 @@ namespace TechSupportServer{
 			return ticket;
 		}
 
-		// Unix time from the clock, always later than the one given before, so that two
-		// tickets or messages made in the same second still keep their order.
+		// The time from the clock as the game counts it (MyTime: tenths of a second since 1970-01-01 UTC),
+		// always later than the one given before, so that two tickets or messages made in the same tenth
+		// still keep their order.
 		private ulong nextTime(){
-			ulong now = ( ulong )DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			ulong now = ( ulong )DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 100;
 			this.last_time = Math.Max( now, this.last_time + 1 );
 			return this.last_time;
 		}
