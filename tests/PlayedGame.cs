@@ -18,7 +18,7 @@ public class PlayedGame : IDisposable{
 	public PlayedGame( string scenario, string data_path = null ){
 		this.data_path = data_path ?? Path.Combine( Path.GetTempPath(), "game-start-" + Guid.NewGuid().ToString( "N" ) );
 		own_data = data_path == null;
-		server = new ScenarioServer( Path.Combine( AppContext.BaseDirectory, scenario ), 0, TextWriter.Null );
+		server = new ScenarioServer( Path.Combine( AppContext.BaseDirectory, scenario ), TextWriter.Null );
 		server.Start();
 		ProcessStartInfo start = new ProcessStartInfo( Environment.GetEnvironmentVariable( "DOTNET_HOST_PATH" ) ?? "dotnet" ){
 			RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,

@@ -34,7 +34,6 @@ namespace GameServer{
 		private const int LATENCY_MS = 50;
 
 		private readonly Scenario scenario;
-		private readonly int port_offset;
 		private readonly TextWriter log;
 		private readonly List<TcpListener> listeners = new List<TcpListener>();
 		private readonly List<Connection> connections = new List<Connection>();
@@ -44,11 +43,9 @@ namespace GameServer{
 		private readonly object sync = new object();
 		private bool stopped;
 
-		// scenario_path: the scenario file; port_offset: added to every port the scenario names;
-		// log: where the printout goes (the console when null).
-		public ScenarioServer( string scenario_path, int port_offset = 0, TextWriter log = null ){
+		// scenario_path: the scenario file; log: where the printout goes (the console when null).
+		public ScenarioServer( string scenario_path, TextWriter log = null ){
 			this.scenario = Scenario.load( scenario_path );
-			this.port_offset = port_offset;
 			this.log = log ?? Console.Out;
 		}
 
@@ -56,18 +53,18 @@ namespace GameServer{
 			foreach( ServerSection s in this.scenario.servers ){
 				foreach( int port in s.ports ){
 					ServerSection section = s;
-					listen( port + this.port_offset, s.name, ( client, label ) => new Connection( this, section, client, label ).run() );
+					listen( port, s.name, ( client, label ) => new Connection( this, section, client, label ).run() );
 				}
 			}
 			foreach( HttpSection h in this.scenario.http_servers ){
 				foreach( int port in h.ports ){
 					HttpSection section = h;
-					listen( port + this.port_offset, h.name, ( client, label ) => serveHttp( section, client, label ) );
+					listen( port, h.name, ( client, label ) => serveHttp( section, client, label ) );
 				}
 			}
 			foreach( UdpSection u in this.scenario.udp_servers ){
 				foreach( int port in u.ports ){
-					listenUdp( port + this.port_offset, u.name + ":" + ( port + this.port_offset ) );
+					listenUdp( port, u.name + ":" + port );
 				}
 			}
 		}
