@@ -119,18 +119,20 @@ namespace GameServer{
 			}
 			this.udp_clients.Add( udp );
 			print( "[{0}] listening on 127.0.0.1:{1} (udp)", label, port );
+			Socket socket = udp.Client;	// kept: a closed UdpClient lets go of it, a closed socket says so
 			var thread = new Thread( () => {
-				IPEndPoint from = null;
+				byte[] datagram = new byte[ 65536 ];
+				EndPoint from = new IPEndPoint( IPAddress.Any, 0 );
 				while( true ){
-					byte[] datagram;
+					int length;
 					try{
-						datagram = udp.Receive( ref from );
+						length = socket.ReceiveFrom( datagram, ref from );
 					}catch( SocketException ){
-						continue;	// a port unreachable answer to an earlier datagram
+						continue;	// a port unreachable answer to an earlier datagram, or the close by Stop
 					}catch( ObjectDisposedException ){
 						return;
 					}
-					printRequest( "[{0}] <- {1}", label, Encoding.UTF8.GetString( datagram ).Replace( "\n", "\\n" ) );
+					printRequest( "[{0}] <- {1}", label, Encoding.UTF8.GetString( datagram, 0, length ).Replace( "\n", "\\n" ) );
 				}
 			} );
 			thread.IsBackground = true;
