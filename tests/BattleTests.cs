@@ -205,10 +205,9 @@ public class BattleTests : IDisposable{
 		Assert.Equal( viewer_wins, BattleModel.canFastBattleViewerWin() );
 	}
 
-	[ Theory ]
-	[ InlineData( 150, 1.5f ) ]
-	public void critSizeComesInPercents( ushort crit_size, float real ){
-		Assert.Equal( real, BattleModel.getRealCritSize( crit_size ) );
+	[ Fact ]
+	public void critSizeComesInPercents(){
+		Assert.Equal( 1.5f, BattleModel.getRealCritSize( 150 ) );
 	}
 
 	[ Theory ]

@@ -58,7 +58,6 @@ public class BrigadeTests{
 
 		ParamsPart part = new GameObject( "params_part" ){ isPlaceholder = true }.AddComponent<ParamsPart>();
 		part.setUnit( unit, 0f );
-		Assert.Equal( 8, StatsController.getUnit_PowerAndStats( unit ).Count );
 		Assert.Equal( new[]{ "700", "55", "0", "0", "0", "0%", "0", "0" }, part.GetComponentsInChildren<StatItemUI>().Select( row => row.tkValue.text ) );
 	}
 

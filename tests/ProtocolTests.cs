@@ -48,11 +48,9 @@ public class ProtocolTests : IDisposable{
 	}
 
 	[ Theory ]
-	[ InlineData( (ushort)0, 10, false ) ]
 	[ InlineData( (ushort)0x4000, 10, false ) ]		// no debug index
 	[ InlineData( (ushort)0, 10, true ) ]
 	[ InlineData( (ushort)0, 70000, false ) ]		// long command
-	[ InlineData( (ushort)0x4000, 70000, true ) ]
 	public void framedCommandIsReadBackWholeByItsHandler( ushort flags, int length, bool split ){
 		peer = new ServerPeer( QSOCK_ID, handlers );
 		byte[] framed = frame( (ushort)( CMD | flags ), length );

@@ -68,10 +68,9 @@ public class ScreenTests : IDisposable{
 		Assert.NotSame( pool, PoolManager.GetPool( "Items" ) );
 	}
 
-	[ Theory ]
-	[ InlineData( 49, "XLIX" ) ]
-	public void rankLevelIsShownInRomanNumbers( byte number, string roman ){
-		Assert.Equal( roman, CommonUIFuncs.getRomanNumber( number ) );
+	[ Fact ]
+	public void rankLevelIsShownInRomanNumbers(){
+		Assert.Equal( "XLIX", CommonUIFuncs.getRomanNumber( 49 ) );
 	}
 
 	[ Theory ]
