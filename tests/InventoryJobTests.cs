@@ -38,12 +38,14 @@ public class InventoryJobTests{
 		game.clickWhenShown( "DialogsCont/DLGImproveWearLit/ContentDlg/ButtonShowChangeOwner" );
 		game.clickWhenShown( "DialogsCont/DLGChangeOwner/ContentDlg/UnitsConts/BrigadeScrollContent/contentContainer/UNIT_SELECT(Clone)@0" );
 		game.clickWhenShown( "DialogsCont/DLGChangeOwner/btn_ok" );
-		game.waitFor( () => game.tree( CHEST ).Contains( "MoneyPriceUI" ) );	// no item of the hero's left in the chest
+		game.waitFor( () => game.server.ReceivedCommands().Any( c => c.id == 154 ) );
+		game.run( "step 1" );	// the hero's items come
 
-		// a locked slot bought
+		// a locked slot bought, which redraws the chest: no item of the hero's left in it
 		game.clickWhenShown( INVENTORY + "/inventory_obj[4]" );
 		game.clickWhenShown( "DialogsCont/DLGBuySlotLit/btn_ok" );
 		game.waitFor( () => game.tree( "Managers/upCont/txt_money_crystal" ).Contains( "\"4850\"" ) );
+		Assert.Contains( "MoneyPriceUI", game.tree( CHEST ) );
 		Assert.Equal( "", game.errors.ToString() );
 
 		var received = game.server.ReceivedCommands().Where( c => c.server == "main" ).Select( c => c.id ).ToList();

@@ -34,12 +34,15 @@ public class RunesTests{
 		game.clickWhenShown( "DialogsCont/DLGRuneItemLit/RuneItemInfo/ButtonPutOn" );
 		game.waitFor( () => !game.tree( "DialogsCont" ).Contains( "DLGRuneItemLit" ) );
 
-		// the Axe's colour level raised: two stars
+		// the Axe's colour level raised: two stars when his hero info opens again
 		game.clickWhenShown( HERO_INFO + "/btn_close" );
 		game.waitFor( () => game.tree( "Managers/brigadeCont/BrigadePanelUI" ).Length > 0 );
 		Assert.Equal( "", game.run( "tap Managers/heroBrigade3dCont/BrigadeController/POS_N2/InnerObj" ) );
 		game.waitFor( () => game.tree( HERO_INFO + "/hero_name" ).Contains( HeroStrings.getHeroInfo( BarrackItemId.HERO_AXE ).name ) );
 		Assert.Equal( "", game.run( "click " + HERO_INFO + "/runes_part/ButtonColorUp" ) );
+		game.clickWhenShown( HERO_INFO + "/btn_close" );
+		game.waitFor( () => game.tree( "Managers/brigadeCont/BrigadePanelUI" ).Length > 0 );
+		Assert.Equal( "", game.run( "tap Managers/heroBrigade3dCont/BrigadeController/POS_N2/InnerObj" ) );
 		game.waitFor( () => game.tree( HERO_INFO + "/ava_content/StarsInfoUI" ).Contains( "stars[1]" ) );
 		Assert.Equal( "", game.errors.ToString() );
 

@@ -1,7 +1,8 @@
 // VIP and the invictus armor through the start (see PlayedGame): the bank's VIP part and the VIP dialog from the
 // player's vip_info and Vip's tables, then THE_VIP (the server's answer to the VIP points cheat) updating them;
 // the War Master's invictus armor from his chest: its dialog with the parts he has and the dark energy, which
-// CURRENT_DARK_ENERGY (the server's answer to the dark energy cheat) updates. Then InvictusArmorModel without the armor.
+// CURRENT_DARK_ENERGY (the server's answer to the dark energy cheat) sets, shown when the dialog opens again. Then
+// InvictusArmorModel without the armor.
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
@@ -48,9 +49,14 @@ public class VipInvictusTests{
 		Assert.Equal( 5, System.Text.RegularExpressions.Regex.Matches( game.tree( ARMOR + "/Content/ContentStats" ), "TextValue" ).Count );
 		game.waitFor( () => game.tree( ARMOR + "/Content/ContentStats" ).Contains( "TextName \"Здоровье\"\n    TextValue \"+25%\"" ) );	// part 1's stat
 
-		// CURRENT_DARK_ENERGY: 100
+		// CURRENT_DARK_ENERGY: 100 in the dialog opened again
 		game.run( "inspect Managers/CheatCodes CheatCodesForMe.cheat_type CHEAT_SET_DARK_ENERGY_TO_MAX" );
 		Assert.Equal( "", game.run( "press Managers/CheatCodes sendCheats" ) );
+		game.waitFor( () => game.server.ReceivedCommands().Any( c => c.id == 190 ) );
+		game.run( "step 1" );	// its answer comes
+		game.run( "click " + ARMOR + "/btn_close" );
+		game.waitFor( () => game.tree( "DialogsCont" ) == "DialogsCont\n" );
+		game.clickWhenShown( "Managers/heroInfoCont/CharEditBase/chest_chop/scroll_rect_content[0]/contentContainer/prefab_shop_chest(Clone)@0" );
 		game.waitFor( () => game.tree( ARMOR + "/Title/DarkEnergy" ).Contains( "TextTitle \"100\"" ) );
 		Assert.Equal( "", game.errors.ToString() );
 	}

@@ -14,7 +14,6 @@ public static class InitModules
 		UnitsModel.initListeners();
 		ShopModel.initListeners();
 		SoulModel.initListeners();
-		RuneModel.initListeners();
 		WorkshopModel.initListeners();
 		BankModel.initListeners();
 		PaymentModel.initListeners();
@@ -27,7 +26,6 @@ public static class InitModules
 		TopModel.initListeners();
 		PrizeForTopModel.initListeners();
 		SystemMessagesModel.initListeners();
-		InvictusArmorModel.initListeners();
 
 		BattleModel.initListeners();
 		BossesModel.initListeners();

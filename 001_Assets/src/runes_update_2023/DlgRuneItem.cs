@@ -178,18 +178,10 @@ public class DlgRuneItem : DlgBase {
 
   void OnEnable() {
     ClientEventManagerMain.onViewerMoney += onMoney;
-    ClientEventManagerInventory.onUserRunes += reInitInfoRune;
-    ClientEventManagerInventory.onRuneIsAssembled += onRuneIsAssembled;
   }
 
   void OnDisable() {
     ClientEventManagerMain.onViewerMoney -= onMoney;
-    ClientEventManagerInventory.onUserRunes -= reInitInfoRune;
-    ClientEventManagerInventory.onRuneIsAssembled -= onRuneIsAssembled;
-  }
-
-  void onRuneIsAssembled(short rune_id, int cnt) {
-    reInitInfoRune();
   }
 
   void onMoney (MoneyInfo money) {

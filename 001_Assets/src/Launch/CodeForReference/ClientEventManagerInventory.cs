@@ -17,15 +17,6 @@ public class ClientEventManagerInventory : ClientEventManagerBase {
 	public static OnChangedSouls onChangedSouls = delegate {};
 	public delegate void OnChangedSouls ( BarrackItemId soul_id, int cnt );
 
-	public static OnUserSouls onUserSouls = delegate {};
-	public delegate void OnUserSouls ();
-
-	public static OnUserRunes onUserRunes = delegate {};
-	public delegate void OnUserRunes ();
-
-	public static OnRuneIsAssembled onRuneIsAssembled = delegate {};
-	public delegate void OnRuneIsAssembled ( short rune_id, int cnt );
-
 	public static OnGotSoulsAday onGotSoulsAday = delegate {};
 	public delegate void OnGotSoulsAday ( byte got_souls_aday );
 

@@ -30,7 +30,6 @@ public class SkillsCounterUI : MonoBehaviour {
         SkyViewEventManager.onChangeStoneDoneCountFromZero += onChangeStoneDoneCountFromZero;
         ClientEventManagerMain.onVip += onVip;
         ClientEventManagerUnits.onSkillPointsChanged += onSkillPointsChanged;
-        ClientEventManagerBarracks.onSkillPointsInfo += onSkillPointsChanged;
         points_info = GlobalCache.p_viewer.skillPointsInfo();
         if (!points_info.hasMaxSkillPoints()) {
             update_skills_points_coroutine = StartCoroutine(updateSkillsPointsCoroutine());
@@ -46,7 +45,6 @@ public class SkillsCounterUI : MonoBehaviour {
         SkyViewEventManager.onChangeStoneDoneCountFromZero -= onChangeStoneDoneCountFromZero;
         ClientEventManagerMain.onVip -= onVip;
         ClientEventManagerUnits.onSkillPointsChanged -= onSkillPointsChanged;
-        ClientEventManagerBarracks.onSkillPointsInfo -= onSkillPointsChanged;
         MonoBehaviourExpands.myStopCoroutine(this, ref update_skills_points_coroutine);
         MonoBehaviourExpands.myStopCoroutine(this, ref update_timer_coroutine);
     }

@@ -88,11 +88,8 @@ public class CharEditBase : MonoBehaviour
         ClientEventManagerMain.onViewerMoney += onMoney;
         ClientEventManagerUnits.onColorLevelWasUp += onColorLevelWasUp;
         ClientEventManagerUnits.onRuneIsInserted += onRuneIsInserted;
-        ClientEventManagerUnits.onUnitEnergy += onUnitAvaInfo;
-        ClientEventManagerUnits.onUnitColorLevel += onUnitAvaInfo;
         ClientEventManagerInventory.onChangedSouls += onСhangedSouls;
         ClientEventManagerInventory.onDeletedUserItem += onDeletedUserItem;
-        ClientEventManagerInventory.onUserItems += refreshChest;
     }
 
     void OnDisable()
@@ -101,11 +98,8 @@ public class CharEditBase : MonoBehaviour
         ClientEventManagerMain.onViewerMoney -= onMoney;
         ClientEventManagerUnits.onColorLevelWasUp -= onColorLevelWasUp;
         ClientEventManagerUnits.onRuneIsInserted -= onRuneIsInserted;
-        ClientEventManagerUnits.onUnitEnergy -= onUnitAvaInfo;
-        ClientEventManagerUnits.onUnitColorLevel -= onUnitAvaInfo;
         ClientEventManagerInventory.onChangedSouls -= onСhangedSouls;
         ClientEventManagerInventory.onDeletedUserItem -= onDeletedUserItem;
-        ClientEventManagerInventory.onUserItems -= refreshChest;
     }
 
     void onDeletedUserItem(int user_item_id, int unit_owner_id)
@@ -133,15 +127,6 @@ public class CharEditBase : MonoBehaviour
             return;
 
         refreshIconsSign();
-    }
-
-    // the energy or the colour level of a hero that the server sends
-    void onUnitAvaInfo(int unit_user_id)
-    {
-        if (unit_user_id != unit.unitId)
-            return;
-
-        setAvaInfo();
     }
 
     void onСhangedSouls(BarrackItemId soul_id, int cnt)

@@ -10,14 +10,7 @@ public static class SoulModel
 	{
 		ServerEventManagerInventory.onAddedSouls += onAddedSouls;
 		ServerEventManagerInventory.onGotSoulsAday += onGotSoulsAday;
-		ServerEventManagerInventory.onUserSouls += onUserSouls;
 	} // end initListeners()
-
-
-	private static void onUserSouls()
-	{
-		ClientEventManagerBase.invoke( ClientEventManagerInventory.onUserSouls );
-	} // end onUserSouls()
 
 
 	private static void onGotSoulsAday( byte got_souls_aday )

@@ -57,8 +57,6 @@ public class DlgInvictusArmor : DlgBase
         Managers.scnManager().forciblySetUpMenuVisible(false);
 
         Managers.tk2dCameraUpper3D().gameObject.SetActive(true);
-
-        ClientEventManagerInvictusArmor.onCurrentDarkEnergy += onCurrentDarkEnergy;
     }
 
     void OnDisable()
@@ -68,14 +66,6 @@ public class DlgInvictusArmor : DlgBase
         Managers.tk2dCameraUpper3D().gameObject.SetActive(false);
 
         SkyViewEventManager.onRefreshUnit3d.Invoke();
-
-        ClientEventManagerInvictusArmor.onCurrentDarkEnergy -= onCurrentDarkEnergy;
-    }
-
-    void onCurrentDarkEnergy(uint current_dark_energy)
-    {
-        setDarkEnergy();
-        setBtnState();
     }
 
     public void initInvictusArmor()

@@ -7,25 +7,6 @@ public static class RuneModel
 	public const int RUNES_LEVEL_DISTANCE = 100;
 	public const int KEY_IDS = 2000;
 	private const int LAST_BASE_STAT_ID = 3;
-
-
-	public static void initListeners()
-	{
-		ServerEventManagerInventory.onUserRunes += onUserRunes;
-		ServerEventManagerInventory.onRuneIsAssembled += onRuneIsAssembled;
-	} // end initListeners()
-
-
-	static void onUserRunes()
-	{
-		ClientEventManagerBase.invoke( ClientEventManagerInventory.onUserRunes );
-	} // end onUserRunes()
-
-
-	static void onRuneIsAssembled( short rune_id, int cnt )
-	{
-		ClientEventManagerBase.invoke( ClientEventManagerInventory.onRuneIsAssembled, rune_id, cnt );
-	} // end onRuneIsAssembled()
 	
 	
 	public static bool assembleRune( RuneItemId rune_item_id, int cnt )

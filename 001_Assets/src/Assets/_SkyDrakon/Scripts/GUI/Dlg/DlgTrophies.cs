@@ -41,7 +41,6 @@ public class DlgTrophies : DlgBase {
 
         btn_ok.action_click += onClickGoToMission;
         SkyViewEventManager.onRefreshChestRune += forceRefreshChest;
-        ClientEventManagerInventory.onUserRunes += forceRefreshChest;
 
         base.Awake();
     }

@@ -28,7 +28,6 @@ public class SoulsPartUI : MonoBehaviour
 
 		btn_find_souls.action_click += onFindSoulClick;
 		UIEventManager.heroInfoUpStatBySoul += heroInfoUpStatBySoul;
-		ClientEventManagerInventory.onUserSouls += onUserSouls;
 		SkyViewEventManager.onChangeLanguage += onChangeLanguage;
 
         onChangeLanguage();
@@ -39,12 +38,6 @@ public class SoulsPartUI : MonoBehaviour
 	void heroInfoUpStatBySoul(StatsType stats_type)
 	{
 		setUnitHero(unit);
-	}
-
-	void onUserSouls()
-	{
-		if (unit != null)
-			setUnitHero(unit);
 	}
 
 	void onChangeLanguage()
