@@ -22,7 +22,6 @@ public static class BattleModel
 		ServerEventManagerBattle.onBattlePlayerSurrendered += relayBattlePlayerSurrendered;
 		ServerEventManagerBattle.onBattleStageChanged += relayBattleStageChanged;
 		ServerEventManagerBattle.onBattleAlreadyFinished += relayBattleAlreadyFinished;
-		ServerEventManagerBattle.onRaidBattleAwards += relayRaidBattleAwards;
 	}
 
 	static void relayBattleBaseInfo ()
@@ -93,11 +92,6 @@ public static class BattleModel
 	static void relayBattleAlreadyFinished ()
 	{
 		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleAlreadyFinished );
-	}
-
-	static void relayRaidBattleAwards ()
-	{
-		ClientEventManagerBase.invoke( ClientEventManagerBattle.onRaidBattleAwards );
 	}
 
 	static BATTLE_SCREEN_MODE screen_mode = BATTLE_SCREEN_MODE.MODE_SELECT_HIT;

@@ -14,11 +14,8 @@ public static class DailyQuestModel
 
 	static void relayDailyQuestOneInfo ( DailyQuestInfo.DailyQuestId daily_quest_id, short cnt )
 	{
-		bool had_enough_points = GlobalCache.p_viewer.daily_quest.hasEnoughProgressPoints();
 		GlobalCache.p_viewer.daily_quest.setProgress( daily_quest_id, cnt );
 		ClientEventManagerBase.invoke( ClientEventManagerDailyQuest.onDailyQuestOneInfo, daily_quest_id, cnt );
-		if ( !had_enough_points && canGetDailyQuestPrize() )
-			ClientEventManagerBase.invoke( ClientEventManagerDailyQuest.onDailyQuestHasEnoughProgressPoints );
 	}
 
 

@@ -42,7 +42,6 @@ public class MissionMap : BaseMap
     protected override void addListeners()
     {
         ClientEventManagerMissions.onOneMissionDoneInfo += onRefreshMissions;
-        ClientEventManagerMissions.onPortalMissionEntered += onRefreshMissions;
 
         base.addListeners();
     }
@@ -50,7 +49,6 @@ public class MissionMap : BaseMap
     protected override void removeListeners()
     {
         ClientEventManagerMissions.onOneMissionDoneInfo -= onRefreshMissions;
-        ClientEventManagerMissions.onPortalMissionEntered -= onRefreshMissions;
 
         base.removeListeners();
     }

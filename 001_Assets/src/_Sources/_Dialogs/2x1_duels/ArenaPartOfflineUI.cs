@@ -58,7 +58,6 @@ private ButtonScript bs_show_bonuses;
     ClientEventManagerArena.onArenaOfflineFreeInfo       += onArenaOfflineFreeInfo;
     ClientEventManagerArena.onArenaOfflineVariants       += onArenaOfflineVariants;
     ClientEventManagerArena.onArenaOfflineNoVariantsFound += onArenaOfflineNoVariantsFound;
-    ClientEventManagerArena.onViewerPlaceInTop           += drawPlace;
 
     if (is_started)
       init();
@@ -69,7 +68,6 @@ private ButtonScript bs_show_bonuses;
     ClientEventManagerArena.onArenaOfflineFreeInfo      -= onArenaOfflineFreeInfo;
     ClientEventManagerArena.onArenaOfflineVariants       -= onArenaOfflineVariants;
     ClientEventManagerArena.onArenaOfflineNoVariantsFound -= onArenaOfflineNoVariantsFound;
-    ClientEventManagerArena.onViewerPlaceInTop           -= drawPlace;
 
     stopCoroutines();
   }
@@ -80,7 +78,7 @@ private ButtonScript bs_show_bonuses;
   {
     arena_info = GlobalCache.p_viewer.arena_offline_info;
     arena_free_info = arena_info.arena_offline_free_info;
-    drawPlace();
+    tk2dTextMeshExpands.textWith2Colors(tm_player_place, ArenaS.MY_PLACE, TextGradient.YELLOW, arena_info.placeInTop());
     GlobalCache.p_viewer.arena_offline_info.place_in_top.updatePrevBestPlaceInArenaOffline();
     GlobalCache.p_viewer.arena_offline_info.place_in_top.updatePrevCurPlaceInArenaOffline();
     if (ArenaModel.hasFirstPlaceInArenaOffline())
@@ -105,11 +103,6 @@ private ButtonScript bs_show_bonuses;
       if (SceneLocationId.LOC_BRIGADE != prev_location)
         findOfflineArenaVariants();
     }
-  }
-
-  private void drawPlace()
-  {
-    tk2dTextMeshExpands.textWith2Colors(tm_player_place, ArenaS.MY_PLACE, TextGradient.YELLOW, arena_info.placeInTop());
   }
 
   private void checkArenaOfflineFree()
