@@ -26,6 +26,7 @@ public static class InitModules
 		TopModel.initListeners();
 		PrizeForTopModel.initListeners();
 		SystemMessagesModel.initListeners();
+		InvictusArmorModel.initListeners();
 
 		BattleModel.initListeners();
 		BossesModel.initListeners();

@@ -22,6 +22,7 @@ public static class BattleModel
 		ServerEventManagerBattle.onBattlePlayerSurrendered += relayBattlePlayerSurrendered;
 		ServerEventManagerBattle.onBattleStageChanged += relayBattleStageChanged;
 		ServerEventManagerBattle.onBattleAlreadyFinished += relayBattleAlreadyFinished;
+		ServerEventManagerBattle.onRaidBattleAwards += relayRaidBattleAwards;
 	}
 
 	static void relayBattleBaseInfo ()
@@ -92,6 +93,11 @@ public static class BattleModel
 	static void relayBattleAlreadyFinished ()
 	{
 		ClientEventManagerBase.invoke( ClientEventManagerBattle.onBattleAlreadyFinished );
+	}
+
+	static void relayRaidBattleAwards ()
+	{
+		ClientEventManagerBase.invoke( ClientEventManagerBattle.onRaidBattleAwards );
 	}
 
 	static BATTLE_SCREEN_MODE screen_mode = BATTLE_SCREEN_MODE.MODE_SELECT_HIT;

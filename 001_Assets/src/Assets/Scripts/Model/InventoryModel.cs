@@ -9,6 +9,12 @@ public static class InventoryModel
 		ServerEventManagerInventory.onNewUserItem += relayNewUserItem;
 		ServerEventManagerInventory.onDeletedUserItem += relayDeletedUserItem;
 		ServerEventManagerInventory.onUserItemLevel += relayUserItemLevel;
+		ServerEventManagerInventory.onUserItems += relayUserItems;
+	}
+
+	static void relayUserItems ()
+	{
+		ClientEventManagerBase.invoke( ClientEventManagerInventory.onUserItems );
 	}
 
 	static void relayNewUserItem ( UserItem user_item )

@@ -3,6 +3,17 @@ using System;
 // Part N of the invictus armor is had when the level of the viewer's armor item (SI_INVICTUS_ARMOR) is N or more.
 public static class InvictusArmorModel
 {
+	public static void initListeners()
+	{
+		ServerEventManagerInvictusArmor.onCurrentDarkEnergy += onCurrentDarkEnergy;
+	} // end initListeners()
+
+
+	static void onCurrentDarkEnergy( uint current_dark_energy )
+	{
+		ClientEventManagerBase.invoke( ClientEventManagerInvictusArmor.onCurrentDarkEnergy, new object[] { current_dark_energy } );
+	} // end onCurrentDarkEnergy()
+
 
 	// вызывает action для каждой части брони по порядку, с первой до последней
 	public static void cycleInvictusArmorParts( Action<InvictusArmorParts> action )
