@@ -13,8 +13,7 @@ public class BrigadeTests{
 		using PlayedGame game = new PlayedGame( "player.scenario" );
 		game.toMainMenu();
 		game.clickWhenShown( "DialogsCont/DLGDailyQuestInfo/btn_close" );
-		game.run( "click Managers/upCont/upContButtonFastMenu" );
-		game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/brigade_pass_btn" );
+		game.fastMenu( "brigade_pass_btn" );
 		game.waitFor( () => game.tree( PANEL + "/scroll" ).Contains( "CharAvaUI" ) );
 
 		// the Samurai from the reserve: a soul into health; the server's stats and souls shown

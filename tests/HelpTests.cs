@@ -9,8 +9,7 @@ public class HelpTests{
 		game.toMainMenu();
 		game.clickWhenShown( "DialogsCont/DLGDailyQuestInfo/btn_close" );
 
-		game.run( "click Managers/upCont/upContButtonFastMenu" );
-		game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/help_pass_btn" );
+		game.fastMenu( "help_pass_btn" );
 		game.waitFor( () => game.tree( "DialogsCont/DLGHelpChapters" ).Contains( "Title \"Предметы\"" ) );
 
 		game.run( "tap DialogsCont/DLGHelpChapters/BtnHelpChapterUI[1]" );

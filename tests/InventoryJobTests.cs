@@ -12,8 +12,7 @@ public class InventoryJobTests{
 		using PlayedGame game = new PlayedGame( "player.scenario" );
 		game.toMainMenu();
 		game.clickWhenShown( "DialogsCont/DLGDailyQuestInfo/btn_close" );
-		game.run( "click Managers/upCont/upContButtonFastMenu" );
-		game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/brigade_pass_btn" );
+		game.fastMenu( "brigade_pass_btn" );
 		game.waitFor( () => game.tree( "Managers/heroBrigade3dCont/BrigadeController/POS_N2/InnerObj/root_obj" ).Contains( "(Clone)" ) );	// the Axe there
 		game.run( "step 0.5" );
 		Assert.Equal( "", game.run( "tap Managers/heroBrigade3dCont/BrigadeController/POS_N2/InnerObj" ) );

@@ -60,6 +60,12 @@ public class PlayedGame : IDisposable{
 		clickWhenShown( "DialogsCont/DLGChooseServer/btn_ok" );
 	}
 
+	// the up panel's fast menu opened, and its button tapped (brigade_pass_btn, runes_pass_btn, ...)
+	public void fastMenu( string button ){
+		Assert.Equal( "", run( "click Managers/upCont/upContButtonFastMenu" ) );
+		Assert.Equal( "", run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/" + button ) );
+	}
+
 	public void clickWhenShown( string path ){
 		waitFor( () => tree( path ).Length > 0 );
 		Assert.Equal( "", run( "click " + path ) );

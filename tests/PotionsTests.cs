@@ -11,8 +11,7 @@ public class PotionsTests{
 		using PlayedGame game = new PlayedGame( "player.scenario" );
 		game.toMainMenu();
 		game.clickWhenShown( "DialogsCont/DLGDailyQuestInfo/btn_close" );
-		game.run( "click Managers/upCont/upContButtonFastMenu" );
-		game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/brigade_pass_btn" );
+		game.fastMenu( "brigade_pass_btn" );
 		game.waitFor( () => game.tree( "Managers/brigadeCont/BrigadePanelUI/scroll" ).Contains( "CharAvaUI" ) );
 		Assert.Equal( "", game.run( "tap Managers/brigadeCont/BrigadePanelUI/scroll/contentContainer/ava_prefab(Clone)@0/CharAvaUI" ) );
 		game.clickWhenShown( "Managers/heroInfoCont/CharEditBase/ava_content/ButtonUsePotions/ButtonScript" );

@@ -13,8 +13,7 @@ public class RunesTests{
 		game.clickWhenShown( "DialogsCont/DLGDailyQuestInfo/btn_close" );
 
 		// the chest lists the player's runes as it opens; the fourth's drops
-		game.run( "click Managers/upCont/upContButtonFastMenu" );
-		game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/runes_pass_btn" );
+		game.fastMenu( "runes_pass_btn" );
 		game.waitFor( () => game.tree( RUNES ).Split( "CHEST_RUNE_ITEM" ).Length == 13 );
 		Assert.Contains( "\"x3\"", game.tree( RUNES + "/CHEST_RUNE_ITEM(Clone)@3" ) );
 		Assert.Equal( "", game.run( "click " + RUNES + "/CHEST_RUNE_ITEM(Clone)@3" ) );
@@ -24,8 +23,7 @@ public class RunesTests{
 		game.clickWhenShown( "DialogsCont/DLGTrophies/btn_close" );
 
 		// the War Master's rune of set 3 assembled, then inserted: the dialog closes on the server's word
-		game.run( "click Managers/upCont/upContButtonFastMenu" );
-		game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/brigade_pass_btn" );
+		game.fastMenu( "brigade_pass_btn" );
 		game.waitFor( () => game.tree( "Managers/heroBrigade3dCont/BrigadeController/POS_N2/InnerObj/root_obj" ).Contains( "(Clone)" ) );
 		game.run( "step 0.5" );
 		Assert.Equal( "", game.run( "tap Managers/heroBrigade3dCont/BrigadeController/POS_N1/InnerObj" ) );

@@ -82,8 +82,7 @@ public class SettingsTests{
 	}
 
 	static void openSettings( PlayedGame game ){
-		game.run( "click Managers/upCont/upContButtonFastMenu" );
-		game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/settings_pass_btn" );
+		game.fastMenu( "settings_pass_btn" );
 		game.waitFor( () => game.tree( DLG + "/txt_title" ).Length > 0 );
 		game.run( "step 0.2" );
 	}

@@ -28,8 +28,7 @@ public class ShopTests{
 		game.clickWhenShown( "DialogsCont/DLGChestPrizeOrderLit/btn_close" );
 		game.clickWhenShown( "DialogsCont/DLGChestPrizeLit/btn_close" );
 		game.waitFor( () => game.tree( "Managers/upCont" ).Contains( "upContButtonFastMenu" ) );
-		Assert.Equal( "", game.run( "click Managers/upCont/upContButtonFastMenu" ) );
-		Assert.Equal( "", game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/brigade_pass_btn" ) );
+		game.fastMenu( "brigade_pass_btn" );
 		string samurai = "Managers/brigadeCont/BrigadePanelUI/scroll/contentContainer/ava_prefab(Clone)@0/CharAvaUI";
 		game.waitFor( () => game.tree( samurai ).Length > 0 );
 		Assert.Equal( "", game.run( "tap " + samurai ) );

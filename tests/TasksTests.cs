@@ -20,8 +20,7 @@ public class TasksTests{
 
 		// the task the server reports done is the tasks' first row; its award taken
 		game.waitFor( () => game.tree( "DialogsCont" ) == "DialogsCont\n" );
-		game.run( "click Managers/upCont/upContButtonFastMenu" );
-		game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/tasks_pass_btn" );
+		game.fastMenu( "tasks_pass_btn" );
 		game.waitFor( () => game.tree( "DialogsCont/DLGTasksLit/TasksContent/contentContainer/TASK_ITEM(Clone)" ).Contains( "tk2dTextMesh \"7/7\"" ) );	// 7 days in a row of 7
 		Assert.Contains( "GetAwardFrame", game.tree( "DialogsCont/DLGTasksLit/TasksContent/contentContainer/TASK_ITEM(Clone)" ) );
 		game.run( "click DialogsCont/DLGTasksLit/TasksContent/contentContainer/TASK_ITEM(Clone)" );

@@ -35,8 +35,7 @@ public class VipInvictusTests{
 
 		// the invictus armor in the War Master's chest: level 5, five parts of fifteen; 40 dark energy of 100
 		game.waitFor( () => game.tree( "DialogsCont" ) == "DialogsCont\n" );
-		game.run( "click Managers/upCont/upContButtonFastMenu" );
-		game.run( "click Managers/upCont/upContButtonFastMenu/fast_menu_content/FastMenu/brigade_pass_btn" );
+		game.fastMenu( "brigade_pass_btn" );
 		game.waitFor( () => game.tree( "Managers/brigadeCont/BrigadePanelUI/scroll" ).Contains( "CharAvaUI" ) );
 		game.run( "step 1" );
 		Assert.Equal( "", game.run( "tap Managers/heroBrigade3dCont/BrigadeController/POS_N1/InnerObj" ) );
