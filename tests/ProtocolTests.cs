@@ -102,9 +102,7 @@ public class ProtocolTests : IDisposable{
 
 	[ Fact ]
 	public void serverMoneyReachesTheUiOnTheMainThread(){
-		QSockHandlers main_handlers = new QSockHandlers( ServerPeer.MAX_COMMAND );
-		AddingHandlers.addHandlers( main_handlers );
-		peer = new ServerPeer( ServerConst.ServerKind.MAIN, main_handlers );
+		peer = ServerPeer.main();
 		new GameObject( "Events" ).AddComponent<ClientEventManagerBase>();
 		MoneyInfo shown = null;
 		int shown_on = 0;
