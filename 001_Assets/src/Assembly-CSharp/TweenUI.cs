@@ -739,6 +739,9 @@ public class TweenUI : MonoBehaviour {
 	}
 
 	public static IEnumerator bendingMoveGlobal(GameObject go, Vector3 start_pos, Vector3 finish_pos, Action func = null, TweenUI.BendingParams bending_params = new TweenUI.BendingParams()) {
+		if (bending_params.Equals(default(TweenUI.BendingParams))) {
+			bending_params = new TweenUI.BendingParams(0f);
+		}
 		Transform tween_trans = go.transform;
 		tween_trans.position = start_pos;
 		
