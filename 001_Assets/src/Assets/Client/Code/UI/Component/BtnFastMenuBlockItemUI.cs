@@ -14,6 +14,12 @@ public class BtnFastMenuBlockItemUI : MonoBehaviour {
 		onChangeLanguage();
 	}
 
+	private void OnDestroy() {
+		SkyViewEventManager.viewSceneSet -= viewSceneSet;
+		SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+		ClientEventManagerMain.onViewerLevel -= onViewerLevel;
+	}
+
 	public void init(short level){
 		need_level = level;
 		checkLevel();
