@@ -18,6 +18,11 @@ public class BossContUI : BaseMissionContUI
 		base.Awake ();
 	}
 
+	void OnDestroy()
+	{
+		SkyViewEventManager.onBossMapLoad		-= onBossMapLoad;
+	}
+
 	void onBossMapLoad()
 	{
 		onChangeLanguage();
