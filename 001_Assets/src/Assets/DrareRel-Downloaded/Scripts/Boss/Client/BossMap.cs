@@ -19,6 +19,15 @@ public class BossMap : BaseMap
 		ClientEventManagerBosses.onBossesInfo		+= onBossesInfo;
 	}
 
+	void OnDestroy()
+	{
+		ClientEventManagerBosses.onBossesWonCount   -= onBossesWonCount;
+		ClientEventManagerBosses.onBossesTimeLimit  -= onBossesTimeLimit;
+		ClientEventManagerBosses.onBossesPrizeLimit -= onBossesPrizeLimit;
+		ClientEventManagerBosses.onBossesPrize		-= onBossesPrize;
+		ClientEventManagerBosses.onBossesInfo		-= onBossesInfo;
+	}
+
 	public override void centeredOnLastMission()
 	{
 		byte target_id = (byte)(GlobalCache.p_viewer.bosses.bosses_won_count + 1);
