@@ -40,6 +40,7 @@ public class MapPointerListUI : MonoBehaviour {
 
 		boss_sms = findShowMapStatus(23, GlobalCache.canGetInBosses(barrack_id));
 		crusade_sms = findShowMapStatus(33, GlobalCache.canGetInCrusade(barrack_id));
+		prise_chest_sms = ShowMapStatus.DONT_SHOW;
 
 		checkShowMapStatuses(ShowMapStatus.IN_THE_BEGINING);
 		drawMissionPointer();
@@ -51,6 +52,8 @@ public class MapPointerListUI : MonoBehaviour {
 	public void findRunes( RuneItemId rune_item_id ) {
 		clear();
 		
+		boss_sms = ShowMapStatus.DONT_SHOW;
+		crusade_sms = ShowMapStatus.DONT_SHOW;
 		prise_chest_sms = findShowMapStatus(6, RuneModel.canRuneBeFoundInPrizeChests(rune_item_id));
 		RuneModel.findRuneLocations( rune_item_id, ref availble_missions, ref closed_missions );
 		tm_find_done.text = RuneModel.isPart(rune_item_id) ? 
