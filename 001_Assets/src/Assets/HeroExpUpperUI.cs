@@ -21,6 +21,10 @@ public class HeroExpUpperUI : MonoBehaviour {
     UIEventManager.heroExpUpByPotion += heroExpUpByPotion;
   }
 
+  void OnDestroy() {
+    UIEventManager.heroExpUpByPotion -= heroExpUpByPotion;
+  }
+
   void onDownUIItem(tk2dUIItem obj) {
     if (!use_button.IsInteractive) {
       UIEventManager.onDownNoInteractiveUpByPotion();
