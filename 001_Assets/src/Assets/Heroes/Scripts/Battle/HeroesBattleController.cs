@@ -762,7 +762,7 @@ public class HeroesBattleController : MonoBehaviour
                 }
                 else
                 {
-                    if (skill_category_team_idx != bu.teamIdx)
+                    if (skill_category_team_idx == bu.teamIdx)
                         d_hero.battle_platform.setPlatformDown();
                 }
             }
