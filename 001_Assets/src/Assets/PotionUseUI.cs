@@ -57,4 +57,9 @@ public class PotionUseUI : MonoBehaviour {
   void onChangeLanguage() {
     btn_script.setName(DialogsS.DLG_RUNES_CHEST_BUTTON_USE);
   }
+
+  void OnDestroy() {
+    UIEventManager.heroExpUpByPotion -= heroExpUpByPotion;
+    SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+  }
 }
