@@ -11,6 +11,10 @@ public class ShopSeparatorUI : MonoBehaviour {
         onChangeLanguage();
     }
 
+    void OnDestroy() {
+        SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+    }
+
     void onChangeLanguage() {
         if (is_inventory_separator) {
             text.text = getSeparatorStr(shop_idx);
