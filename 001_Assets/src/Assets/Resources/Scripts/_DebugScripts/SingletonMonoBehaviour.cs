@@ -29,8 +29,12 @@ public class SingletonMonoBehaviour<T> : MonoBehaviour where T : MonoBehaviour {
     }
   }
 
-  void OnDestroy() {
+  void OnApplicationQuit() {
     is_destroyed = true;
+  }
+
+  void OnDestroy() {
+    if (instance == this) instance = null;
   }
 
 }
