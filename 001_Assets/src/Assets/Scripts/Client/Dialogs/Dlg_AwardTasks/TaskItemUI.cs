@@ -212,4 +212,8 @@ public class TaskItemUI : MonoBehaviour, IScrollableGameObject {
     void OnDisable() {
         removeListeners();
     }
+
+    void OnDestroy() {
+        SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+    }
 }
