@@ -62,6 +62,10 @@ public class TimerQuestUI : MonoBehaviour {
         }
     }
 
+    void OnDestroy() {
+        SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+    }
+
     void onTimerDown() {
         Managers.tipManager().AddTooltipInfo(desc_tooltip, timer_ui, 0.2f);
     }
