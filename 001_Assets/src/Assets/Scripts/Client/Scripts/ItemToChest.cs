@@ -9,6 +9,8 @@ public class ItemToChest
         UnitHero unit = Managers.charEditPanel().getUnit;
 
         UserItem cur_ui = user_i;
+        if (cur_ui == null)
+            return;
         Dbg.logFormat("UserItemPanel.onMoveToChest( cur_ui.user_item_id {0}, unit_id {1} == {2} )", 
                         cur_ui.user_item_id, cur_ui.unitOwner, unit.unitId);
         if (cur_ui.unitOwner != unit.unitId)
