@@ -934,7 +934,7 @@ public class MyTime {
     }
 
     public static DateTime timeOfNextDay() {
-        int hour_of_new_day = 5 + time_zone;
+        int hour_of_new_day = 5;
         return timeOfNext_HourOfDay( hour_of_new_day );
     }
 
@@ -1017,7 +1017,7 @@ public class Pair<A, B> {
         if (((object)a == null) || ((object)b == null)) {
             return false;
         }
-        return ((object)a.first == (object)b.first) && ((object)a.second == (object)b.second);
+        return EqualityComparer<A>.Default.Equals(a.first, b.first) && EqualityComparer<B>.Default.Equals(a.second, b.second);
     }
         
     public static bool operator != (Pair<A,B> a, Pair<A,B> b) {
@@ -1034,7 +1034,7 @@ public class Pair<A, B> {
     }
         
     public override int GetHashCode() {
-        return base.GetHashCode();
+        return EqualityComparer<A>.Default.GetHashCode(first) * 31 + EqualityComparer<B>.Default.GetHashCode(second);
     }
 }
 
