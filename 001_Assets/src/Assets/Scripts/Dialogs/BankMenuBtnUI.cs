@@ -142,6 +142,10 @@ public class BankMenuBtnUI : MonoBehaviour {
         this.myStopCoroutine(ref coroutine_update_time);
     }
 
+    void OnDestroy() {
+        SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+    }
+
     void onChangeLanguage() {
         tryDrawTextDescr();
     }
