@@ -29,6 +29,11 @@ public class SettingAudio : MonoBehaviour {
         setValues();
     }
 
+    void OnDestroy()
+    {
+        SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+    }
+
     public void onChanceVolume( tk2dUIScrollbar slider )
     {
         txtVolume.text = string.Format("{0:0}%", slider.Value * 100);
