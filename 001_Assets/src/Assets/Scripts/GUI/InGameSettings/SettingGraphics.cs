@@ -18,6 +18,11 @@ public class SettingGraphics : MonoBehaviour {
         StartCoroutine(setValuesCoroutine());
     }
 
+    void OnDestroy()
+    {
+        SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+    }
+
     IEnumerator setValuesCoroutine()
     {
         yield return new WaitForEndOfFrame();
