@@ -16,6 +16,11 @@ public class SettingMain : MonoBehaviour {
         onChangeLanguage();
     }
     
+    void OnDestroy()
+    {
+        SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+    }
+
     void onChangeLanguage()
     {
         List<string> string_values = new List<string>();
