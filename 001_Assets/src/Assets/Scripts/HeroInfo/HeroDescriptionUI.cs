@@ -72,6 +72,11 @@ public class HeroDescriptionUI : MonoBehaviour
         ccnui.setCharacterClass(barrack_item.character_class_id);
     }
 
+    void OnDestroy()
+    {
+        SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+    }
+
     void onChangeLanguage()
     {
         charactar_class_title.scaledOneLineText(CharEditS.CHARACTER_CLASS_LABEL);
