@@ -14,7 +14,7 @@ public static class RuneModel
 		bool ret = ServerRunes.assembleRune( rune_item_id, cnt );
 		if ( ret )
 		{
-			removeReqItems( rune_item_id );
+			for ( int i = 0; i < cnt; i++ ) { removeReqItems( rune_item_id ); }
 			GlobalCache.p_viewer.addRunesCnt( rune_item_id, cnt );
 		}
 		return ret;
