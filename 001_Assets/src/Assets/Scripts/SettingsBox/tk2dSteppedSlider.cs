@@ -116,7 +116,7 @@ public class tk2dSteppedSlider : MonoBehaviour
         }
 
         scrollbar.Value = (val);
-        setValueString(valueInt, value);
+        setValueString(inverse ? step_count - valueInt : valueInt, value);
 
         if (!is_initialized)
         {
