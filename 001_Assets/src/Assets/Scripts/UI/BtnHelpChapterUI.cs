@@ -24,4 +24,8 @@ public class BtnHelpChapterUI : MonoBehaviour {
     void onChangeLanguage() {
         tk2dTextMeshExpands.scaledOneLineText(tm_title, HelpStrings.getChapterTitleById(chapter_id));
     }
+
+    void OnDestroy() {
+        SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+    }
 }
