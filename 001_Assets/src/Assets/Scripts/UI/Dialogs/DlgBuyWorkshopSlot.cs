@@ -49,6 +49,7 @@ public class DlgBuyWorkshopSlot : DlgBase {
 		workshop_slots = GlobalCache.p_viewer.works.workshop_slots;
 		if(worshop_slot_state == WorkshopModel.WorkShopSlotState.CAN_BUY_SLOT) {
 			btn_ok.setInteractive(true);
+			not_enough_level = not_enough_gold = not_enough_crystal = false;
 			setMoneyValues(workshop_slots, false, false);
 			setLevelValue(workshop_slots, false);
 		} else {
