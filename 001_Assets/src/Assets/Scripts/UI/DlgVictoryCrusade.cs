@@ -47,8 +47,8 @@ public class DlgVictoryCrusade : DlgVictoryBase
         for (byte idx = 0; idx < battle_units.Count; idx++)
         {
             BattleUnit bu = battle_units[idx];
-            if (BattleModel.isInViewerTeam(bu.teamIdx)
-                && bu != null
+            if (bu != null
+                && BattleModel.isInViewerTeam(bu.teamIdx)
                 && idx < units_result.Count)
             {
                 avasCount++;
