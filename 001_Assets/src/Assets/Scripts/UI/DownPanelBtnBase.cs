@@ -27,6 +27,10 @@ public abstract class DownPanelBtnBase : MonoBehaviour {
         initSignIcon();
     }
 
+    virtual protected void OnDestroy() {
+        SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+    }
+
     protected void drawIcon(string str_icon_name) {
         Managers.spriteHelper().setSpriteMainLit(ss_icon, str_icon_name);
     }
