@@ -59,7 +59,7 @@ public class Managers : MonoBehaviour
     public static tk2dCamera tk2dCameraUpper3D()
     {
         if (tk2d_camera_upper3d == null)
-            tk2d_camera_upper3d = tk2d_camera.transform.Find("tk2dCameraUpper3D").GetComponent<tk2dCamera>();
+            tk2d_camera_upper3d = tk2dCamera().transform.Find("tk2dCameraUpper3D").GetComponent<tk2dCamera>();
         return tk2d_camera_upper3d;
     }
     public static Camera mainCamera()
