@@ -214,6 +214,11 @@ public class MapOfMapsItemUI : MonoBehaviour
         particleUI.despawnParticle();   
     }
 
+    void OnDestroy()
+    {
+        SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+    }
+
     void onChangeLanguage()
     {
         if (! is_awaked)
