@@ -58,6 +58,17 @@ namespace UnityEngine
 			return a + (b - a) * Clamp01(t);
 		}
 
+		// The shortest turn from one angle to another, in degrees (-180 to 180).
+		public static float DeltaAngle(float current, float target)
+		{
+			float delta = (target - current) % 360f;
+			if (delta > 180f)
+				delta -= 360f;
+			else if (delta <= -180f)
+				delta += 360f;
+			return delta;
+		}
+
 		public static float MoveTowards(float current, float target, float maxDelta)
 		{
 			if (Math.Abs(target - current) <= maxDelta)

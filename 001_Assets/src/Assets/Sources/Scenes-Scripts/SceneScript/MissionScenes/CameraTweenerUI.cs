@@ -68,9 +68,9 @@ public class CameraTweenerUI : MonoBehaviour
             arr_y.Add(new Vector2(point_time[i], nodes_point[i].y));
             arr_z.Add(new Vector2(point_time[i], nodes_point[i].z));
 
-            arr_angl_x.Add(new Vector2(point_time[i], nodes_angl[i].x));
-            arr_angl_y.Add(new Vector2(point_time[i], nodes_angl[i].y));
-            arr_angl_z.Add(new Vector2(point_time[i], nodes_angl[i].z));
+            arr_angl_x.Add(new Vector2(point_time[i], i == 0 ? nodes_angl[i].x : arr_angl_x[i - 1].y + Mathf.DeltaAngle(arr_angl_x[i - 1].y, nodes_angl[i].x)));
+            arr_angl_y.Add(new Vector2(point_time[i], i == 0 ? nodes_angl[i].y : arr_angl_y[i - 1].y + Mathf.DeltaAngle(arr_angl_y[i - 1].y, nodes_angl[i].y)));
+            arr_angl_z.Add(new Vector2(point_time[i], i == 0 ? nodes_angl[i].z : arr_angl_z[i - 1].y + Mathf.DeltaAngle(arr_angl_z[i - 1].y, nodes_angl[i].z)));
         }
 
         splain_x.BuildSpline(arr_x);
