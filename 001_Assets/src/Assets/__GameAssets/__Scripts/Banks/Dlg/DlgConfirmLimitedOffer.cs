@@ -44,12 +44,16 @@ public class DlgConfirmLimitedOffer : DlgBase {
 	{
 		if (PaymentModel.initiatePayment((ProductId)offer_id))
 		{
+			ClientEventManagerPayments.onPaymentCompleted -= onPaymentCompleted;
 			ClientEventManagerPayments.onPaymentCompleted += onPaymentCompleted;
 		}
 	}
 	
 	private void onPaymentCompleted(ProductId product_id, bool vip_level_changed) 
 	{
+		if (product_id != (ProductId)offer_id)
+			return;
+		
 		ClientEventManagerPayments.onPaymentCompleted -= onPaymentCompleted;
 		
 		closeDlg();
