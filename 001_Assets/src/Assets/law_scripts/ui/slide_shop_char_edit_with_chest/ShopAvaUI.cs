@@ -13,6 +13,7 @@ public class ShopAvaUI : MonoBehaviour {
     this.slide_idx = slide_idx;
     this.shop_idx = (byte)shop_idx;
     
+    SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
     SkyViewEventManager.onChangeLanguage += onChangeLanguage;
     onChangeLanguage();  
   } 
@@ -37,6 +38,10 @@ public class ShopAvaUI : MonoBehaviour {
 
   public byte slideIdx { 
     get { return slide_idx; } 
+  }
+
+  void OnDestroy() {
+    SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
   }
 
   void tweenAva(float x_pos, float time, bool is_active) { 
