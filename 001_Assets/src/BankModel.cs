@@ -852,7 +852,7 @@ public class BarracksComparer : System.Collections.Generic.IComparer<UnitHero>
         {
             return -1;
         }
-        return 1;
+        return (int)u1.barrackItemId < (int)u2.barrackItemId ? 1 : 0;
     }
 
     private int     compareByCost(UnitHero u1, UnitHero u2)
