@@ -81,6 +81,11 @@ public class StoneSlotUI : MonoBehaviour
         ss_lock_icon.transform.localEulerAngles = Vector3.zero;
     }
 
+    private void OnDestroy()
+    {
+        SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+    }
+
     //================
 
     public void updateTodoWork()
