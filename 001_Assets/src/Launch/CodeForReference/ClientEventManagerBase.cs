@@ -17,14 +17,16 @@ public class ClientEventManagerBase : MonoBehaviour {
 			}
 			try {
 				for ( int i = 0; i < invoke_list.Count; ++i ) {	// the events a handler adds run in this frame too
-					invoke_list[i].dl.DynamicInvoke( invoke_list[i].param );
+					try {
+						invoke_list[i].dl.DynamicInvoke( invoke_list[i].param );
+					} catch (System.Reflection.TargetParameterCountException ex) {
+						printError (ex);
+					} catch (System.ArgumentException ex) {
+						printError (ex);
+					} catch ( Exception ex ) {
+						Dbg.logException ( "ClientEventManagerBase.Update()  exception:  {0}", ex );
+					}
 				}
-			} catch (System.Reflection.TargetParameterCountException ex) {
-				printError (ex);
-			} catch (System.ArgumentException ex) {
-				printError (ex);
-			} catch ( Exception ex ) {
-				Dbg.logException ( "ClientEventManagerBase.Update()  exception:  {0}", ex );
 			} finally {
 				invoke_list.Clear();
 			}
