@@ -95,7 +95,10 @@ public static class LoadBundleAsync
             }
             finally
             {
-                ab.Unload(false);
+                if (ab != null)
+                {
+                    ab.Unload(false);
+                }
             }
 
         }
