@@ -148,6 +148,8 @@ public class LoaderManager : MonoBehaviour
 
         start_loading_complete = false;
         start_loading_happened = false;
+        heroes_loading = false;
+        particles_loading = false;
 
         stopUpdateLoadProgress();
 
@@ -200,6 +202,7 @@ public class LoaderManager : MonoBehaviour
     */
     Pool heroes_pool;  // spawn and despawn from here
     bool heroes_loaded = false;
+    bool heroes_loading = false;
     Dictionary<BarrackItemId, GameObject> hero_prefab_by_unit_barrack_id  = new Dictionary<BarrackItemId, GameObject>();
 
     public bool heroesLoaded()
@@ -209,7 +212,7 @@ public class LoaderManager : MonoBehaviour
 
     public void setHero(BarrackItemId barrack_item_id, Transform root, Action<GameObject> callback = null, Action<List<object>> callbackUniversal = null, List<object> params_callback = null)
     {
-        if (!heroes_loaded)
+        if (!heroes_loaded && !heroes_loading)
         {
             loadAllHeroesToPool();
         }
@@ -276,6 +279,7 @@ public class LoaderManager : MonoBehaviour
         }
 
         string url = HeroNameAndPathById.getUrlPath();
+        heroes_loading = true;
         startLoadingBundleAsync((URLClass)url, loadHeroesCallback);
     }
 
@@ -333,11 +337,12 @@ public class LoaderManager : MonoBehaviour
 
     Pool particle_pool;  // spawn and despawn from here
     bool particles_loaded = false;
+    bool particles_loading = false;
     Dictionary<ParticleIds, GameObject> particle_prefab_by_particle_id = new Dictionary<ParticleIds, GameObject>();
 
     public void setParticle(ParticleIds particle_ids, Transform root, Action<GameObject> callback = null, Action<List<object>> callbackUniversal = null, List<object> params_callback = null)
     {
-        if (!particles_loaded)
+        if (!particles_loaded && !particles_loading)
         {
             loadAllParticlesToPool();
         }
@@ -388,6 +393,7 @@ public class LoaderManager : MonoBehaviour
         }
 
         string url = ParticleNameAndPathById.getUrlPath();
+        particles_loading = true;
         startLoadingBundleAsync((URLClass)url, loadParticlesCallback);
     }
 
