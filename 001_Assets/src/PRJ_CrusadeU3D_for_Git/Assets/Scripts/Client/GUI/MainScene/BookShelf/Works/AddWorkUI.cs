@@ -80,6 +80,10 @@ public class AddWorkUI : MonoBehaviour {
         ClientEventManagerWorks.onWorkshopSlotOpened -= onWorkshopSlotOpened;
     }
 
+    void OnDestroy() {
+        SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+    }
+
     public void open(StoneType stone_type) {
         setStoneType(stone_type);
         drawContent(WorkshopModel.calcAvailableStonesToBuy(stone_type));
