@@ -25,7 +25,7 @@ public class CountStoneUI : StoneItemUI {
         selectIcon(stone_type);
         has_enough_stones = has_cont >= need_count;
         stone_count.textureGradient = has_enough_stones ?
-            ColorUtils.TextureGradient.RED : ColorUtils.TextureGradient.GREEN;
+            ColorUtils.TextureGradient.GREEN : ColorUtils.TextureGradient.RED;
         tooltip_txt = getStoneName(stone_type);
     }
 
