@@ -43,13 +43,21 @@ public class MyPinger
         Action action = () =>
         {
             var p = new MyPinger();
-            ++pingers_count;
             p.open();
-            TimeSpan ts = p.send(ip, new TimeSpan(0, 0, 0, 0, PING_TIMEOUT));
-            p.close();
-            --pingers_count;
+            Interlocked.Increment(ref pingers_count);
+            TimeSpan ts = TimeSpan.MaxValue;
+            try
+            {
+                ts = p.send(ip, new TimeSpan(0, 0, 0, 0, PING_TIMEOUT));
+            }
+            catch (Exception) { }
+            finally
+            {
+                p.close();
+            }
+            int remaining = Interlocked.Decrement(ref pingers_count);
 
-            callback(ts == TimeSpan.MaxValue ? -1 : (int)ts.TotalMilliseconds,   pingers_count == 0);
+            callback(ts == TimeSpan.MaxValue ? -1 : (int)ts.TotalMilliseconds,   remaining == 0);
         };
 
         Thread thread = new Thread(action.Invoke);
