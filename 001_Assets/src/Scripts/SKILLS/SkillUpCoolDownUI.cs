@@ -42,6 +42,10 @@ public class SkillUpCoolDownUI : MonoBehaviour {
         }
     }
 
+    private void OnDestroy() {
+        SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+    }
+
     private void onChangeLanguage() {
         tm_passive_skill.text = string.Format(CharEditS.PASSIVE_SKILL);
         cd_lebel_tm.text = string.Format(CharEditS.COOLDOWN_LABEL);
