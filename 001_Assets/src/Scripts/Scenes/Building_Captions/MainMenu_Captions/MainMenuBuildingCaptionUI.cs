@@ -54,6 +54,17 @@ public class MainMenuBuildingCaptionUI : BaseBuildingCaptionUI
 		ClientEventManagerMain.onViewerLevel -= onViewerLevel;
 	}
 
+	void OnDestroy()
+	{
+		SkyViewEventManager.onChangeSkillPointsFromZero -= onChangeSkillPointsFromZero;
+		SkyViewEventManager.onChangeStoneDoneCountFromZero -= onChangeStoneDoneCountFromZero;
+		ClientEventManagerArena.onArenaOfflineWonYouCount -= onArenaOfflineWonYouCount;
+		ClientEventManagerArena.onArenaOfflineReflectedAttacks -= onArenaOfflineReflectedAttacks;
+		ClientEventManagerArena.onArena1x1_Counts -= onArena1x1_Counts;
+		SkyViewEventManager.onMainMenuCaptionsEnable -= onMainMenuCaptionsEnable;
+		SkyViewEventManager.onGameWasInitFromStarter -= onGameWasInitFromStarter;
+	}
+
 	protected override void init()
 	{
 		base.init();
