@@ -102,4 +102,9 @@ public class MissionSoulUI : MonoBehaviour
 	void OnDisable() {
 		resetMissionSoul ();
 	}
+
+
+	void OnDestroy() {
+		SkyViewEventManager.viewSceneSet -= this.onViewSceneSet;
+	}
 }
