@@ -68,6 +68,7 @@ public class MySocialManager {
         }
         catch(System.Exception e) {
             Dbg.logException( "MySocialManager.authenticatePrivate( try_num {0} )   exception {1}", try_num, e );
+            processAuthentication( false );
         }
     }
     // ====================================================================================================================
