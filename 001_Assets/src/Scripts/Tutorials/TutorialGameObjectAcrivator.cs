@@ -8,6 +8,12 @@ public class TutorialGameObjectAcrivator : MonoBehaviour
         ClientEventManagerMain.onFullViewerInfo += onFullViewerInfo;
     }
 
+    void OnDestroy()
+    {
+        ClientEventManagerMain.onTutorialTask -= onTutorialTask;
+        ClientEventManagerMain.onFullViewerInfo -= onFullViewerInfo;
+    }
+
     void Start()
     {
         activate();
