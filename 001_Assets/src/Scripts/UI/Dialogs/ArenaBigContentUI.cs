@@ -141,6 +141,9 @@ public class AvaContentBattle : AvaContentBase
 
     protected override void Awake()
     {
+        if (this.was_awaked)
+            return;
+
         base.Awake();
 
         this.ava_collider = this.GetComponent<BoxCollider>();
@@ -154,8 +157,8 @@ public class AvaContentBattle : AvaContentBase
 
         this.battle_unit = bu;
         this.auras = team_auras.getAuraForTeam(bu.teamIdx);
-        this.ava_collider.enabled = true;
         this.init(true, true);
+        this.ava_collider.enabled = true;
         this.updateStarsLevelAva(this.battle_unit.barrackItemId, this.battle_unit.level, this.battle_unit.color_level);
     }
 
