@@ -42,7 +42,6 @@ public class DlgInvictusArmor : DlgBase
         btn_ok.action_click     += onClickBtnOk;
         btn_ok.onDownUIItem     += onDownBtnOk;
 
-        onSelectedPart += selectedPart;
         transform.Find("Title/DarkEnergy").GetComponent<tk2dUIItem>().OnDownUIItem += onDownInfoBtn;
         transform.Find("Title/InfoCont")  .GetComponent<tk2dUIItem>().OnDownUIItem += onDownInfoBtn;
 
@@ -56,11 +55,15 @@ public class DlgInvictusArmor : DlgBase
         Managers.scnManager().setViewScene(SceneLocationId.LOC_BUY_UNIT, Managers.scnManager().view_location);
         Managers.scnManager().forciblySetUpMenuVisible(false);
 
+        onSelectedPart += selectedPart;
+
         Managers.tk2dCameraUpper3D().gameObject.SetActive(true);
     }
 
     void OnDisable()
     {
+        onSelectedPart -= selectedPart;
+
         Managers.scnManager().returnToPrevLocation(false, SceneLocationId.LOC_MAINMENU);
 
         Managers.tk2dCameraUpper3D().gameObject.SetActive(false);
