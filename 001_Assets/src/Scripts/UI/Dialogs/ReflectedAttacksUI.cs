@@ -42,6 +42,12 @@ public class ReflectedAttacksUI : MonoBehaviour
         this.checkAttaks();
     }
 
+    void OnDestroy()
+    {
+        ClientEventManagerArena.onArenaOfflineReflectedAttacks -= this.onArenaOfflineReflectedAttacks;
+        SkyViewEventManager.onChangeLanguage -= this.onChangeLanguage;
+    }
+
     void onArenaOfflineReflectedAttacks()
     {
         this.checkAttaks();
