@@ -56,6 +56,11 @@ public class VariantOfflineArenaUI : MonoBehaviour
         ClientEventManagerMain.onViewerMoney -= this.onMoney;
     }
 
+    void OnDestroy()
+    {
+        SkyViewEventManager.onChangeLanguage -= this.onChangeLanguage;
+    }
+
     public void setNoVariant(bool has_battle = false)
     {
         this.has_battle = has_battle;
