@@ -26,6 +26,11 @@ public class WonYouOneUI : MonoBehaviour
         this.onChangeLanguage();
     }
 
+    void OnDestroy()
+    {
+        SkyViewEventManager.onChangeLanguage -= this.onChangeLanguage;
+    }
+
     public void init(WonYouOne won_you_one)
     {
         this.won_you_one = won_you_one;
