@@ -157,10 +157,14 @@ public class StatsExpanded {
 
   public readonly string title;
   public readonly StatsType stats_type;
+  int raw_value;
+  int raw_value_bonus;
 
   public StatsExpanded(int value, int value_bonus, StatsType stats_type) {
     this.title = StatsString.getStatName(stats_type);
     this.stats_type = stats_type;
+    this.raw_value = value;
+    this.raw_value_bonus = value_bonus;
     if (isStatFloat(stats_type)) {
       this.value = toPersent(value);
       this.value_bonus = toPersent(value_bonus);
@@ -231,6 +235,9 @@ public class StatsExpanded {
 
   public int total_value_scaled {
     get {
+      if (isStatCritSize(this.stats_type)) {
+        return this.raw_value + this.raw_value_bonus;
+      }
       float value = this.total_value;
       if (isStatFloat(this.stats_type)) {
         value *= 10;
@@ -242,6 +249,8 @@ public class StatsExpanded {
   public void addValue(StatsExpanded se) {
     this.value += se.value;
     this.value_bonus += se.value_bonus;
+    this.raw_value += se.raw_value;
+    this.raw_value_bonus += se.raw_value_bonus;
   }
 
   static float toPersent(int points) {
