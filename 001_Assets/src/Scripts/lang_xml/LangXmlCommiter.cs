@@ -127,7 +127,7 @@ public class LangXmlCommiter : LangXmlBase
             {
                 new_dic.Add(pr_str.Key, pr_str.Value);
 
-                dev_fields.Add(pr_str.Key, pr_str.Value);
+                dev_fields.Add(pr_str.Key, new List<string>(pr_str.Value));
 
                 for (int i = 0; i < dev_fields[pr_str.Key].Count; i++)
                 {
