@@ -138,6 +138,7 @@ namespace ServerLib
                     Dbg.logErr("Token.processData()  err: {0}", e.Message);
                     ms.Position = cmd_start_pos;
                     reader.enableActionsStoring();
+                    break;
                 }
             }
 
