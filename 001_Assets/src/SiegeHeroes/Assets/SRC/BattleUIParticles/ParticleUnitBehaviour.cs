@@ -147,6 +147,13 @@ public class ParticleUnitBehaviour : MonoBehaviour
 							continue;
 						}
 					}
+					else if (particle_struct.use_mode == PUseMode.ON_ME)
+					{
+						if (i > 0)
+						{
+							continue;
+						}
+					}
 					else
 					{
 						if (hit_target.curBattleUnit.teamIdx == acb.curBattleUnit.teamIdx)
