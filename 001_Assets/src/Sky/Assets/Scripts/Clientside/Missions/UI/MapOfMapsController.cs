@@ -62,6 +62,11 @@ public class MapOfMapsController : MonoBehaviour
 		}
 	}
 
+	private void OnDestroy()
+	{
+		SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+	}
+
 	private void setMainMap()
 	{
 		foreach(MapOfMapsItemUI item in maps)
