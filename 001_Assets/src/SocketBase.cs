@@ -34,9 +34,12 @@ namespace ServerLib
 				token.qsock_id, host_ip, host_port);
 			try {
 				// created new sock
-				var hostEntry = Dns.GetHostEntry(host_ip);
+				IPAddress ipaddr;
+				if (!IPAddress.TryParse(host_ip, out ipaddr)) {
+					var hostEntry = Dns.GetHostEntry(host_ip);
 				
-				IPAddress ipaddr = hostEntry.AddressList[0];
+					ipaddr = hostEntry.AddressList[0];
+				}
 				
 				System.Net.IPEndPoint hostPoint = new System.Net.IPEndPoint(ipaddr, host_port);
 				sock = new Socket(ipaddr.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
