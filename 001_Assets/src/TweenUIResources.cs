@@ -130,7 +130,7 @@ public class TweenUIResources : MonoBehaviour
 		
 		while(has_resource)
 		{
-			for(;delay_for_next * (max_count - count) <= tweenTimeElapsed;)
+			for(;count > 0 && delay_for_next * (max_count - count) <= tweenTimeElapsed;)
 			{
 
 				spawnOneResource(to_pos, func);
