@@ -31,6 +31,11 @@ public class TweenUIResourcesManagerUI : MonoBehaviour
 		onChangeLanguage();
 	}
 
+	void OnDestroy()
+	{
+		SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+	}
+
 	void onChangeLanguage()
 	{
 		workshop_btn.initBtn(BaseS.WORKSHOP_PASS, IconBtnsName.BOOTLE);
