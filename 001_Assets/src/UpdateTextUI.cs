@@ -10,6 +10,10 @@ public class UpdateTextUI : MonoBehaviour
 		SkyViewEventManager.onChangeLanguage += onChangeLanguage;
 		onChangeLanguage ();
 	}
+	void OnDestroy()
+	{
+		SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+	}
 	void onChangeLanguage()
 	{
 		text_field.text = CommonFuncsView.getStringByName (name_field_in_textclass, string_class);
