@@ -83,6 +83,7 @@ public class DlgImproveUserItem : DlgBase
         if (status == InventoryModel.IncUserItemState.CAN_IMPROVE)
         {
             btn_ok.setInteractive(true);
+            not_enough_level = not_enough_gold = not_enough_crystal = not_enough_stones = limited_level = false;
 
             updateNeededUnitLevel(cur_ui_level, true, is_first_time);
 
