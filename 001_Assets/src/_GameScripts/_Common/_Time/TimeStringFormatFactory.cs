@@ -115,10 +115,10 @@ public static class TimeStringFormatFactory {
   }
 
   static string getTime12HoursFormat(byte hour) {
-    if (hour < 13) {
-      return string.Format("{0} am", hour);
+    if (hour < 12) {
+      return string.Format("{0} am", hour == 0 ? 12 : hour);
     }
-    return string.Format("{0} pm", (hour - 12));
+    return string.Format("{0} pm", hour == 12 ? 12 : (hour - 12));
   }
 
   static string getTime24HoursFormat(byte hour) {
