@@ -20,6 +20,11 @@ public class BrigadeButtonScript : ButtonScript
         SkyViewEventManager.onChangeSkillPointsFromZero += onChangeSkillPointsFromZero;
     }
 
+    void OnDestroy()
+    {
+        SkyViewEventManager.onChangeSkillPointsFromZero -= onChangeSkillPointsFromZero;
+    }
+
     void OnEnable()
     {
         checkSighIcon();
