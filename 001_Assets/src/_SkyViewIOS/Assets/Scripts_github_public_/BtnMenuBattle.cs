@@ -19,6 +19,11 @@ public class BtnMenuBattle : MonoBehaviour
         onChangeLanguage();
     }
 
+    void OnDestroy()
+    {
+        SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+    }
+
 #endregion
 
 #region BUTTON_CALLBACKS
