@@ -27,6 +27,11 @@ public class BtnSpeedBattle : MonoBehaviour
         ClientEventManagerBattle.onAllPlayersReady += onAllPlayersReady;
     }
 
+    void OnDestroy()
+    {
+        ClientEventManagerBattle.onAllPlayersReady -= onAllPlayersReady;
+    }
+
     void onAllPlayersReady(byte cur_unit_idx)
     {
         if (!Managers.tutorialManager().playTutorial)
