@@ -35,6 +35,11 @@ public class RaidBattleAwardsBlockUI : MonoBehaviour
         onChangeLanguage();
     }
 
+    void OnDestroy()
+    {
+        SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+    }
+
     #endregion
 
     #region BATTLE_RESULT
