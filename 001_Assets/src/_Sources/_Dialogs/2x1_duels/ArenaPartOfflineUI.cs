@@ -45,6 +45,14 @@ private ButtonScript bs_show_bonuses;
     onChangeLanguage();
   }
 
+  void OnDestroy()
+  {
+    SkyViewEventManager.viewSceneSet            -= viewSceneSet;
+    SkyViewEventManager.onAddDlg                -= onAddDlg;
+    SkyViewEventManager.closeDlg                -= onCloseDlg;
+    SkyViewEventManager.onChangeLanguage        -= onChangeLanguage;
+  }
+
   private SceneLocationId prev_location;
   private bool is_started = false;
   void Start()
