@@ -148,6 +148,11 @@ public class Arena1x1PartUI : MonoBehaviour
     Arena1x1.search_wager_type = BattleArena1x1WagerType.A1X1_NONE;
   }
 
+  void OnDestroy()
+  {
+    SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+  }
+
   private void onViewerMoney(MoneyInfo money)
   {
     checkBtns();
