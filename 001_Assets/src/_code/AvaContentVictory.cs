@@ -136,6 +136,11 @@ public class AvaContentVictory : AvaContentBase
         level_up_icon.gameObject.SetActive(false);
     }
     
+    private void OnDestroy()
+    {
+        SkyViewEventManager.onChangeSkillPointsFromZero -= onChangeSkillPointsFromZero;
+    }
+    
     private ParticleUIBase particleUI
     {
         get {
