@@ -281,7 +281,7 @@ public class DlgChat : DlgBase
 
     void clearMessage()
     {
-        chat_message_to_send = new ChatMessage(ChatMessage.MessageType.GLOBAL, chat_message_to_send.mentioned_persons)
+        chat_message_to_send = new ChatMessage(cur_channel != null ? cur_channel.channelType : ChatMessage.MessageType.GLOBAL, chat_message_to_send.mentioned_persons)
         {
             targetPersonInfo= GlobalCache.chat_person.chat_person_info
         };
