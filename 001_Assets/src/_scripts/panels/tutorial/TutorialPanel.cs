@@ -374,6 +374,7 @@ public class TutorialPanel : MonoBehaviour
 
     private void addListenerClick()
     {
+        ui_item_block.OnClick -= onClickPanel;
         ui_item_block.OnClick += onClickPanel;
     }
 
