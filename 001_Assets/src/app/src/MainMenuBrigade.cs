@@ -80,7 +80,7 @@ public class MainMenuBrigade : Clicked3DItemBase {
   }
 
   void updateUnits() {
-    Dbg.logFormat("MainMenuBrigade.updateUnits()  brigadeUnitsCount {0}", GlobalCache.p_viewer.brigadeUnitsCount);
+    Dbg.logFormat("MainMenuBrigade.updateUnits()  brigadeUnitsCount {0}", GlobalCache.p_viewer != null ? (object)GlobalCache.p_viewer.brigadeUnitsCount : null);
     need_update = false;
     for (sbyte i = 0; i < hero_brigade.Count; i++) { 
       for (sbyte z = 0; z < hero_brigade[i].childCount; z++) {
