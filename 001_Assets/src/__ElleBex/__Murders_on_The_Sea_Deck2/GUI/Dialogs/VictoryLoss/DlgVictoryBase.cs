@@ -171,7 +171,7 @@ public abstract class DlgVictoryBase: DlgBase {
         {
             BattleUnit battle_unit = units_order[i];
 
-            if (BattleModel.isInViewerTeam(battle_unit.teamIdx) && battle_unit != null && i < units_result.Count)
+            if (battle_unit != null && BattleModel.isInViewerTeam(battle_unit.teamIdx) && i < units_result.Count)
             {
                 ava_index++;
                 UnitResult unit_result = units_result[i];
