@@ -18,8 +18,9 @@ public class BossContUI : BaseMissionContUI
 		base.Awake ();
 	}
 
-	void OnDestroy()
+	protected override void OnDestroy()
 	{
+		base.OnDestroy();
 		SkyViewEventManager.onBossMapLoad		-= onBossMapLoad;
 	}
 

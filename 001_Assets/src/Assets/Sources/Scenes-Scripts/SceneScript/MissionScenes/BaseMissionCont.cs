@@ -16,6 +16,11 @@ public abstract class BaseMissionContUI : MonoBehaviour
         onChangeLanguage();
     }
 
+    protected virtual void OnDestroy()
+    {
+        SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+    }
+
     protected virtual void onChangeLanguage()
     {
         setBsExit();
