@@ -33,6 +33,10 @@ public abstract class BaseBuildingCaptionUI : MonoBehaviour {
     onChangeLanguage();
   }
 
+  protected virtual void OnDestroy() {
+    SkyViewEventManager.onChangeLanguage -= onChangeLanguage;
+  }
+
   protected abstract void onChangeLanguage();
 
   protected virtual Clicked3DItemBase clicked3DItemBase { get { return null; } }

@@ -54,8 +54,9 @@ public class MainMenuBuildingCaptionUI : BaseBuildingCaptionUI
 		ClientEventManagerMain.onViewerLevel -= onViewerLevel;
 	}
 
-	void OnDestroy()
+	protected override void OnDestroy()
 	{
+		base.OnDestroy();
 		SkyViewEventManager.onChangeSkillPointsFromZero -= onChangeSkillPointsFromZero;
 		SkyViewEventManager.onChangeStoneDoneCountFromZero -= onChangeStoneDoneCountFromZero;
 		ClientEventManagerArena.onArenaOfflineWonYouCount -= onArenaOfflineWonYouCount;
