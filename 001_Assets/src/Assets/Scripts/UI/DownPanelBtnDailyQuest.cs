@@ -21,6 +21,11 @@ public class DownPanelBtnDailyQuest : DownPanelBtnBase {
         ClientEventManagerDailyQuest.onDailyQuestAllInfo -= onDailyQuestAllInfo;
     }
 
+    override protected void OnDestroy() {
+        base.OnDestroy();
+        SkyViewEventManager.viewSceneSet -= viewSceneSet;
+    }
+
     override protected void onChangeLanguage() {
         tk2dTextMeshExpands.scaledOneLineText(tm_name, BaseS.DAILY_QUEST);
     }
