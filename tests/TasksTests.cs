@@ -1,6 +1,6 @@
 // Tasks, awards, the prize calendar and the daily quest through the start (see PlayedGame): the calendar's day
 // taken, the task the server then reports done taken from the tasks (their list refreshed), the daily quest's prize taken.
-// Then DailyQuestModel's refusals.
+// Then DailyQuestModel's refusals, and the next day's start in the server's time zone.
 using System.Linq;
 using Xunit;
 
@@ -59,5 +59,27 @@ public class TasksTests{
 		Assert.False( DailyQuestModel.getDailyQuestPrize() );
 		Assert.Equal( taken, viewer.daily_quest.is_prize_got );
 		Assert.Null( peer.receive( 300 ) );
+	}
+
+	// the daily quest's timer runs to 5 o'clock of the server's time zone, where dayFromTime starts the next day
+	[ Fact ]
+	public void theNextDayStartsAtFiveInTheServersTimeZone(){
+		ByteArray moscow_noon = new ByteArray();
+		moscow_noon.writeSignedByte( 3 );
+		moscow_noon.writeSignedByte( 3 );
+		moscow_noon.writeUnsignedLong( 17652708000UL );	// 2025-12-09 09:00 GMT (noon in Moscow), in tenths of a second since 1970
+		try{
+			MyTime.readTimeAndZone( Game.reader( moscow_noon ) );
+			ulong next_day = MyTime.curTime + ( ulong )MyTime.timeToNextDay().TotalSeconds * 10;
+			Assert.Equal( 5, MyTime.timeOfNextDay().Hour );
+			Assert.Equal( MyTime.dayFromTime( MyTime.curTime ) + 1, MyTime.dayFromTime( next_day ) );
+			Assert.Equal( MyTime.dayFromTime( MyTime.curTime ), MyTime.dayFromTime( next_day - 10 ) );
+		}finally{
+			ByteArray gmt = new ByteArray();
+			gmt.writeSignedByte( 0 );
+			gmt.writeSignedByte( 0 );
+			gmt.writeUnsignedLong( 17652708000UL );
+			MyTime.readTimeAndZone( Game.reader( gmt ) );
+		}
 	}
 }
