@@ -143,6 +143,7 @@ public class DlgConfirmPayments : DlgBase
 		if (PaymentModel.initiatePayment(product_id))
 		{
 			Managers.blockedGUI().blockClient();
+			ClientEventManagerPayments.onPaymentCompleted -= onPaymentCompleted;
 			ClientEventManagerPayments.onPaymentCompleted += onPaymentCompleted;
 		}
 	}
