@@ -31,7 +31,7 @@ public class AvaContentBrigade : AvaContentBase
     {
         ClientEventManagerUnits.onRuneIsInserted += onRuneIsInserted;
         ClientEventManagerUnits.onColorLevelWasUp += onColorLevelWasUp;
-        ClientEventManagerInventory.onChangedSouls += onСhangedSouls;
+        ClientEventManagerInventory.onChangedSouls += onChangedSouls;
         SkyViewEventManager.onChangeSkillPointsFromZero += onChangeSkillPointsFromZero;
     }
 
@@ -39,7 +39,7 @@ public class AvaContentBrigade : AvaContentBase
     {
         ClientEventManagerUnits.onRuneIsInserted -= onRuneIsInserted;
         ClientEventManagerUnits.onColorLevelWasUp -= onColorLevelWasUp;
-        ClientEventManagerInventory.onChangedSouls -= onСhangedSouls;
+        ClientEventManagerInventory.onChangedSouls -= onChangedSouls;
         SkyViewEventManager.onChangeSkillPointsFromZero -= onChangeSkillPointsFromZero;
     }
     
@@ -143,7 +143,7 @@ public class AvaContentBrigade : AvaContentBase
         setSignIcon();
     }
 
-    private void onСhangedSouls(BarrackItemId soul_id, int cnt)
+    private void onChangedSouls(BarrackItemId soul_id, int cnt)
     {
         setSignIcon();
     }

@@ -88,7 +88,7 @@ public class CharEditBase : MonoBehaviour
         ClientEventManagerMain.onViewerMoney += onMoney;
         ClientEventManagerUnits.onColorLevelWasUp += onColorLevelWasUp;
         ClientEventManagerUnits.onRuneIsInserted += onRuneIsInserted;
-        ClientEventManagerInventory.onChangedSouls += onСhangedSouls;
+        ClientEventManagerInventory.onChangedSouls += onChangedSouls;
         ClientEventManagerInventory.onDeletedUserItem += onDeletedUserItem;
     }
 
@@ -98,7 +98,7 @@ public class CharEditBase : MonoBehaviour
         ClientEventManagerMain.onViewerMoney -= onMoney;
         ClientEventManagerUnits.onColorLevelWasUp -= onColorLevelWasUp;
         ClientEventManagerUnits.onRuneIsInserted -= onRuneIsInserted;
-        ClientEventManagerInventory.onChangedSouls -= onСhangedSouls;
+        ClientEventManagerInventory.onChangedSouls -= onChangedSouls;
         ClientEventManagerInventory.onDeletedUserItem -= onDeletedUserItem;
     }
 
@@ -129,7 +129,7 @@ public class CharEditBase : MonoBehaviour
         refreshIconsSign();
     }
 
-    void onСhangedSouls(BarrackItemId soul_id, int cnt)
+    void onChangedSouls(BarrackItemId soul_id, int cnt)
     {
         if (soul_id != unit.barrackItemId)
             return;

@@ -1,6 +1,6 @@
 public class BossCrusadeMeshName
 {
-	public const string name_MissionСrusade			= "MapCrusade";
+	public const string name_MissionCrusade			= "MapCrusade";
 	public const string name_MissionBosses			= "MapBosses";
 
 	public const string name_Boss_Item				= "BossButtons";
@@ -19,7 +19,7 @@ public class BossCrusadeNameAndPathById
 		switch (location)
 		{
 			case SceneLocationId.LOC_CRUSADE:
-				return BossCrusadeMeshName.name_MissionСrusade;
+				return BossCrusadeMeshName.name_MissionCrusade;
 			case SceneLocationId.LOC_BOSS:
 				return BossCrusadeMeshName.name_MissionBosses;
 			default:

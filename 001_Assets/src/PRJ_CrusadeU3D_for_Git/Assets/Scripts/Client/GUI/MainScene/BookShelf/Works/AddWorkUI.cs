@@ -6,10 +6,10 @@ public class AddWorkUI : MonoBehaviour {
     private tk2dTextMesh tm_stone_name;
     private tk2dTextMesh tm_stone_count;
     private tk2dTextMesh tm_add_count_title;
-    private tk2dTextMesh tm_priсe_title;
+    private tk2dTextMesh tm_price_title;
     private tk2dTextMesh tm_add_time_title;
     private tk2dTextMesh tm_add_count_value;
-    private tk2dTextMesh tm_priсe_value;
+    private tk2dTextMesh tm_price_value;
     private tk2dTextMesh tm_add_time_value;
 
     private StoneItemUI stone_item;
@@ -37,14 +37,14 @@ public class AddWorkUI : MonoBehaviour {
         tm_stone_name = transform.Find("StoneName").GetComponent<tk2dTextMesh>();
         tm_stone_count = transform.Find("TextTypeCount").GetComponent<tk2dTextMesh>();
         tm_add_count_title = transform.Find("BuyContent/TextCountTitle").GetComponent<tk2dTextMesh>();
-        tm_priсe_title = transform.Find("BuyContent/TextPriсeTitle").GetComponent<tk2dTextMesh>();
+        tm_price_title = transform.Find("BuyContent/TextPriсeTitle").GetComponent<tk2dTextMesh>();
         tm_add_time_title = transform.Find("BuyContent/TextTimeTitle").GetComponent<tk2dTextMesh>();
 
         tm_add_count_value = transform.Find("BuyContent/ValueContent/TextCountValue").GetComponent<tk2dTextMesh>();
-        tm_priсe_value = transform.Find("BuyContent/ValueContent/TextPriсeValue").GetComponent<tk2dTextMesh>();
+        tm_price_value = transform.Find("BuyContent/ValueContent/TextPriсeValue").GetComponent<tk2dTextMesh>();
         tm_add_time_value = transform.Find("BuyContent/ValueContent/TextTimeValue").GetComponent<tk2dTextMesh>();
 
-        ss_money_icon = tm_priсe_value.GetComponentInChildren<tk2dSlicedSprite>();
+        ss_money_icon = tm_price_value.GetComponentInChildren<tk2dSlicedSprite>();
         bs_add_work = transform.Find("BuyContent/BtnAddWork").GetComponent<ButtonScript>();
         bs_add_count = transform.Find("BuyContent/BtnAddStonesCount").GetComponent<ButtonScript>();
         bs_minus_count = transform.Find("BuyContent/BtnMinusStonesCount").GetComponent<ButtonScript>();
@@ -138,7 +138,7 @@ public class AddWorkUI : MonoBehaviour {
     private void drawTexts() {
         need_money_for_all_stones = need_money_for_one_stone * cur_todo_count;
         drawPriceColor();
-        tm_priсe_value.text = need_money_for_all_stones.ToString();
+        tm_price_value.text = need_money_for_all_stones.ToString();
 
         tm_add_count_value.text = cur_todo_count.ToString();
         tm_add_time_value.text = TimeStringFormatFactory.getHoursTimer(WorkshopModel.neededTimeToDoStone(cur_stone_type) * cur_todo_count);
@@ -146,7 +146,7 @@ public class AddWorkUI : MonoBehaviour {
 
     private void drawPriceColor() {
         has_money = has_money_func(need_money_for_all_stones, false);
-        tm_priсe_value.textureGradient = has_money ?
+        tm_price_value.textureGradient = has_money ?
             ColorUtils.TextureGradient.YELLOW : ColorUtils.TextureGradient.GREEN;
     }
 
@@ -245,7 +245,7 @@ public class AddWorkUI : MonoBehaviour {
     private void onChangeLanguage() {
         bs_add_work.setName(WorkshopS.ORDER_STONE);
 		tm_add_count_title.text = BaseS.AMOUNT;
-		tm_priсe_title.text = WorkshopS.PRICE_STONE;
+		tm_price_title.text = WorkshopS.PRICE_STONE;
 		tm_add_time_title.text = WorkshopS.TIME_STONE;
         tm_max_stones.text = WorkshopS.MAX_STONE;
     }
