@@ -25,10 +25,10 @@ public class Work
 
 	public float secondsToFinish()
 	{
-		return (float)milisecondsToFinish() / 10f;
+		return (float)tenthsOfSecondToFinish() / 10f;
 	}
 
-	public UInt64 milisecondsToFinish()
+	public UInt64 tenthsOfSecondToFinish()
 	{
 		if (finish_time < MyTime.curTime)
 		{

@@ -53,7 +53,7 @@ public class WorksHolder
 	public List<Work> todoWorksSortedByTime()
 	{
 		List<Work> todo_works = works.FindAll(x => !x.isDone() && !x.isWorkResultGot());
-		todo_works.Sort((x, y) => x.milisecondsToFinish().CompareTo(y.milisecondsToFinish()));
+		todo_works.Sort((x, y) => x.tenthsOfSecondToFinish().CompareTo(y.tenthsOfSecondToFinish()));
 		return todo_works;
 	}
 
@@ -117,7 +117,7 @@ public class WorksHolder
 				return 0L;
 			}
 
-			return (long)work.milisecondsToFinish();
+			return (long)work.tenthsOfSecondToFinish();
 		}
 	}
 }
