@@ -117,7 +117,7 @@ public class WorksHolder
 				return 0L;
 			}
 
-			return (long)work.tenthsOfSecondToFinish();
+			return (long)work.tenthsOfSecondToFinish() * 100;
 		}
 	}
 }
