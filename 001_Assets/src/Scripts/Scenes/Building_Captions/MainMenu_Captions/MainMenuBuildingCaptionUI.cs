@@ -54,6 +54,18 @@ public class MainMenuBuildingCaptionUI : BaseBuildingCaptionUI
 		ClientEventManagerMain.onViewerLevel -= onViewerLevel;
 	}
 
+	protected override void OnDestroy()
+	{
+		base.OnDestroy();
+		SkyViewEventManager.onChangeSkillPointsFromZero -= onChangeSkillPointsFromZero;
+		SkyViewEventManager.onChangeStoneDoneCountFromZero -= onChangeStoneDoneCountFromZero;
+		ClientEventManagerArena.onArenaOfflineWonYouCount -= onArenaOfflineWonYouCount;
+		ClientEventManagerArena.onArenaOfflineReflectedAttacks -= onArenaOfflineReflectedAttacks;
+		ClientEventManagerArena.onArena1x1_Counts -= onArena1x1_Counts;
+		SkyViewEventManager.onMainMenuCaptionsEnable -= onMainMenuCaptionsEnable;
+		SkyViewEventManager.onGameWasInitFromStarter -= onGameWasInitFromStarter;
+	}
+
 	protected override void init()
 	{
 		base.init();

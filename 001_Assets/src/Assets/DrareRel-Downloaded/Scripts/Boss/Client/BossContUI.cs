@@ -18,6 +18,12 @@ public class BossContUI : BaseMissionContUI
 		base.Awake ();
 	}
 
+	protected override void OnDestroy()
+	{
+		base.OnDestroy();
+		SkyViewEventManager.onBossMapLoad		-= onBossMapLoad;
+	}
+
 	void onBossMapLoad()
 	{
 		onChangeLanguage();
