@@ -1,5 +1,6 @@
 // The chat through the start (see PlayedGame), as example/Player/chat.script plays it: the player becomes a tester
-// on the server choice, logs in, and chats in the global channel of player.scenario's chat server.
+// on the server choice, logs in, and chats in the global channel of player.scenario's chat server; then, in the
+// test's own process, the chat handshake's last messages.
 using System.Linq;
 using Xunit;
 
@@ -44,5 +45,20 @@ public class ChatTests{
 		Assert.Contains( ( ushort )4, chat );	// JOIN_CHAT_CHANNEL
 		Assert.Single( chat, ( ushort )2 );	// SEND_CHAT_MESSAGE_TO_CHANNEL: the swear word not sent
 		Assert.Contains( ( ushort )3, chat );	// SEND_CHAT_MESSAGE_TO_PERSON
+	}
+
+	// the handshake's last messages listing a channel the player is not in here: its messages are read past, and the
+	// visited channels after them read right
+	[ Fact ]
+	public void lastMessagesOfAChannelNotJoinedAreReadPast(){
+		Game.reset();
+		GlobalCache.chat_person = new ChatPerson( Game.VIEWER_UID, "Hero" );
+		ByteArray b = new ByteArray();
+		b.writeShort( 0 ); b.writeShort( 0 );	// no private messages
+		b.writeByte( 1 ); b.writeUnsignedInt( 0x80000005 ); b.writeShort( 1 );	// one channel, one message
+		b.writeUnsignedLong( 2001 ); b.writeString( "Mira" ); b.writeUnsignedLong( 17040672000 ); b.writeString( "hi" ); b.writeShort( 0 ); b.writeShort( 0 );
+		b.writeInt( 1 ); b.writeUnsignedLong( 0x8000000b ); b.writeUnsignedLong( 17040678000 );	// one visited channel
+		ParseChat.parseAllLastMessages( Game.reader( b ) );
+		Assert.Equal( 17040678000UL, GlobalCache.chat_person.visit_time_map[ 0x8000000b ] );
 	}
 }

@@ -88,6 +88,7 @@ public class ParseChat
       if (chat_channel == null)
       {
          Dbg.logErr ("ParseChat.parseChannelJoined()   no chat channel with id {0} found!", channel_id);
+         new ChatChannel (channel_id).readAllMessages (bytes);
          return 0;
       }
 
