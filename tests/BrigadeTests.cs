@@ -1,5 +1,5 @@
 // The brigade job through the start, as example/Player/brigade.script plays it against player.scenario (see PlayedGame);
-// then, in the test's own process, the hero info's stats and BarracksModel's refusals.
+// then, in the test's own process, the hero info's stats and immunities and BarracksModel's refusals.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -58,6 +58,17 @@ public class BrigadeTests{
 		ParamsPart part = new GameObject( "params_part" ){ isPlaceholder = true }.AddComponent<ParamsPart>();
 		part.setUnit( unit, 0f );
 		Assert.Equal( new[]{ "700", "55", "0", "0", "0", "0%", "0", "0" }, part.GetComponentsInChildren<StatItemUI>().Select( row => row.tkValue.text ) );
+	}
+
+	// the hero info's immunities: the attack types whose bits the hero's mask holds
+	[ Fact ]
+	public void heroInfoNamesTheImmunitiesOfTheMasksBits(){
+		Game.reset();
+		BarrackItem bi = Game.barrackItem( BarrackItemId.HERO_SAMURAI );
+		bi.battle_properties.immunities = 1 << ( int )AttackType.ATTACK_TYPE_FIRE;
+		HeroDescriptionUI description = new GameObject( "description" ){ isPlaceholder = true }.AddComponent<HeroDescriptionUI>();
+		description.setDescription( bi );
+		Assert.Equal( CharEditS.ATTACK_TYPE_FIRE, description.transform.Find( "BaseParams/ImmunitiesValue" ).GetComponent<tk2dTextMesh>().text );
 	}
 
 	[ Theory ]

@@ -53,12 +53,12 @@ public class BarrackItemBattleProperties
 		int bit_number_count = 0;
 		foreach (AttackType attack_type in Enum.GetValues(typeof(AttackType)))
 		{
+			bit_number_count = immunities >> (Int16)attack_type;
+
 			if ((bit_number_count & 0x01) == 1)
 			{
 				immunities_list.Add(attack_type);
 			}
-
-			bit_number_count = immunities >> (Int16)attack_type;
 		}
 
 		return immunities_list;
