@@ -2,9 +2,12 @@
 // (through the start, see PlayedGame); the editor's tools: the cheat panels (the example player playing the editor's
 // inspector) and the lang-xml tools (the LangXml example's entry, on a copy of the string tables).
 using System;
+using System.Collections;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Xml.Linq;
 using Xunit;
 
@@ -22,6 +25,25 @@ public class BackgroundTests{
 		Assert.Contains( "[web:80] POST /stat/query.php?app_id=1&user_id=0&act=applicationLoaded -> 200 OK", requests );
 		Assert.Contains( requests, r => r.StartsWith( "[logs:20600] <- " ) && r.EndsWith( "Starter.Start()  version 1.0.0" ) );
 		Assert.Equal( "", game.errors.ToString() );
+	}
+
+	// a bundle not in the cache and a statistics post while their server takes the requests and does not answer: the
+	// game goes on, the bundle's size and the post are sent aside
+	[ Fact ]
+	public void webServerThatDoesNotAnswerLeavesTheGameRunning(){
+		Game.reset();
+		TcpListener silent = new TcpListener( IPAddress.Loopback, 80 );
+		silent.Start();
+		try{
+			IEnumerator loading = LoadBundleAsync.loadBundleAsync( UrlRouter.serverList[ 0 ] + "dev/Scene/Silent.unity3d", null );
+			Stopwatch clock = Stopwatch.StartNew();
+			loading.MoveNext();
+			MyStatistics.trackEvent( StatisticsId.chestOpened );
+			Assert.True( clock.ElapsedMilliseconds < 2000, clock.ElapsedMilliseconds + " ms" );
+		}finally{
+			silent.Stop();
+			LoadBundleAsync.disconnectAll();
+		}
 	}
 
 	[ Fact ]

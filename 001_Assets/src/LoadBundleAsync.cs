@@ -2,6 +2,8 @@ using System;
 using System.Net;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Concurrent;
+using System.Threading;
 using UnityEngine;
 
 public static class LoadBundleAsync
@@ -9,7 +11,7 @@ public static class LoadBundleAsync
     static List<string> processing_urls = new List<string>();
     static Dictionary<string, WWW> processing_www = new Dictionary<string, WWW>();   // <url, www>
     static object processing_www_lock_obj = new System.Object();
-    static Dictionary<string, long> file_sizes = new Dictionary<string, long>();  // <file_name, size>
+    static ConcurrentDictionary<string, long> file_sizes = new ConcurrentDictionary<string, long>();  // <file_name, size>, written off the main thread
 
     static int total_files_in_load = 0;
     static bool is_loading_from_cache = true;
@@ -45,7 +47,7 @@ public static class LoadBundleAsync
         is_loading_from_cache = Caching.IsVersionCached((string)url, file_version);
         if (!isLoadingFromCache())
         {
-            getAssetBundleSize(url);
+            ThreadPool.QueueUserWorkItem(state => getAssetBundleSize(url));
         }
 
         WWW bundle_www = WWW.LoadFromCacheOrDownload((string)url, file_version);

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Net;
+using System.Threading;
 
 public static class MyStatistics {
     private static string STATISTICS_URL			= "http://203.0.113.10/stat/query.php";
@@ -43,15 +44,17 @@ public static class MyStatistics {
             builder.Append( value2 );
         }
 
-        try {
-            HttpWebRequest web_request  = (HttpWebRequest)WebRequest.Create( builder.ToString() );
-            web_request.Method	        = "POST";
+        ThreadPool.QueueUserWorkItem( state => {
+            try {
+                HttpWebRequest web_request  = (HttpWebRequest)WebRequest.Create( builder.ToString() );
+                web_request.Method	        = "POST";
 
-            HttpWebResponse web_response = (HttpWebResponse)web_request.GetResponse();
-            web_response.Close();
-        }
-        catch( System.Exception e ) {
-            Dbg.logWarning( "MyStatistics.trackEvent( statistics_id {0} )  url {1}  exeption {2} ", statistics_id, STATISTICS_URL, e );
-        }
+                HttpWebResponse web_response = (HttpWebResponse)web_request.GetResponse();
+                web_response.Close();
+            }
+            catch( System.Exception e ) {
+                Dbg.logWarning( "MyStatistics.trackEvent( statistics_id {0} )  url {1}  exeption {2} ", statistics_id, STATISTICS_URL, e );
+            }
+        } );
     }
 }
