@@ -7,7 +7,7 @@ public class SkillItemBaseUI : MonoBehaviour {
     protected Color clr_type_normal = new Color(1f, 1f, 1f, 0f);
     protected Color clr_type_use_1 = Color.white;
     protected Color clr_type_use_2 = Color.white;
-    private bool was_awaked;
+    protected bool was_awaked;
 
     protected virtual void Awake() {
         spr_skill_item = GetComponent<tk2dSlicedSprite>();

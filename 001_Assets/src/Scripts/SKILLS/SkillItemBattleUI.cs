@@ -21,6 +21,7 @@ public class SkillItemBattleUI : SkillItemBaseUI {
     private InfoStrings info_s;
 
     protected override void Awake() {
+        if (was_awaked) return;
         base.Awake();
         go_cooldown = transform.Find("CooldownItem").gameObject;
         go_mana = transform.Find("ManaSkillItem").gameObject;
