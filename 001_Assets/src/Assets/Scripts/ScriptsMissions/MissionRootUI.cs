@@ -69,7 +69,8 @@ public class MissionRootUI : MonoBehaviour
 		mission_map_loaded  = true;
 		go_mission_map = go;
 
-		if( go_mission_map.GetComponent<MissionMap>() == null )
+		this.mission_map = go_mission_map.GetComponent<MissionMap>();
+		if( this.mission_map == null )
 		{
 			var mission_map_setting_ui = go_mission_map.GetComponent<MissionsMapSettingUI>();
 

@@ -38,7 +38,8 @@ public class BossRootUI : MonoBehaviour
 	{
 		isBossMapLoaded = true;
 		this.go_boss_map = go;
-		if (this.go_boss_map.GetComponent<BossMap>() == null)
+		boss_map = go_boss_map.GetComponent<BossMap>();
+		if (boss_map == null)
 		{
 			MissionsMapSettingUI msm_ui = go_boss_map.GetComponent<MissionsMapSettingUI>();
 			boss_map = go_boss_map.AddComponent<BossMap>();

@@ -37,7 +37,8 @@ public class CrusadeRootUI : MonoBehaviour
 	{
 		isCrusadeMapLoaded = true;
 		go_crusade_map = go;
-		if (go_crusade_map.GetComponent<CrusadeMap>() == null)
+		crusade_map = go_crusade_map.GetComponent<CrusadeMap>();
+		if (crusade_map == null)
 		{
 			MissionsMapSettingUI msm_ui = go_crusade_map.GetComponent<MissionsMapSettingUI>();
 			crusade_map = go_crusade_map.AddComponent<CrusadeMap>();
