@@ -20,9 +20,15 @@ namespace UnityEngine
 		public float minDistance = 1f;
 		public float maxDistance = 500f;
 		public UnityEngine.Audio.AudioMixerGroup outputAudioMixerGroup;
+		public AudioClip clip;
+		public bool loop;
 
 		// Plays nothing: there is no sound output here.
 		public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
+		{
+		}
+
+		public void Play()
 		{
 		}
 	}

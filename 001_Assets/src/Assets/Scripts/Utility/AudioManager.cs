@@ -16,6 +16,7 @@ public class AudioManager : MonoBehaviour
 			if (background_source == null)
 			{
 				background_source = gameObject.AddComponent<AudioSource>();
+				background_source.loop = true;
 				applyVolumes();
 			}
 			return background_source;
@@ -53,8 +54,11 @@ public class AudioManager : MonoBehaviour
 		LocalSave.audio_mute = is_mute ? 0 : 1;
 		applyVolumes();
 
-		if (!is_mute && background_clip != null)
-			backgroundSource.PlayOneShot(background_clip);
+		if (!is_mute && background_clip != null && backgroundSource.clip != background_clip)
+		{
+			backgroundSource.clip = background_clip;
+			backgroundSource.Play();
+		}
 
 		UIEventManager.muteAudio(is_mute);
 	}
@@ -84,7 +88,8 @@ public class AudioManager : MonoBehaviour
 		if (background_clip == null || volumeMute)
 			return;
 
-		backgroundSource.PlayOneShot(background_clip);
+		backgroundSource.clip = background_clip;
+		backgroundSource.Play();
 	}
 
 	public void playUI(SoundUIId sound_ui_id)
