@@ -16,6 +16,8 @@ public class Pool : MonoBehaviour
 	private Dictionary<GameObject, List<GameObject>> despawned_items = new Dictionary<GameObject, List<GameObject>>();
 	// copy -> its prefab
 	private Dictionary<GameObject, GameObject> prefab_by_item = new Dictionary<GameObject, GameObject>();
+	// copy -> its despawn after a delay, cancelled when the copy is handed out again
+	private Dictionary<GameObject, Coroutine> delayed_despawns = new Dictionary<GameObject, Coroutine>();
 
 	void Awake()
 	{
@@ -57,6 +59,13 @@ public class Pool : MonoBehaviour
 			{
 				item = createItem(prefab);
 			}
+		}
+
+		Coroutine delayed_despawn;
+		if (delayed_despawns.TryGetValue(item, out delayed_despawn))
+		{
+			StopCoroutine(delayed_despawn);
+			delayed_despawns.Remove(item);
 		}
 
 		in_use.Add(item);
@@ -104,12 +113,13 @@ public class Pool : MonoBehaviour
 
 	public void Despawn(GameObject item, float delay)
 	{
-		StartCoroutine(despawnAfter(item, delay));
+		delayed_despawns[item] = StartCoroutine(despawnAfter(item, delay));
 	}
 
 	IEnumerator despawnAfter(GameObject item, float delay)
 	{
 		yield return new WaitForSeconds(delay);
+		delayed_despawns.Remove(item);
 		Despawn(item);
 	}
 
