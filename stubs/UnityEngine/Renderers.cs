@@ -147,6 +147,23 @@ namespace UnityEngine
 	{
 	}
 
+	// A line through its points, in world space.
+	public class LineRenderer : Renderer
+	{
+		Vector3[] m_positions = new Vector3[0];
+
+		public int positionCount
+		{
+			get { return m_positions.Length; }
+			set { System.Array.Resize(ref m_positions, value); }
+		}
+
+		public void SetPosition(int index, Vector3 position)
+		{
+			m_positions[index] = position;
+		}
+	}
+
 	public class SkinnedMeshRenderer : Renderer
 	{
 		public bool updateWhenOffscreen;

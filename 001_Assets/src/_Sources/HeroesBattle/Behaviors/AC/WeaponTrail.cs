@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // The trail of a hero's weapon in battle: while it emits, the weapon's positions of the last moments make the
-// trail, drawn by its own object under the particles' root.
+// trail, a line through them drawn by its own object under the particles' root.
 public class WeaponTrail : MonoBehaviour
 {
 	private struct TrailSection
@@ -17,7 +17,7 @@ public class WeaponTrail : MonoBehaviour
 
 	private bool               emit = false;
 	private GameObject         trail_object = null;
-	private MeshRenderer       trail_renderer = null;
+	private LineRenderer       trail_renderer = null;
 	private List<TrailSection> sections = new List<TrailSection>();
 
 	public bool Emit
@@ -36,7 +36,7 @@ public class WeaponTrail : MonoBehaviour
 		if (trail_object == null)
 		{
 			trail_object = new GameObject(owner_name + "_WeaponTrail");
-			trail_renderer = trail_object.AddComponent<MeshRenderer>();
+			trail_renderer = trail_object.AddComponent<LineRenderer>();
 			trail_renderer.sharedMaterial = material;
 		}
 		trail_object.transform.SetParent(root, false);
@@ -48,6 +48,12 @@ public class WeaponTrail : MonoBehaviour
 	{
 		float now = Time.time;
 		sections.RemoveAll(x => now - x.time > time);
+		if (trail_renderer != null)
+		{
+			trail_renderer.positionCount = sections.Count;
+			for (int i = 0; i < sections.Count; i++)
+				trail_renderer.SetPosition(i, sections[i].point);
+		}
 
 		if (!emit)
 			return;
