@@ -48,6 +48,12 @@ public class BrigadePanelUI : MonoBehaviour
 		refillUnits();
 	}
 
+	void OnDestroy()
+	{
+		ClientEventManagerBarracks.onUnitBought -= onUnitBought;
+		ClientEventManagerUnits.onViewerUnits -= refillUnits;
+	}
+
 	public BrigadePanelTutorial tutorial()
 	{
 		if (brigade_panel_tutorial == null)
